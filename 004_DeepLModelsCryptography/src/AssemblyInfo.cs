@@ -1,0 +1,9 @@
+using System.Diagnostics.CodeAnalysis;
+
+
+
+namespace DeepL.Models.Cryptography;
+
+internal class AssemblyInfo
+{
+}

@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.Dialogs;
+
+internal class AssemblyInfo
+{
+}

@@ -1,0 +1,10 @@
+namespace DeepL.ViewModels.DocumentTranslation.Quota
+{
+    public interface IDisplayDocumentQuotaReachedView
+    {
+        /// <summary>
+        /// remainingTranslations is shown to the user as the number of translations left.
+        /// </summary>
+        void Show(long remainingTranslations);
+    }
+}

@@ -1,0 +1,10 @@
+namespace DeepL.Views
+{
+    public interface IAppContext
+    {
+        /// <summary>
+        /// Expected to be called once after construction.
+        /// </summary>
+        void Initialize();
+    }
+}

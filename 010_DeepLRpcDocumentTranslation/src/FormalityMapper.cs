@@ -1,0 +1,22 @@
+using DeepL.Models.DocumentTranslation;
+using PbFormality = DeepL.PB.DocumentTranslation.Common.Formality;
+
+namespace DeepL.Rpc.DocumentTranslation;
+
+/// <summary>
+/// Converts the application's formality choice to the protobuf enum; values not listed map to
+/// Unspecified.
+/// </summary>
+public static class FormalityMapper
+{
+    public static PbFormality Map(Formality.DocTransFormality formality)
+    {
+        return formality switch
+        {
+            Formality.DocTransFormality.Prefer_Less => PbFormality.PreferEnglishLess,
+            Formality.DocTransFormality.Prefer_More => PbFormality.PreferEnglishMore,
+            Formality.DocTransFormality.Default => PbFormality.Default,
+            _ => PbFormality.Unspecified,
+        };
+    }
+}

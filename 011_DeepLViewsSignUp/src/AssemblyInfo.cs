@@ -1,0 +1,5 @@
+namespace DeepL.Views.SignUp;
+
+internal class AssemblyInfo
+{
+}

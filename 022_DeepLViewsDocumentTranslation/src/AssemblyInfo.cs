@@ -1,0 +1,5 @@
+namespace DeepL.Views.DocumentTranslation;
+
+internal class AssemblyInfo
+{
+}

@@ -1,0 +1,3 @@
+namespace DeepL.ViewModels.Close;
+
+class AssemblyInfo;

@@ -1,0 +1,4 @@
+namespace DeepL.ViewModels.QuickTranslate
+{
+    internal class AssemblyInfo { }
+}

@@ -1,0 +1,11 @@
+namespace DeepL.Models.Statistics.Domain;
+
+/// <summary>
+/// NoGlossaryAvailable differs from GlossaryNotSelected: no glossary could be chosen.
+/// </summary>
+public enum DocumentTranslationGlossaryChoice
+{
+    GlossarySelected,
+    GlossaryNotSelected,
+    NoGlossaryAvailable
+}

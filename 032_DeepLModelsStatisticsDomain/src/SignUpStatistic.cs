@@ -1,0 +1,22 @@
+namespace DeepL.Models.Statistics.Domain;
+
+/// <summary>
+/// Always reported against the SignUpWebView view kind.
+/// </summary>
+public class SignUpStatistic : ViewTrackingStatistic
+{
+    public enum Action
+    {
+        SignUpStarted,
+        SignUpSuccessful,
+        LoginClicked,
+    }
+
+    public SignUpStatistic(Action userAction)
+        : base(ViewOpenedKind.SignUpWebView)
+    {
+        this.UserAction = userAction;
+    }
+
+    public Action UserAction { get; }
+}

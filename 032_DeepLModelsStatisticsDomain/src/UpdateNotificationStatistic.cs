@@ -1,0 +1,21 @@
+namespace DeepL.Models.Statistics.Domain;
+
+/// <summary>
+/// Always reported against the UpdateNotification view kind.
+/// </summary>
+public class UpdateNotificationStatistic : ViewTrackingStatistic
+{
+    public enum UserAction
+    {
+        Confirm,
+        Close
+    }
+
+    public UpdateNotificationStatistic(UserAction userAction)
+        : base(ViewOpenedKind.UpdateNotification)
+    {
+        this.Action = userAction;
+    }
+
+    public UserAction Action { get; }
+}

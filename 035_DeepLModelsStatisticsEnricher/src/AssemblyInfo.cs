@@ -1,0 +1,4 @@
+namespace DeepL.Models.Statistics.Enricher;
+internal class AssemblyInfo
+{
+}

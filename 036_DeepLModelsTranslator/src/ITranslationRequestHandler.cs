@@ -1,0 +1,14 @@
+using System;
+using System.Threading.Tasks;
+
+namespace DeepL.Models.Translator
+{
+    public interface ITranslationRequestHandler
+    {
+        event EventHandler<TranslationRequestHandledEventArgs> TranslationHandled;
+        /// <summary>
+        /// TranslationHandled is raised by implementations once a request has been processed.
+        /// </summary>
+        Task HandleRequestAsync(ITranslationRequest translationRequest);
+    }
+}

@@ -1,0 +1,5 @@
+namespace DeepL.ViewModels.SignUp.Display;
+
+internal class AssemblyInfo
+{
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace DeepL.Utilities.InterProcessCommunication
+{
+    /// <summary>
+    /// Reads one typed message from a stream.
+    /// </summary>
+    public interface IIpcReader : IDisposable
+    {
+        T Read<T>() where T : class;
+
+    }
+}

@@ -1,0 +1,15 @@
+namespace DeepL.Utilities.InterProcessCommunication
+{
+    /// <summary>
+    /// Holds the pipe name shared by server and client.
+    /// </summary>
+    public sealed class IpcPipeConfig
+    {
+        public string Name { get; }
+
+        public IpcPipeConfig(string name)
+        {
+            Name = name;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+#nullable enable
+
+namespace DeepL.Utilities
+{
+    /// <summary>
+    /// Observable collection whose AddRange raises one Add notice carrying every appended item,
+    /// rather than one notice per item.
+    /// </summary>
+    public class RangeObservableCollection<T> : System.Collections.ObjectModel.ObservableCollection<T>
+    {
+        private bool suppressNotification;
+
+        protected override void OnCollectionChanged(System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
+        {
+            if (!suppressNotification)
+            {
+                base.OnCollectionChanged(e);
+            }
+        }
+
+        public void AddRange(System.Collections.Generic.IEnumerable<T> list)
+        {
+#pragma warning disable CC0031 // Use null-coalescing throw expression when checking arguments.
+            if (list == null)
+            {
+                throw new System.ArgumentNullException(nameof(list));
+            }
+#pragma warning restore CC0031 // Use null-coalescing throw expression when checking arguments.
+
+            suppressNotification = true;
+
+            System.Collections.Generic.List<T> added = new();
+            foreach (T item in list)
+            {
+                // Goes through InsertItem, whose own notice the override drops while suppression
+                // is set.
+                base.Add(item);
+                added.Add(item);
+            }
+
+            // If enumerating the input throws, this reset is skipped and all later change notices
+            // stay suppressed.
+            suppressNotification = false;
+            // The event carries no starting index; an empty input still raises an Add notice with
+            // an empty item list.
+            System.Collections.Specialized.NotifyCollectionChangedEventArgs e = new(
+              System.Collections.Specialized.NotifyCollectionChangedAction.Add, added);
+            OnCollectionChanged(e);
+        }
+    }
+}
