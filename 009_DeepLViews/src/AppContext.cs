@@ -1,5 +1,5 @@
 using DeepL.Utilities.Events;
-using DeepL.Utilities.InterProcessCommunication;
+using DeepL.Utilities.Ipc;
 using DeepL.Utilities.Scheduling;
 using System;
 using System.Reactive.Disposables;

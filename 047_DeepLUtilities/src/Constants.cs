@@ -1,4 +1,4 @@
-namespace DeepL.Utilities
+namespace DeepL.Utilities.Constants
 {
     /// <summary>
     /// Shared product name strings.

@@ -1,6 +1,6 @@
 using System;
 
-namespace DeepL.Utilities.InterProcessCommunication
+namespace DeepL.Utilities.Ipc
 {
     /// <summary>
     /// Reads one typed message from a stream.

@@ -1,6 +1,6 @@
 using System;
 
-namespace DeepL.Utilities.InterProcessCommunication
+namespace DeepL.Utilities.Ipc
 {
     /// <summary>
     /// Writes one typed message to a stream.

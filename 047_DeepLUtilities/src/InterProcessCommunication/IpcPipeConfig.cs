@@ -1,4 +1,4 @@
-namespace DeepL.Utilities.InterProcessCommunication
+namespace DeepL.Utilities.Ipc
 {
     /// <summary>
     /// Holds the pipe name shared by server and client.

@@ -2,7 +2,7 @@ using System.IO;
 using System.Text;
 using DeepL.Utilities.Json;
 
-namespace DeepL.Utilities.InterProcessCommunication
+namespace DeepL.Utilities.Ipc
 {
     public sealed class IpcReaderWriterFactory
     {

@@ -15,7 +15,7 @@ namespace DeepL.Utilities.Process
             {
                 // AbsoluteUri is used so the shell receives the fully escaped address; a relative
                 // Uri throws here and is swallowed.
-                System.Diagnostics.Process.Start(new ProcessStartInfo(uri.AbsoluteUri));
+                System.Diagnostics.Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
             }
             catch (Exception)
             {
@@ -31,7 +31,7 @@ namespace DeepL.Utilities.Process
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(directory);
+                    System.Diagnostics.Process.Start(new ProcessStartInfo(directory) { UseShellExecute = true });
                 }
                 catch (Exception)
                 {
@@ -45,7 +45,7 @@ namespace DeepL.Utilities.Process
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(new ProcessStartInfo(file));
+                    System.Diagnostics.Process.Start(new ProcessStartInfo(file) { UseShellExecute = true });
                 }
                 catch (Exception)
                 {

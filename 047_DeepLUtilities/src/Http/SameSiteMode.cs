@@ -1,0 +1,10 @@
+namespace DeepL.Utilities.Http
+{
+    /// <summary>
+    /// SameSite policy of a cookie.
+    /// </summary>
+    public enum SameSiteMode
+    {
+        Default
+    }
+}
