@@ -9,8 +9,15 @@ namespace DeepL.Utilities.DI
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class RegisterAttribute : Attribute
     {
-        public bool Singleton { get; set; }
-        public bool Lazy { get; set; }
-        public bool IsLoadableByGui { get; set; }
+        public RegisterAttribute(bool Singleton = false, bool Lazy = false, bool IsLoadableByGui = false)
+        {
+            this.Singleton = Singleton;
+            this.Lazy = Lazy;
+            this.IsLoadableByGui = IsLoadableByGui;
+        }
+
+        public bool Singleton { get; }
+        public bool Lazy { get; }
+        public bool IsLoadableByGui { get; }
     }
 }
