@@ -1,0 +1,122 @@
+// Stand-in for the texts class that the MrMeeseeks.ResXToViewModelGenerator source generator
+// generates from Texts.resx (051_DeepLViewModels/src/Texts/Texts.resx): a property a key, read for
+// one culture from the resx that is embedded in this assembly.
+using System.Globalization;
+using System.Resources;
+
+namespace DeepL.NativeApps.Windows.Texts;
+
+/// <summary>
+/// The texts of one culture; a key the culture lacks falls back to the English of Texts.resx.
+/// </summary>
+public sealed class Texts
+{
+    private static readonly ResourceManager ResourceManager = new(typeof(Texts).FullName, typeof(Texts).Assembly);
+
+    private readonly CultureInfo cultureInfo;
+
+    public Texts(CultureInfo cultureInfo)
+    {
+        this.cultureInfo = cultureInfo;
+    }
+
+    /// <returns>The text of the key, or null when Texts.resx has no such key.</returns>
+    public string GetTextByKey(string key) => ResourceManager.GetString(key, cultureInfo);
+
+    public string app_cefError_bold => GetTextByKey(nameof(app_cefError_bold));
+    public string app_cefError_signUp => GetTextByKey(nameof(app_cefError_signUp));
+    public string app_new_version_restart => GetTextByKey(nameof(app_new_version_restart));
+    public string app_upgradeToPro => GetTextByKey(nameof(app_upgradeToPro));
+    public string deepl => GetTextByKey(nameof(deepl));
+    public string doctrans_billing_current => GetTextByKey(nameof(doctrans_billing_current));
+    public string doctrans_drag_area_text_generic => GetTextByKey(nameof(doctrans_drag_area_text_generic));
+    public string doctrans_drag_area_text_generic_bold1 => GetTextByKey(nameof(doctrans_drag_area_text_generic_bold1));
+    public string doctrans_drag_area_text_generic_bold2 => GetTextByKey(nameof(doctrans_drag_area_text_generic_bold2));
+    public string doctrans_error_needMoreTranslations => GetTextByKey(nameof(doctrans_error_needMoreTranslations));
+    public string doctrans_error_needUpgrade => GetTextByKey(nameof(doctrans_error_needUpgrade));
+    public string doctrans_error_needUpgrade_description => GetTextByKey(nameof(doctrans_error_needUpgrade_description));
+    public string doctrans_error_onlyTranslationsLeft => GetTextByKey(nameof(doctrans_error_onlyTranslationsLeft));
+    public string doctrans_error_selectFewerDocuments => GetTextByKey(nameof(doctrans_error_selectFewerDocuments));
+    public string doctrans_error_too_many_translations_at_once => GetTextByKey(nameof(doctrans_error_too_many_translations_at_once));
+    public string doctrans_formality_for_free_info_text => GetTextByKey(nameof(doctrans_formality_for_free_info_text));
+    public string doctrans_formality_for_free_info_text_proUser => GetTextByKey(nameof(doctrans_formality_for_free_info_text_proUser));
+    public string doctrans_glossary => GetTextByKey(nameof(doctrans_glossary));
+    public string doctrans_pdf_saved_fail => GetTextByKey(nameof(doctrans_pdf_saved_fail));
+    public string doctrans_pro_upgrade => GetTextByKey(nameof(doctrans_pro_upgrade));
+    public string doctrans_select_target_folder => GetTextByKey(nameof(doctrans_select_target_folder));
+    public string doctrans_select_target_folder_error => GetTextByKey(nameof(doctrans_select_target_folder_error));
+    public string doctrans_translating => GetTextByKey(nameof(doctrans_translating));
+    public string doctrans_translating_long => GetTextByKey(nameof(doctrans_translating_long));
+    public string doctrans_translating_veryLong => GetTextByKey(nameof(doctrans_translating_veryLong));
+    public string documents_startTranslation_button => GetTextByKey(nameof(documents_startTranslation_button));
+    public string download_failed => GetTextByKey(nameof(download_failed));
+    public string download_finished => GetTextByKey(nameof(download_finished));
+    public string download_show => GetTextByKey(nameof(download_show));
+    public string error_system_text => GetTextByKey(nameof(error_system_text));
+    public string error_system_title => GetTextByKey(nameof(error_system_title));
+    public string formality_formal => GetTextByKey(nameof(formality_formal));
+    public string formality_formalInformal => GetTextByKey(nameof(formality_formalInformal));
+    public string formality_informal => GetTextByKey(nameof(formality_informal));
+    public string formality_koreanJapaneseWarning => GetTextByKey(nameof(formality_koreanJapaneseWarning));
+    public string formality_plain => GetTextByKey(nameof(formality_plain));
+    public string formality_polite => GetTextByKey(nameof(formality_polite));
+    public string formality_politePlain => GetTextByKey(nameof(formality_politePlain));
+    public string free_version_footer_text => GetTextByKey(nameof(free_version_footer_text));
+    public string insert_not_possible_description => GetTextByKey(nameof(insert_not_possible_description));
+    public string insert_not_possible_title => GetTextByKey(nameof(insert_not_possible_title));
+    public string logoutBanner_loggedOut => GetTextByKey(nameof(logoutBanner_loggedOut));
+    public string ocr_pdf_failed => GetTextByKey(nameof(ocr_pdf_failed));
+    public string ocr_pdf_process => GetTextByKey(nameof(ocr_pdf_process));
+    public string proBanner_loggedIn => GetTextByKey(nameof(proBanner_loggedIn));
+    public string proBanner_loggedIn_bold => GetTextByKey(nameof(proBanner_loggedIn_bold));
+    public string proxy_user_credentials_needed => GetTextByKey(nameof(proxy_user_credentials_needed));
+    public string quicktranslate_error_promotion_anonymous => GetTextByKey(nameof(quicktranslate_error_promotion_anonymous));
+    public string quicktranslate_error_promotion_anonymous_bold => GetTextByKey(nameof(quicktranslate_error_promotion_anonymous_bold));
+    public string quicktranslate_error_promotion_free => GetTextByKey(nameof(quicktranslate_error_promotion_free));
+    public string quicktranslate_error_promotion_free_bold => GetTextByKey(nameof(quicktranslate_error_promotion_free_bold));
+    public string quicktranslate_error_textTooLong => GetTextByKey(nameof(quicktranslate_error_textTooLong));
+    public string quicktranslate_error_textTooLong_characters => GetTextByKey(nameof(quicktranslate_error_textTooLong_characters));
+    public string quickTranslate_replace_notEditable => GetTextByKey(nameof(quickTranslate_replace_notEditable));
+    public string quickTranslate_textTooLong => GetTextByKey(nameof(quickTranslate_textTooLong));
+    public string signUp_successPage_description => GetTextByKey(nameof(signUp_successPage_description));
+    public string signUp_successPage_description_bold1 => GetTextByKey(nameof(signUp_successPage_description_bold1));
+    public string signUp_successPage_description_bold2 => GetTextByKey(nameof(signUp_successPage_description_bold2));
+    public string speech_documents_chooseSourceLanguage => GetTextByKey(nameof(speech_documents_chooseSourceLanguage));
+    public string speech_documents_chooseSourceLanguageAuto => GetTextByKey(nameof(speech_documents_chooseSourceLanguageAuto));
+    public string speech_documents_chooseTargetLanguage => GetTextByKey(nameof(speech_documents_chooseTargetLanguage));
+    public string tabPromotion_dataSecurity => GetTextByKey(nameof(tabPromotion_dataSecurity));
+    public string tabPromotion_freeVersion => GetTextByKey(nameof(tabPromotion_freeVersion));
+    public string tabPromotion_useFreeTranslator => GetTextByKey(nameof(tabPromotion_useFreeTranslator));
+    public string timespan_day_more => GetTextByKey(nameof(timespan_day_more));
+    public string timespan_day_one => GetTextByKey(nameof(timespan_day_one));
+    public string timespan_hour_more => GetTextByKey(nameof(timespan_hour_more));
+    public string timespan_hour_one => GetTextByKey(nameof(timespan_hour_one));
+    public string timespan_justNow => GetTextByKey(nameof(timespan_justNow));
+    public string timespan_minute_more => GetTextByKey(nameof(timespan_minute_more));
+    public string timespan_minute_one => GetTextByKey(nameof(timespan_minute_one));
+    public string timespan_week_more => GetTextByKey(nameof(timespan_week_more));
+    public string timespan_week_one => GetTextByKey(nameof(timespan_week_one));
+    public string try_pro_for_free => GetTextByKey(nameof(try_pro_for_free));
+    public string try_pro_short => GetTextByKey(nameof(try_pro_short));
+    public string voicePage_benefit_languages => GetTextByKey(nameof(voicePage_benefit_languages));
+    public string voicePage_conversations_benefit1 => GetTextByKey(nameof(voicePage_conversations_benefit1));
+    public string voicePage_conversations_benefit2 => GetTextByKey(nameof(voicePage_conversations_benefit2));
+    public string voicePage_conversations_benefit3 => GetTextByKey(nameof(voicePage_conversations_benefit3));
+    public string voicePage_conversations_description => GetTextByKey(nameof(voicePage_conversations_description));
+    public string voicePage_conversations_eyebrow => GetTextByKey(nameof(voicePage_conversations_eyebrow));
+    public string voicePage_conversations_title => GetTextByKey(nameof(voicePage_conversations_title));
+    public string voicePage_download_button => GetTextByKey(nameof(voicePage_download_button));
+    public string voicePage_download_text => GetTextByKey(nameof(voicePage_download_text));
+    public string voicePage_download_title => GetTextByKey(nameof(voicePage_download_title));
+    public string voicePage_heading => GetTextByKey(nameof(voicePage_heading));
+    public string voicePage_meetings_benefit1 => GetTextByKey(nameof(voicePage_meetings_benefit1));
+    public string voicePage_meetings_benefit2 => GetTextByKey(nameof(voicePage_meetings_benefit2));
+    public string voicePage_meetings_benefit3 => GetTextByKey(nameof(voicePage_meetings_benefit3));
+    public string voicePage_meetings_description => GetTextByKey(nameof(voicePage_meetings_description));
+    public string voicePage_meetings_eyebrow => GetTextByKey(nameof(voicePage_meetings_eyebrow));
+    public string voicePage_meetings_title => GetTextByKey(nameof(voicePage_meetings_title));
+    public string voicePage_tryNow_button => GetTextByKey(nameof(voicePage_tryNow_button));
+    public string voicePage_tryNow_text => GetTextByKey(nameof(voicePage_tryNow_text));
+    public string voicePage_tryNow_title => GetTextByKey(nameof(voicePage_tryNow_title));
+    public string windows_admin => GetTextByKey(nameof(windows_admin));
+}
