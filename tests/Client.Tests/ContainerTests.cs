@@ -1,0 +1,52 @@
+using Autofac;
+using DeepL.Utilities.DI;
+using Xunit;
+
+namespace Client.Tests;
+
+public class ContainerTests
+{
+    /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
+    public static readonly TheoryData<Type> Resolvable = new()
+    {
+        typeof(DeepL.Utilities.IDevOutput),
+    };
+
+    /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
+    internal static IContainer Build(Action<ContainerBuilder>? extra = null)
+    {
+        var builder = new ContainerBuilder();
+        builder.RegisterAssemblies(typeof(ContainerRegistration).Assembly);
+        extra?.Invoke(builder);
+        return builder.Build();
+    }
+
+    [Theory]
+    [MemberData(nameof(Resolvable))]
+    public void EachPartsViewModelsResolve(Type type)
+    {
+        using IContainer container = Build();
+        Assert.NotNull(container.Resolve(type));
+    }
+
+    [Fact]
+    public void MarkedClassesAreSingleInstancesAndScopeInstancesPerScope()
+    {
+        using IContainer container = Build(b => b.RegisterAssemblies(typeof(ContainerTests).Assembly));
+        Assert.Same(container.Resolve<SingleMarked>(), container.Resolve<SingleMarked>());
+        Assert.NotSame(container.Resolve<Plain>(), container.Resolve<Plain>());
+        using ILifetimeScope scope = container.BeginLifetimeScope();
+        Assert.Same(scope.Resolve<PerScope>(), scope.Resolve<PerScope>());
+        Assert.NotSame(scope.Resolve<PerScope>(), container.Resolve<PerScope>());
+        var root = container.Resolve<Root>();
+        Assert.NotSame(root.Scoped, container.Resolve<Root>().Scoped);
+    }
+
+    [Singleton] public class SingleMarked;
+    public class Plain;
+    public class PerScope : IScopeInstance;
+    public class Root(PerScope scoped) : ITransientScopeRoot
+    {
+        public PerScope Scoped { get; } = scoped;
+    }
+}
