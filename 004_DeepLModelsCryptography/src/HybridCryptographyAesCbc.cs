@@ -32,9 +32,9 @@ internal class HybridCryptographyAesCbc : AbstractCryptography
             var initializationVectorLength = encryptionAlgorithm.IV.Length;
             var initializationVectorLengthBytes = BitConverter.GetBytes(initializationVectorLength);
 
-            // Header
-            // offset from:         0    4                                       (4 bytes)
-            //      description:        |Ver|Encryption Key Length-4bytes.      |
+            // Header (each length 4 bytes, read back in full by Decrypt)
+            // offset from:         0    4                                8                    12
+            //      description:   |Ver |Encryption Key Length-4bytes.   |IV Length-4bytes.   |Encrypted Key|IV|Data
             var encryptedVersionBytes = BitConverter.GetBytes(cryptVersion);
 
             using var outputMemoryStream = new MemoryStream();
@@ -77,8 +77,8 @@ internal class HybridCryptographyAesCbc : AbstractCryptography
             using (var inputMemoryStream = new MemoryStream(encryptedData))
             {
                 SeekAndRead(inputMemoryStream, 0, encryptionVersionBytes, 4);
-                SeekAndRead(inputMemoryStream, 4, encryptedKeyLengthBytes, 3);
-                SeekAndRead(inputMemoryStream, 8, initializationVectorLengthBytes, 3);
+                SeekAndRead(inputMemoryStream, 4, encryptedKeyLengthBytes, 4);
+                SeekAndRead(inputMemoryStream, 8, initializationVectorLengthBytes, 4);
                 var encryptedKeyLength = BitConverter.ToInt32(encryptedKeyLengthBytes, 0);
                 var initializationVectorLength = BitConverter.ToInt32(initializationVectorLengthBytes, 0);
                 var encryptionVersion = BitConverter.ToInt32(encryptionVersionBytes, 0);
