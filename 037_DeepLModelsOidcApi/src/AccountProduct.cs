@@ -13,5 +13,30 @@ public enum AccountProduct
     ProUltimate,
     ProUltimateTeam,
     ProApi,
-    FreeApi
+    FreeApi,
+    /// <summary>
+    /// Members below were added for callers of other versions; new members go at the end.
+    /// </summary>
+    Unknown,
+    Starter,
+    Pro,
+    Ultimate,
+    Academic,
+    UsageBased,
+    VisionStarter,
+    VisionAdvanced,
+    VisionUltimate,
+    ApiStarter,
+    ApiAdvanced,
+    ApiUltimate,
+    ProAccountUltimateAnnual,
+    ProAccountUltimateBiennial,
+    DeepLTranslatorUnlimitedMonthlyBilling,
+    DeepLWriteUnlimitedMonthlyBilling,
+    DeepLApiUnlimitedMonthlyBilling,
+    DeepLImageUnlimitedMonthlyBilling,
+    DeepLApiCharacterUsageMonthlyBilling,
+    DeepLApiCharacterUsageAnnualBilling,
+    DeepLApiCharacterUsageMonthlyBillingBeta,
+    DeepLApiCharacterUsageAnnualBillingBeta
 }

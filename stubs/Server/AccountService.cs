@@ -1,0 +1,37 @@
+// Stand-in for the program's account server: answers GetAccountInformation with the account it keeps.
+using DeepL.PB.Account;
+using Grpc.Core;
+
+namespace StandIn;
+
+/// <summary>
+/// The account service. There is no real sign-in: every call gets the one account kept here,
+/// which tests may change through <see cref="Account"/>.
+/// </summary>
+public sealed class AccountService : DeepL.PB.Account.AccountService.AccountServiceBase, IStandInService
+{
+    /// <summary>The stand-in's account: a Premium subscription, active, with one upgrade.</summary>
+    public GetAccountInformationResponse Account { get; set; } = new()
+    {
+        Uuid = Guid.NewGuid().ToString(),
+        Name = "Stand-in user",
+        Email = "user@example.invalid",
+        Subscription = new Subscription
+        {
+            SubscriptionType = SubscriptionType.Premium,
+            Product = Product.DeepLTranslatorUnlimitedMonthlyBilling,
+            Status = SubscriptionStatus.Active,
+            AvailableUpgrades = { new AvailableUpgrade { Product = Product.DeepLWriteUnlimitedMonthlyBilling } }
+        }
+    };
+
+    public void Register(StandInServer server)
+    {
+        server.AddGrpcService(DeepL.PB.Account.AccountService.BindService(this));
+    }
+
+    public override Task<GetAccountInformationResponse> GetAccountInformation(GetAccountInformationRequest request, ServerCallContext context)
+    {
+        return Task.FromResult(Account.Clone());
+    }
+}
