@@ -2,6 +2,7 @@ using System.Globalization;
 using DeepL.Models.Tooling.Features;
 using DeepL.Models.Write;
 using DeepL.Rpc.Dtos;
+using DeepL.Rpc.Tooling.Dto.Error;
 using DeepL.Rpc.Tooling.Dto.HandleJobs;
 using DeepL.Rpc.Tooling.Dto.SplitIntoSentences;
 
@@ -32,5 +33,10 @@ namespace DeepL.Rpc.Tooling
             JsonRpcResponseDto<JsonHandleJobsResponseDto> jsonRpcResponseDto,
             SplitIntoSentencesResponseDto splitSentencesResponse
         );
+
+        /// <summary>
+        /// The exception a JSON-RPC error reply stands for.
+        /// </summary>
+        ToolingException ParseErrorResponse(JsonRpcErrorResponseDto jsonRpcErrorResponseDto);
     }
 }

@@ -131,6 +131,20 @@ internal sealed class ToolingApiClient : IToolingApiClient, ITextLanguageDetecto
         }
     }
 
+    public async Task<TextTranslationResult> TranslateAsync(TextTranslationRequest translationRequest, CancellationToken cancellationToken = default)
+    {
+        CheckTextLength(translationRequest.SourceText, currentUserFeatures.UserFeatures.Translator.MaxCharacterCountPerRequest);
+
+        // As for rewrites, a failed split sends the text as one job.
+        var splitSentencesResponse = await SplitSentencesAsync(translationRequest.SourceText, cancellationToken);
+
+        var requestDto = toolingApiClientRequestFactory.CreateRequestForTranslation(TextTranslationEndpointUrl, translationRequest, splitSentencesResponse);
+
+        var responseDto = await toolingApiClientRequestSender.PostJsonRequestAsync<JsonHandleJobsResponseDto>(requestDto, cancellationToken);
+
+        return toolingApiClientResponseFactory.ParseTextTranslationResponse(translationRequest.SourceText, translationRequest.TargetLanguage, responseDto, splitSentencesResponse);
+    }
+
     public async Task<RewriteResponse> RewriteTextAsync(
         string text,
         CultureInfo language,

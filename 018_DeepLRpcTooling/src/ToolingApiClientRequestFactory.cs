@@ -60,7 +60,7 @@ internal class ToolingApiClientRequestFactory : IToolingApiClientRequestFactory,
 
     public IToolingJsonRpcRequest CreateRequestForTranslation(IUrl url, TextTranslationRequest translationRequest, SplitIntoSentencesResponseDto splitIntoSentencesResponseDto = null)
     {
-        var timestamp = toolingApiClientRules.GenerateTimestamp(translationRequest.SourceText);
+        var timestamp = toolingApiClientRules.GenerateTimestamp([translationRequest.SourceText]);
         var id = toolingApiClientRules.CreateId();
 
         var (targetLangCode, regionalVariant) = languageMapper.GetMapping(translationRequest.TargetLanguage);
@@ -103,7 +103,7 @@ internal class ToolingApiClientRequestFactory : IToolingApiClientRequestFactory,
 
     public IToolingJsonRpcRequest CreateRequestForRewrite(IUrl url, string text, WriteStyle writeStyle, CultureInfo language, SplitIntoSentencesResponseDto splitIntoSentencesResponseDto = null)
     {
-        var timestamp = toolingApiClientRules.GenerateTimestamp(text);
+        var timestamp = toolingApiClientRules.GenerateTimestamp([text]);
         var id = toolingApiClientRules.CreateId();
 
         var (targetLangCode, regionalVariant) = languageMapper.GetMapping(language);
@@ -208,9 +208,9 @@ internal class ToolingApiClientRequestFactory : IToolingApiClientRequestFactory,
             }
         }
 
-        // The bound Count - 2 leaves ContextAfter unset on the last two jobs. With 4 jobs, only
-        // jobs 0 and 1 get the next sentence, and with 2 or fewer jobs none do.
-        for (var i = 0; i < jobDtos.Count - 2; ++i)
+        // Every job but the last gets the next sentence as context after. With 4 jobs, jobs 0 to
+        // 2 get it, and a single job gets none.
+        for (var i = 0; i < jobDtos.Count - 1; ++i)
         {
             jobDtos[i].ContextAfter =
             [

@@ -33,6 +33,12 @@ public interface IToolingService
     Task<CultureInfo?> TryDetectLanguageAsync(TextTranslationRequest translationRequest, TimeSpan? timeout = null);
 
     /// <summary>
+    ///     Translates the <paramref name="translationRequest" /> into its target language; the result names the
+    ///     detected source language.
+    /// </summary>
+    Task<ToolingTranslateResult> TranslateAsync(TextTranslationRequest translationRequest, CancellationToken cancellationToken = default);
+
+    /// <summary>
     ///     Rewrite the <paramref name="text" /> using the specified <paramref name="writeStyle" />.
     /// </summary>
     /// <param name="text">The text to rewrite.</param>

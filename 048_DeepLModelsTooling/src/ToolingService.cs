@@ -4,9 +4,10 @@ using DeepL.Models.Write;
 
 namespace DeepL.Models.Tooling;
 
-internal sealed class ToolingService(ITextLanguageDetector textLanguageDetector, IWriteRequester writeRequester) : IToolingService
+internal sealed class ToolingService(ITextLanguageDetector textLanguageDetector, IWriteRequester writeRequester, ITextTranslator textTranslator) : IToolingService
 {
     internal ITextLanguageDetector TextLanguageDetector { get; } = textLanguageDetector;
+    internal ITextTranslator TextTranslator { get; } = textTranslator;
     internal IWriteRequester WriteRequester { get; } = writeRequester;
 
     #region Integration Properties
@@ -26,6 +27,12 @@ internal sealed class ToolingService(ITextLanguageDetector textLanguageDetector,
     /// a failed detection reaches the caller as is.
     /// </summary>
     public Task<CultureInfo> TryDetectLanguageAsync(TextTranslationRequest translationRequest, TimeSpan? timeout = null) => TextLanguageDetector.TryDetectLanguageAsync(translationRequest, timeout);
+
+    public async Task<ToolingTranslateResult> TranslateAsync(TextTranslationRequest translationRequest, CancellationToken cancellationToken = default)
+    {
+        var result = await TextTranslator.TranslateAsync(translationRequest, cancellationToken);
+        return new ToolingTranslateResult(result.SourceLanguage, result.TargetLanguage, result.SourceText, result.TargetText);
+    }
 
     public async Task<ToolingRewriteResult> RewriteTextAsync(string text, CultureInfo language, WriteStyle writeStyle = WriteStyle.simple, CancellationToken cancellationToken = default)
     {

@@ -46,6 +46,7 @@ internal sealed class ToolingServiceFactory : IToolingServiceFactory, IContainer
             _ => ToolingApiClient.Value
         };
 
-        return new ToolingService(source, target);
+        // Translation only exists on the tooling API.
+        return new ToolingService(source, target, ToolingApiClient.Value);
     }
 }
