@@ -43,6 +43,7 @@ namespace DeepL.Utilities.DI
             && !type.IsAbstract
             && !type.IsGenericTypeDefinition
             && !type.IsNestedPrivate
+            && type.GetConstructors().Length > 0
             && !type.IsDefined(typeof(CompilerGeneratedAttribute), false)
             && !typeof(Exception).IsAssignableFrom(type)
             && !typeof(Attribute).IsAssignableFrom(type)
