@@ -1,0 +1,18 @@
+using System;
+using System.Reactive.Concurrency;
+using System.Threading.Tasks;
+
+namespace DeepL.Utilities.Extensions
+{
+    public static class SchedulerExtensions
+    {
+        /// <summary>
+        /// Starts the asynchronous work on the scheduler; disposing the result before it starts
+        /// cancels it.
+        /// </summary>
+        public static IDisposable ScheduleAsync(this IScheduler scheduler, Func<Task> action)
+        {
+            return scheduler.ScheduleAsync((_, _) => action());
+        }
+    }
+}
