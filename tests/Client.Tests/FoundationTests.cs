@@ -1,4 +1,5 @@
 using DeepL.Utilities.Events;
+using DeepL.Utilities.Logging;
 using Xunit;
 
 namespace Client.Tests;
@@ -18,5 +19,25 @@ public class FoundationTests
         events.Publish(new Published("file.docx"));
 
         Assert.Equal(new[] { new Published("file.docx") }, received);
+    }
+
+    private sealed class LogFolder(string directory) : ILogFileProvider
+    {
+        public string LogDirectory => directory;
+        public string[] LogFileNames => [];
+    }
+
+    [Fact]
+    public void LoggerWritesALineToTheDailyLogFile()
+    {
+        var directory = Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N"));
+        using (var logger = new Logger(new LogFolder(directory)))
+        {
+            logger.Info("DeepL starting with {Arguments}", "--minimized");
+        }
+
+        var file = Assert.Single(Directory.GetFiles(directory, "deepl*.log"));
+        Assert.Contains("[INF] DeepL starting with --minimized", File.ReadAllText(file));
+        Directory.Delete(directory, true);
     }
 }

@@ -17,5 +17,6 @@ namespace DeepL.Utilities.Logging
         void Warning(Exception exception, string messageTemplate, params object?[] propertyValues);
         void Error(string messageTemplate, params object?[] propertyValues);
         void Error(Exception exception, string messageTemplate, params object?[] propertyValues);
+        void Fatal(Exception exception, string messageTemplate, params object?[] propertyValues);
     }
 }

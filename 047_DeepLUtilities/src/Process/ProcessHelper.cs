@@ -1,55 +1,67 @@
 using System;
 using System.Diagnostics;
-using System.IO;
+using DeepL.Utilities.FileSystem;
+using DeepL.Utilities.Logging;
 
 namespace DeepL.Utilities.Process
 {
     /// <summary>
-    /// Every method here swallows failures silently, so callers get no signal when nothing opens.
+    /// Every method here swallows failures (they are only logged), so callers get no signal when
+    /// nothing opens.
     /// </summary>
-    public static class ProcessHelper
+    public class ProcessHelper : IProcessHelper
     {
-        public static void OpenExternalWebsite(Uri uri)
+        private readonly IFileSystem fileSystem;
+        private readonly ILogger logger;
+
+        public ProcessHelper(IFileSystem fileSystem, ILogger logger)
+        {
+            this.fileSystem = fileSystem;
+            this.logger = logger;
+        }
+
+        public void OpenExternalWebsite(Uri uri)
         {
             try
             {
                 // AbsoluteUri is used so the shell receives the fully escaped address; a relative
                 // Uri throws here and is swallowed.
-                System.Diagnostics.Process.Start(new ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
+                Open(uri.AbsoluteUri);
             }
-            catch (Exception)
+            catch (Exception exception)
             {
+                logger.Warning("Could not open website: {Exception}", exception);
             }
         }
 
         /// <summary>
         /// Missing directories are ignored without attempting a start.
         /// </summary>
-        public static void OpenFolder(string directory)
+        public void OpenFolder(string directory)
         {
-            if (Directory.Exists(directory))
+            if (fileSystem.IsDirectoryExists(directory))
             {
-                try
-                {
-                    System.Diagnostics.Process.Start(new ProcessStartInfo(directory) { UseShellExecute = true });
-                }
-                catch (Exception)
-                {
-                }
+                Open(directory);
             }
         }
 
-        public static void OpenFile(string file)
+        public void OpenFile(string file)
         {
-            if (File.Exists(file))
+            if (fileSystem.IsFileExists(file))
             {
-                try
-                {
-                    System.Diagnostics.Process.Start(new ProcessStartInfo(file) { UseShellExecute = true });
-                }
-                catch (Exception)
-                {
-                }
+                Open(file);
+            }
+        }
+
+        public void Open(string target)
+        {
+            try
+            {
+                System.Diagnostics.Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+            }
+            catch (Exception exception)
+            {
+                logger.Warning("Could not open {Target}: {Exception}", target, exception);
             }
         }
     }
