@@ -1,0 +1,10 @@
+using System;
+
+namespace DeepL.Utilities.Shell
+{
+    public interface ICurrentAdminStatus
+    {
+        AdminStatus AdminStatus { get; }
+        IObservable<AdminStatus> ObserveAdminStatusChanges { get; }
+    }
+}

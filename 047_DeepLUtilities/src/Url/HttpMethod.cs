@@ -1,0 +1,8 @@
+namespace DeepL.Utilities.Url
+{
+    public enum HttpMethod
+    {
+        Get,
+        Post
+    }
+}
