@@ -1,5 +1,8 @@
+using System.Collections.Immutable;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Url;
+using DeepL.ViewModels.Translator.Browser;
 using Xunit;
 
 namespace Client.Tests;
@@ -39,5 +42,16 @@ public class FoundationTests
         var file = Assert.Single(Directory.GetFiles(directory, "deepl*.log"));
         Assert.Contains("[INF] DeepL starting with --minimized", File.ReadAllText(file));
         Directory.Delete(directory, true);
+    }
+
+    [Fact]
+    public void UrlJoinsSubPathAndQueriesWithOneSeparatorEach()
+    {
+        var url = new Url("https://www.deepl.com/", false)
+            .AppendSubPathAndQuery("/pro?cta=header")
+            .AppendQuery(new MultipleCustomUrlQuery(ImmutableList.Create(Tuple.Create("utm campaign", "a&b"))));
+
+        Assert.Equal("https://www.deepl.com/pro", url.FullPath);
+        Assert.Equal("https://www.deepl.com/pro?cta=header&utm%20campaign=a%26b", url.FullPathWithQuery);
     }
 }
