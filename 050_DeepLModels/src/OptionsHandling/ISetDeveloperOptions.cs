@@ -1,0 +1,6 @@
+namespace DeepL.Models.OptionsHandling;
+
+public interface ISetDeveloperOptions
+{
+    TimeSpan AbExperimentsUpdateInterval { set; }
+}

@@ -1,0 +1,7 @@
+namespace DeepL.Models.OptionsHandling;
+
+public enum ProxyProtocolScheme
+{
+    Http,
+    Https
+}

@@ -1,0 +1,6 @@
+namespace DeepL.Models.Routing;
+
+public interface IRouteConfigurationProvider
+{
+    IRouteConfiguration RouteConfiguration { get; }
+}

@@ -1,0 +1,6 @@
+namespace DeepL.Models.Routing;
+
+public interface IRouter
+{
+    IRouteConfiguration Routes { get; }
+}
