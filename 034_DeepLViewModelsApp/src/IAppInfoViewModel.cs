@@ -1,0 +1,6 @@
+namespace DeepL.ViewModels.App;
+
+public interface IAppInfoViewModel
+{
+    Version Version { get; }
+}

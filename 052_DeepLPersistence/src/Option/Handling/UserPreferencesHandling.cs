@@ -1,0 +1,73 @@
+using System.Globalization;
+using System.Reactive;
+using System.Reactive.Linq;
+using System.Reactive.Subjects;
+using DeepL.Models.OptionsHandling;
+using DeepL.Persistence.Option.Entities;
+using DeepL.Utilities.DI;
+
+namespace DeepL.Persistence.Option.Handling;
+
+/// <summary>
+/// Each change is saved at once. The document translation languages are the same stored values
+/// the instance preferences give.
+/// </summary>
+internal sealed class UserPreferencesHandling : IUserPreferencesHandling, IContainerInstance, IDisposable
+{
+    private readonly IRepository<Options> repository;
+    private readonly Subject<Unit> screenCaptureChanges = new();
+
+    private Options Options => repository.Entity;
+
+    public UserPreferencesHandling(IRepository<Options> repository) => this.repository = repository;
+
+    public IObservable<Unit> ObserveScreenCaptureChanges => screenCaptureChanges.AsObservable();
+
+    public bool IsScreenCaptureEnabled
+    {
+        get => Options.IsScreenCaptureEnabled;
+        set
+        {
+            if (Options.IsScreenCaptureEnabled != value)
+            {
+                Options.IsScreenCaptureEnabled = value;
+                repository.Save();
+                screenCaptureChanges.OnNext(Unit.Default);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stored names that are no culture are skipped.
+    /// </summary>
+    public IEnumerable<CultureInfo> ScreenCaptureLanguages
+        => Options.ScreenCaptureLanguages
+                  .Select(name => CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(culture => culture.Name == name))
+                  .OfType<CultureInfo>()
+                  .ToList();
+
+    public string DocTransLastTargetLanguage
+    {
+        get => Options.DocTransLastTargetLanguage;
+        set
+        {
+            if (Options.DocTransLastTargetLanguage != value)
+            {
+                Options.DocTransLastTargetLanguage = value;
+                repository.Save();
+            }
+        }
+    }
+
+    public string[] RecentlyUsedDocTransTargetLanguages
+    {
+        get => Options.RecentlyUsedDocTransTargetLanguages;
+        set
+        {
+            Options.RecentlyUsedDocTransTargetLanguages = value;
+            repository.Save();
+        }
+    }
+
+    public void Dispose() => screenCaptureChanges.Dispose();
+}
