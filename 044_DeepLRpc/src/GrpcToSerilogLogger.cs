@@ -95,9 +95,9 @@ namespace DeepL.Rpc
 
         public void Warning(Exception exception, string message)
         {
-            // The app logger takes the message first and the exception second, the reverse of
-            // gRPC's parameter order.
-            this.logger.Warning(message, exception);
+            // The app logger takes the exception first, as gRPC does, so it is logged as the
+            // exception and not as a format argument of the message.
+            this.logger.Warning(exception, message);
         }
 
         public void Error(string message)
@@ -112,7 +112,7 @@ namespace DeepL.Rpc
 
         public void Error(Exception exception, string message)
         {
-            this.logger.Error(message, exception);
+            this.logger.Error(exception, message);
         }
 
         public void Dispose()
