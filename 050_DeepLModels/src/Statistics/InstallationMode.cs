@@ -1,0 +1,9 @@
+namespace DeepL.Models.Statistics;
+
+public enum InstallationMode
+{
+    Full,
+    WithoutShortcuts,
+    PortableFull,
+    PortableLite,
+}

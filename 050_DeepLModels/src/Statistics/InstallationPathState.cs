@@ -1,0 +1,8 @@
+namespace DeepL.Models.Statistics;
+
+public enum InstallationPathState
+{
+    Unknown,
+    DefaultPath,
+    CustomPath,
+}

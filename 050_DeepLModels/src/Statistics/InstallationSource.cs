@@ -1,0 +1,8 @@
+namespace DeepL.Models.Statistics;
+
+public enum InstallationSource
+{
+    Unknown,
+    Other,
+    Silent,
+}

@@ -1,0 +1,8 @@
+namespace DeepL.Models.Statistics;
+
+public enum QuickAccessStatisticMode
+{
+    Undefined,
+    MultiLanguageTranslation,
+    SingleLanguageTranslation,
+}
