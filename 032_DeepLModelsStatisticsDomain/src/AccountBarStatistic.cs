@@ -25,5 +25,9 @@ public class AccountBarStatistic : ViewTrackingStatistic
     /// <summary>
     /// Only these three account bar actions are tracked.
     /// </summary>
-    public enum Action { SignUp, Upgrade, UpgradePlan }
+    public enum Action { SignUp, Upgrade, UpgradePlan,
+    OpenedMonthlyCharactersSettings,
+    OpenedChangePlanPage,
+    OpenedAccountSettings,
+}
 }

@@ -42,7 +42,10 @@ public class B2BBlockUsageWallStatistic : ViewTrackingStatistic
         /// </summary>
         BlockUsageDisplayedForAnonymousAccount,
         BlockUsageDisplayedForFreeAccount,
-        BlockUsageDisplayedForSubscriptionExpired
+        BlockUsageDisplayedForSubscriptionExpired,
+        ClickedClose,
+        ClickedLogIn,
+        ClickedSignUp,
     }
 
     #endregion

@@ -48,6 +48,16 @@ public class BurgerMenuStatistic : ViewTrackingStatistic
         FeaturesModal,
         Preferences,
         Account,
-        Logout
+        Logout,
+        AboutLegal,
+        UpgradeMyPlan,
+        OtherApps,
+        WhatsNew,
+        Feedback,
+        Settings,
+        KeyboardShortcuts,
+        Tutorial,
+        ChangeFormality,
+        PrivacyPolicy,
     }
 }

@@ -27,13 +27,16 @@ public class CopyStatistic : ViewTrackingStatistic
         /// </summary>
         Unspecified,
         Click,
-        Shortcut
+        Shortcut,
+        Button,
     }
 
     public enum CopySelection
     {
         Unspecified,
         FullText,
-        PartialText
+        PartialText,
+        LanguageOne,
+        LanguageTwo,
     }
 }

@@ -25,6 +25,7 @@ public class DocTransFormalityStatistic : ViewTrackingStatistic
     public enum Kind
     {
         ButtonClicked,
-        ItemClicked
+        ItemClicked,
+        OpenedFormalityDropdown,
     }
 }

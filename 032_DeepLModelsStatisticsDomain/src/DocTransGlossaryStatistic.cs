@@ -20,6 +20,8 @@ public class DocTransGlossaryStatistic : ViewTrackingStatistic
     public enum Kind
     {
         ButtonClicked,
-        ItemClicked
+        ItemClicked,
+        OpenedGlossaryTooltip,
+        UpdatedGlossary,
     }
 }

@@ -8,5 +8,6 @@ public enum DocTransStatisticFormality
     Unspecified,
     Formal,
     Informal,
-    Automatic
+    Automatic,
+    Kindly,
 }

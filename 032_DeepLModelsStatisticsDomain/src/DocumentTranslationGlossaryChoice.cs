@@ -7,5 +7,8 @@ public enum DocumentTranslationGlossaryChoice
 {
     GlossarySelected,
     GlossaryNotSelected,
-    NoGlossaryAvailable
+    NoGlossaryAvailable,
+    GlossaryApplied,
+    NoGlossaryApplied,
+    NoGlossariesExisted,
 }

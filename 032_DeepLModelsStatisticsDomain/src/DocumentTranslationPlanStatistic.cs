@@ -37,7 +37,10 @@ public class DocumentTranslationPlanStatistic : ViewTrackingStatistic
     {
         TooltipOpened,
         ButtonInLandingPageClicked,
-        ButtonInDocumentTooLargeViewClicked
+        ButtonInDocumentTooLargeViewClicked,
+        Extend,
+        Cancel,
+        Restart,
     }
 
     #endregion

@@ -6,5 +6,7 @@ namespace DeepL.Models.Statistics.Domain;
 public enum ExcludedApplicationStatisticForScenario
 {
     Shortcut,
-    Assistant
+    Assistant,
+    Active,
+    Passive,
 }

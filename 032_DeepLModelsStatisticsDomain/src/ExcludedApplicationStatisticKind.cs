@@ -6,5 +6,7 @@ namespace DeepL.Models.Statistics.Domain;
 public enum ExcludedApplicationStatisticKind
 {
     Added,
-    Removed
+    Removed,
+    ScenarioActive,
+    ScenarioPassive,
 }

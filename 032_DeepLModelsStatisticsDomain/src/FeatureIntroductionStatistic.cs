@@ -53,6 +53,9 @@ public class FeatureIntroductionStatistic : ViewTrackingStatistic
         FlowStarted,
         PageShown,
         FlowFinished,
+        Closed,
+        Opened,
+        GotItButtonClicked,
     }
 
     /// <summary>
@@ -63,7 +66,10 @@ public class FeatureIntroductionStatistic : ViewTrackingStatistic
         Unspecified,
         XButton,
         AcceptButton,
-        SettingsButton
+        SettingsButton,
+        CloseButton,
+        GotItButton,
+        OutsideClick,
     }
 
     /// <summary>
@@ -72,7 +78,8 @@ public class FeatureIntroductionStatistic : ViewTrackingStatistic
     public enum Page
     {
         Unspecified,
-        Assistant
+        Assistant,
+        Page1,
     }
     #endregion
 }

@@ -43,7 +43,19 @@ public class FeaturesModalStatistic : ViewTrackingStatistic
         WritePageClicked,
         ShortcutPageSettingsClicked,
         ScreenCapturePageSettingsClicked,
-        WritePageTryWriteProClicked
+        WritePageTryWriteProClicked,
+        Appeared,
+        PurchaseClicked,
+        TrialExpiredPurchaseClicked,
+        Buy,
+        Back,
+        ValueExpanded,
+        GetTrialClicked,
+        InactiveSubscription,
+        Scrolled,
+        TrialExpiredInactiveSubscription,
+        TrialExpiredScrolled,
+        TrialExpiredLearnMoreClicked,
     }
 
     /// <summary>
@@ -63,5 +75,12 @@ public class FeaturesModalStatistic : ViewTrackingStatistic
         ImageTranslation,
         ImageTranslationError,
         WriteToolbar,
+        DockMenuBar,
+        Main,
+        Settings,
+        ScreenCapture,
+        MiniWindow,
+        Welcome,
+        TranslationHistory,
     }
 }

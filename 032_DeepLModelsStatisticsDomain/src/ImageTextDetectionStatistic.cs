@@ -52,7 +52,9 @@ public class ImageTextDetectionStatistic : ViewTrackingStatistic
     public enum Action
     {
         TextDetectionStarted,
-        TextDetectionSuccessful
+        TextDetectionSuccessful,
+        DetectionSuccess,
+        DetectionFailure,
     }
 
     public enum Trigger
@@ -65,6 +67,11 @@ public class ImageTextDetectionStatistic : ViewTrackingStatistic
         /// A capture that follows a failed image translation gets its own trigger.
         /// </summary>
         ImageTranslationFailed,
-        TrayIcon
+        TrayIcon,
+        Translate,
+        Copy,
+        HoverSpell,
+        Settings,
+        AutoTranslate,
     }
 }

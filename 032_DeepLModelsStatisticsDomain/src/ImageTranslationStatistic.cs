@@ -81,7 +81,12 @@ public class ImageTranslationStatistic : ViewTrackingStatistic
         ImageFileTextDetectionSuccessful,
         ImageFileTextDetectionFailed,
         UploadButtonClicked,
-        NudgeClosed
+        NudgeClosed,
+        TranslateClick,
+        TranslationError,
+        TranslationSuccess,
+        ShowImageInBrowser,
+        PageShown,
     }
 
     /// <summary>
@@ -91,7 +96,9 @@ public class ImageTranslationStatistic : ViewTrackingStatistic
     {
         Unspecified,
         Generic,
-        NoTextFound
+        NoTextFound,
+        DetectedTextTooLong,
+        FilesizeTooLarge,
     }
 
     /// <summary>
@@ -101,7 +108,9 @@ public class ImageTranslationStatistic : ViewTrackingStatistic
     {
         Unspecified,
         SelectedFile,
-        DroppedFile
+        DroppedFile,
+        Drag,
+        Copy,
     }
 
     #endregion

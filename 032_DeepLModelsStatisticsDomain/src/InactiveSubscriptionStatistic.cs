@@ -30,7 +30,9 @@ public class InactiveSubscriptionStatistic : ViewOpenedStatistic
     public enum Action
     {
         DialogOpened,
-        OpenAccountPageButtonClicked
+        OpenAccountPageButtonClicked,
+        Displayed,
+        GetTrialByPasswordClicked,
     }
     #endregion
 }

@@ -31,6 +31,8 @@ public class InsertStatistic : ViewTrackingStatistic
     {
         Unspecified,
         Click,
-        Shortcut
+        Shortcut,
+        DownloadTranslation,
+        InputTranslation,
     }
 }

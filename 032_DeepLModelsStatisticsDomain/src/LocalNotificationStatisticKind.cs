@@ -6,5 +6,6 @@ namespace DeepL.Models.Statistics.Domain;
 public enum LocalNotificationStatisticKind
 {
     Display,
-    Clicked
+    Clicked,
+    Displayed,
 }

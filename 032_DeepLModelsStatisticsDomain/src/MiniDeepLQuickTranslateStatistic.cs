@@ -104,7 +104,24 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         ProUserLimitReached,
         HardBlock,
         CloseWindow,
-        InvoluntaryLogoutMessageShown
+        InvoluntaryLogoutMessageShown,
+        QuickTranslateShortcut,
+        QuickTranslateShortcutDistanceBased,
+        QuickTranslateCopyTwice,
+        QuickTranslateCopyTwiceDistanceBased,
+        QuickTranslateHoverCopy,
+        QuickTranslateHoverCopyDistanceBased,
+        QuickTranslateHoverShortcut,
+        QuickTranslateHoverShortcutDistanceBased,
+        QuickTranslateFromHoverSpellExplanation,
+        QuickTranslateContextMenu,
+        QuickTranslateContextMenuDistanceBased,
+        QuickTranslateSourceLanguageChanged,
+        QuickTranslateTargetLanguageChanged,
+        QuickTranslateFromImageShortcut,
+        QuickTranslateImageCopyTwice,
+        QuickTranslateImageCopyOnce,
+        ClosingTimeoutExceeded,
     }
 
     /// <summary>
@@ -119,7 +136,14 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         TryProOpened,
         LoginOpened,
         TextCopied,
-        AppOpened
+        AppOpened,
+        CloseButton,
+        ClickOutside,
+        NewExplicitTrigger,
+        KeyboardShortcut,
+        CursorMoved,
+        TimeoutCursorDidntMove,
+        DocumentMode,
     }
 
     /// <summary>
@@ -131,7 +155,13 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         Generic,
         TextTooLong,
         InvoluntaryLogout,
-        UsageLimitReached
+        UsageLimitReached,
+        Unhandled,
+        Network,
+        LineLengthExceedsLimit,
+        DocumentTranslateApi,
+        Translate,
+        Copy,
     }
 
     /// <summary>
@@ -141,6 +171,8 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
     {
         Unspecified,
         KeyboardShortcut,
-        MouseClick
+        MouseClick,
+        Context,
+        LanguageDropdown,
     }
 }

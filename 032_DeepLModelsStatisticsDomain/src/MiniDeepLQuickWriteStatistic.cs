@@ -85,7 +85,24 @@ public class MiniDeepLQuickWriteStatistic : Statistic
         ProUserLimitReached,
         AnonymousUserLimitReached,
         FreeUserLimitReached,
-        InvoluntaryLogoutMessageShown
+        InvoluntaryLogoutMessageShown,
+        Open,
+        Close,
+        TransferToDeepL,
+        BackToMiniDeepLQuickWrite,
+        ClickInput,
+        ChooseStyle,
+        OnTheFly,
+        SendToQuickWrite,
+        SendWindowShowToQuickWrite,
+        SendWindowHideToQuickWrite,
+        QuickTranslationSent,
+        Error,
+        Retry,
+        SendWindowHidden,
+        PopupLimitsReached,
+        PopupLimitsAccept,
+        Copy,
     }
     
     /// <summary>
@@ -98,14 +115,22 @@ public class MiniDeepLQuickWriteStatistic : Statistic
         CharacterLimitReached,
         LanguageNotSupported,
         InvoluntaryLogout,
-        UsageLimitReached
+        UsageLimitReached,
+        TooLongText,
+        TooLongTextMinus200,
+        SendTextToMainWindowError,
+        FetchFromTranslationMemoryError,
+        BackendError,
+        UnexpectedError,
     }
 
     public enum Trigger
     {
         Unspecified,
         KeyboardShortcut,
-        MouseClick
+        MouseClick,
+        Button,
+        Shortcut,
     }
 
     /// <summary>
@@ -119,7 +144,14 @@ public class MiniDeepLQuickWriteStatistic : Statistic
         TextCopied,
         TryProOpened,
         LoginOpened,
-        AppOpened
+        AppOpened,
+        Error,
+        WindowExpired,
+        MainWindowClosed,
+        UserClosed,
+        FreemiumLimitReached,
+        FreemiumPopupAccepted,
+        SendWindowHidden,
     }
 
     #endregion

@@ -50,7 +50,10 @@ public class MiniDeepLWindowStatistic : Statistic
     {
         MiniDeepLOpened,
         MiniDeepLClosed,
-        TabClicked
+        TabClicked,
+        Open,
+        Close,
+        SwitchPage,
     }
 
     public enum CloseType
@@ -59,7 +62,11 @@ public class MiniDeepLWindowStatistic : Statistic
         WindowLostFocus,
         UserPressedCloseShortcut,
         UserPressedXButton,
-        SettingsOpened
+        SettingsOpened,
+        Close,
+        Minimize,
+        MainWindowClose,
+        MainWindowSwitch,
     }
 
     public enum OpenType
@@ -67,7 +74,10 @@ public class MiniDeepLWindowStatistic : Statistic
         Unspecified,
         ViaShortcut,
         ViaAssistant,
-        ViaOnboarding
+        ViaOnboarding,
+        ShortCut,
+        MenuClick,
+        ShortcutBrowserExtension,
     }
 
     /// <summary>

@@ -30,6 +30,16 @@ public sealed class OidcStatistic : Statistic
         StatisticSessionIdChanged,
         InvoluntaryLogoutBannerShown,
         OidcLoginSuccess,
-        UserLoginRequestFromWindowsNotification
+        UserLoginRequestFromWindowsNotification,
+        EnterAuth,
+        LeaveAuth,
+        Sent,
+        BrowserSent,
+        Received,
+        BrowserReceived,
+        BrowserClosedWhileAuth,
+        AuthenticationFailed,
+        AuthenticationTimeout,
+        AuthenticationRetried,
     }
 }

@@ -25,6 +25,19 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         QuickTranslateTextReplacedOnTranslateShortcutPage,
         QuickTranslateTranslationFailedOnTranslateShortcutPage,
         ContinueClickedOnTranslateShortcutPage,
+        Greetings,
+        TryTextTranslation,
+        TryFileTranslation,
+        GeneralSettings,
+        CycleTargetLanguage,
+        TranslateSelectedText,
+        KeyboardSetup,
+        ContextMenuSetup,
+        ClipboardCandidatesSetup,
+        QuickTranslateAccess,
+        QuickTranslateShortcut,
+        QuickTranslateTaskBar,
+        QuickTranslateClose,
     }
 
     /// <summary>
@@ -39,6 +52,12 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         TranslateShortcutPageShortcutPressed,
         TranslateShortcutPageQuickTranslateOpen,
         TranslateShortcutPageContinue,
+        Welcome,
+        TextTranslation,
+        DocumentTranslation,
+        Shortcut,
+        QuickTranslateAccess,
+        Finished,
     }
 
     /// <summary>
@@ -51,6 +70,10 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         UserClickedXButton,
         UserPressedCloseShortcut,
         LostFocus,
+        Close,
+        Hide,
+        Expire,
+        Error,
     }
 
     /// <summary>

@@ -21,5 +21,12 @@ public enum OpenMode
     EmptyShortcut,
     QuickTranslate,
     TooLongForQuickTranslate,
-    Assistant
+    Assistant,
+    Normal,
+    Startup,
+    UpdateAvailableRestartButton,
+    ProcessUpdateRestart,
+    OpenAfterUpdate,
+    ProcessTranslateAccess,
+    MiniDeepLTranslationSent,
 }

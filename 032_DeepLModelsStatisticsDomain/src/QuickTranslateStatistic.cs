@@ -30,6 +30,27 @@ public class QuickTranslateStatistic : Statistic
         ProUserLimitReached,
         HardBlock,
         InvoluntaryLogout,
+        Started,
+        Succeeded,
+        Failed,
+        Cancelled,
+        ClosedByCrossButton,
+        ClosedByShortcut,
+        CopiedResult,
+        PinnedWindow,
+        UnpinnedWindow,
+        OpenInMainWindow,
+        ClosedByFocusLost,
+        ClosedBySelect,
+        ClosedByCloseWord,
+        SelectionModeTriggered,
+        HotkeyTriggered,
+        QuickTranslateEnabled,
+        QuickTranslateDisabled,
+        QuickTranslateSettingsOpened,
+        QuickTranslateNotificationOpened,
+        QuickTranslateNotificationClosed,
+        OpeningClosingClicked,
     }
 
     public enum CloseType
@@ -49,6 +70,20 @@ public class QuickTranslateStatistic : Statistic
         TryPro,
         Login,
         HardBlock,
+        LanguagesSwapped,
+        InputCleared,
+        TranslationSuperseded,
+        InputDeleted,
+        NewLinePressed,
+        TranslateButtonClicked,
+        LanguageDropdownClicked,
+        ViewMoreClicked,
+        CopyButtonClicked,
+        ByCrossButton,
+        ByFocusLost,
+        ByShortcut,
+        Sent,
+        BySelect,
     }
 
     /// <summary>
@@ -60,13 +95,19 @@ public class QuickTranslateStatistic : Statistic
         Generic,
         TextTooLong,
         InvoluntaryLogout,
-        UsageLimitReached
+        UsageLimitReached,
+        ConnectionError,
+        TranslationLimitReached,
+        NoTextSelected,
+        UserCancelled,
     }
     public enum Trigger
     {
         Unspecified,
         KeyboardShortcut,
         MouseClick,
+        Shortcut,
+        ContextMenu,
     }
 
     public QuickTranslateStatistic(Action userAction, CultureInfo targetLanguage, int sourceTextLength)

@@ -7,6 +7,10 @@ public class ShortcutTriggeredStatistic : Statistic
         ScreenCapture,
         Translate,
         Write,
+        SelectionTranslate,
+        ScreenTranslate,
+        InputTranslate,
+        ClipboardTranslateOnOff,
     }
 
     /// <summary>

@@ -10,7 +10,11 @@ public class SidebarStatistic : ViewTrackingStatistic
         SidebarOpened,
         SidebarClosed,
         SidebarHistoryOpened,
-        SidebarFavoriesOpened
+        SidebarFavoriesOpened,
+        OpenedSettings,
+        OpenedUserArea,
+        OpenedHelp,
+        OpenedSendFeedback,
     }
 
     /// <summary>

@@ -10,6 +10,11 @@ public class SignUpStatistic : ViewTrackingStatistic
         SignUpStarted,
         SignUpSuccessful,
         LoginClicked,
+        ClickedSignUpCombinedButton,
+        ClickedSignUpImageButton,
+        ClickedSignUpForStartButton,
+        ClickedImageTranslationSignUpButton,
+        ClickedImageTranslationUpgradePlanButton,
     }
 
     public SignUpStatistic(Action userAction)

@@ -19,6 +19,16 @@ public class SpeechStatistic : Statistic
         InstallationCancelled,
         InstallationSuccessful,
         InstallationError,
+        ClickTextToSpeech,
+        ClickSpeechPlayButton,
+        ClickSpeechPauseButton,
+        ClickSpeechResumeButton,
+        ClickSpeechRewindButton,
+        ClickSpeechFastForwardButton,
+        ClickSpeechStopButton,
+        ClickSpeechSpeedUpButton,
+        ClickSpeechSpeedDownButton,
+        ClickSpeechResetSpeedButton,
     }
 
     /// <summary>

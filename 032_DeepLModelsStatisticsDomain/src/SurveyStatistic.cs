@@ -13,7 +13,10 @@ public class SurveyStatistic : ViewOpenedStatistic
     {
         BaloonDisplayed,
         LinkClicked,
-        BaloonClosed
+        BaloonClosed,
+        Report,
+        Open,
+        Report15SecondsPopup,
     }
 
     public SurveyStatistic(SurveyStatisticType type)

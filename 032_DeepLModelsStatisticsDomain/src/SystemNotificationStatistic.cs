@@ -10,6 +10,8 @@ public sealed class SystemNotificationStatistic : Statistic
     {
         NotificationSent,
         NotificationActivated,
+        NotificationClicked,
+        NotificationClosed,
     }
 
     public SystemNotificationStatistic(Action userAction, string notificationType)

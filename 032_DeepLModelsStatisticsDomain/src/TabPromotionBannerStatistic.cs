@@ -9,6 +9,8 @@ public class TabPromotionBannerStatistic : ViewTrackingStatistic
     {
         BannerDisplayed,
         BannerDismissed,
+        Dismissed,
+        Clicked,
     }
 
     public enum BannerTab
@@ -17,6 +19,7 @@ public class TabPromotionBannerStatistic : ViewTrackingStatistic
         Write,
         DocumentTranslation,
         ImageTranslation,
+        TextTranslation,
     }
 
     public TabPromotionBannerStatistic(BannerTab bannerTab, Action userAction)

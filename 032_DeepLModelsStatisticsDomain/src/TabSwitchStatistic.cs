@@ -12,6 +12,10 @@ public class TabSwitchStatistic : Statistic
         HistoryAndSaved,
         Write,
         ImageTranslator,
+        TextTranslation,
+        DocumentTranslation,
+        Assistant,
+        ImageTranslation,
     }
 
     public TabSwitchStatistic(Tab tab)

@@ -12,7 +12,16 @@ public class TranslationHistoryStatistic : ViewTrackingStatistic
         ConsentGiven,
         ConsentDeclined,
         HistoryEnabled,
-        HistoryDisabled
+        HistoryDisabled,
+        Cleared,
+        AddToFavorites,
+        UndoAddToFavorites,
+        RetranslatedEntry,
+        ToggledOn,
+        ToggledOff,
+        ToggledOnLocaley,
+        ToggledOffLocaley,
+        HistoryCleanupActivated,
     }
 
     /// <summary>

@@ -8,7 +8,9 @@ public class UpdateNotificationStatistic : ViewTrackingStatistic
     public enum UserAction
     {
         Confirm,
-        Close
+        Close,
+        NotificationClosed,
+        NotificationOpened,
     }
 
     public UpdateNotificationStatistic(UserAction userAction)

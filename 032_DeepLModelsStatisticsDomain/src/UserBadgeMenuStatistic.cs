@@ -6,6 +6,8 @@ public class UserBadgeMenuStatistic : ViewTrackingStatistic
     {
         Account,
         Logout,
+        FileCapture,
+        AddPdf,
     }
 
     /// <summary>

@@ -14,7 +14,15 @@ public class UserSettingsStatistic : Statistic
         ShortcutActivated,
         ShortcutDeactivated,
         ScreenCaptureShortcutActivated,
-        ScreenCaptureShortcutDeactivated
+        ScreenCaptureShortcutDeactivated,
+        OpenSettings,
+        CloseSettings,
+        OpenSettingsGeneral,
+        OpenSettingsAdvanced,
+        OpenSettingsGeneralFromOffline,
+        OpenSettingsAdvancedFromOffline,
+        LaunchOnStartupOn,
+        LaunchOnStartupOff,
     }
 
     public UserSettingsStatistic(Action userAction)

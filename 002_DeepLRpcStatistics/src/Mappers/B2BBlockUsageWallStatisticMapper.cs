@@ -13,9 +13,9 @@ internal sealed class B2BBlockUsageWallStatisticMapper : IStatisticMapper<B2BBlo
     {
         statisticToSend.EventId = statisticToMap.UserAction switch
         {
-            B2BBlockUsageWallStatistic.Action.ClickedClose => EventID.UsageLimitA11yDialogClosed,
-            B2BBlockUsageWallStatistic.Action.ClickedLogIn => EventID.UsageLimitA11yDialogClickedLogIn,
-            B2BBlockUsageWallStatistic.Action.ClickedSignUp => EventID.UsageLimitA11yDialogClickedSignUp,
+            B2BBlockUsageWallStatistic.Action.ClickedClose => EventID.UsageLimitA11YDialogClosed,
+            B2BBlockUsageWallStatistic.Action.ClickedLogIn => EventID.UsageLimitA11YDialogClickedLogIn,
+            B2BBlockUsageWallStatistic.Action.ClickedSignUp => EventID.UsageLimitA11YDialogClickedSignUp,
             _ => EventID.Unset,
         };
     }

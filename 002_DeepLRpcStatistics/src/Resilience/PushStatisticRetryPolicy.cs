@@ -1,3 +1,6 @@
+using DeepL.Utilities.Logging;
+using Polly;
+
 namespace DeepL.Rpc.Statistics.Resilience;
 
 /// <summary>
