@@ -64,7 +64,12 @@ public class ClickoutStatistic : ViewTrackingStatistic
         WriteProClickout,
         ExternalClickout,
         FreeRegistration,
-        AccountUpgrade
+        AccountUpgrade,
+        Account,
+        Other,
+        OwningPlan,
+        SignUp,
+        TextContextMenuTopBanner,
     }
 
     #endregion

@@ -14,7 +14,7 @@ public class CopyStatistic : ViewTrackingStatistic
     /// Records a copy of the full or partial translation, and whether a click or a shortcut started
     /// it.
     /// </summary>
-    public CopyStatistic(ViewOpenedKind viewOpenedKind, CopyTrigger trigger, CopySelection selection) : base(viewOpenedKind)
+    public CopyStatistic(ViewOpenedKind viewOpenedKind, CopyTrigger trigger = CopyTrigger.Unspecified, CopySelection selection = CopySelection.Unspecified) : base(viewOpenedKind)
     {
         Trigger = trigger;
         Selection = selection;

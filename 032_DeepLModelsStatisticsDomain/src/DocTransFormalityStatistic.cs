@@ -27,5 +27,7 @@ public class DocTransFormalityStatistic : ViewTrackingStatistic
         ButtonClicked,
         ItemClicked,
         OpenedFormalityDropdown,
+        Chosen,
+        Opened,
     }
 }

@@ -23,5 +23,7 @@ public class DocTransGlossaryStatistic : ViewTrackingStatistic
         ItemClicked,
         OpenedGlossaryTooltip,
         UpdatedGlossary,
+        GlossaryDropdownClick,
+        GlossaryManageClick,
     }
 }

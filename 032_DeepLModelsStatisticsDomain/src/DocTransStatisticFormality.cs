@@ -10,4 +10,8 @@ public enum DocTransStatisticFormality
     Informal,
     Automatic,
     Kindly,
+    Default,
+    PreferredConsistent,
+    PreferredFormal,
+    PreferredInformal,
 }

@@ -11,4 +11,7 @@ public enum DocumentTranslationGlossaryChoice
     GlossaryApplied,
     NoGlossaryApplied,
     NoGlossariesExisted,
+    GlossaryUsed,
+    NoGlossariesAvailable,
+    NoGlossaryCreated,
 }

@@ -42,4 +42,6 @@ public enum DocumentTranslationStatisticErrorKind
     TranslationInternal,
     MoveFailed,
     GrpcPermissionDenied,
+    DocumentExceedsMaximumSize,
+    FileTooBig,
 }

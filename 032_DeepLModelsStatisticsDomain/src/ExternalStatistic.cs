@@ -11,7 +11,7 @@ public sealed class ExternalStatistic : ViewTrackingStatistic
     /// <summary>
     /// The payload, such as a deep link, is stored exactly as received.
     /// </summary>
-    public ExternalStatistic(string payload, ViewOpenedKind viewOpenedKind) : base(viewOpenedKind)
+    public ExternalStatistic(string payload, ViewOpenedKind viewOpenedKind = ViewOpenedKind.Browser) : base(viewOpenedKind)
     {
         Payload = payload;
     }

@@ -15,7 +15,7 @@ public class InsertStatistic : ViewTrackingStatistic
     /// <summary>
     /// Records where the text was inserted, how the insert was started and whether it worked.
     /// </summary>
-    public InsertStatistic(ViewOpenedKind viewOpenedKind, string processName, InsertTrigger trigger, bool wasSuccessful) 
+    public InsertStatistic(ViewOpenedKind viewOpenedKind, string processName = "", InsertTrigger trigger = InsertTrigger.Unspecified, bool wasSuccessful = true) 
         : base(viewOpenedKind)
     {
         ProcessName = processName;

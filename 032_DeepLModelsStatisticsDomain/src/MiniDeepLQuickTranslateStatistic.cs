@@ -122,6 +122,7 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         QuickTranslateImageCopyTwice,
         QuickTranslateImageCopyOnce,
         ClosingTimeoutExceeded,
+        ExceedsMaxChars,
     }
 
     /// <summary>

@@ -38,6 +38,9 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         QuickTranslateShortcut,
         QuickTranslateTaskBar,
         QuickTranslateClose,
+        QuickTranslateCopyTranslation,
+        QuickTranslateFeatureUsed,
+        QuickTranslateInsertTranslation,
     }
 
     /// <summary>
@@ -74,6 +77,7 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         Hide,
         Expire,
         Error,
+        WindowLostFocus,
     }
 
     /// <summary>

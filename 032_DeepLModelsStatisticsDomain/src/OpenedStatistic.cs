@@ -29,4 +29,7 @@ public enum OpenMode
     OpenAfterUpdate,
     ProcessTranslateAccess,
     MiniDeepLTranslationSent,
+    Hotkey,
+    MiniShortcut,
+    ShortcutWithNotificationForBiggerSubscription,
 }

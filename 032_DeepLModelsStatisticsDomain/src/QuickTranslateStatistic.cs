@@ -51,6 +51,27 @@ public class QuickTranslateStatistic : Statistic
         QuickTranslateNotificationOpened,
         QuickTranslateNotificationClosed,
         OpeningClosingClicked,
+        Close,
+        Copy,
+        DeepLOpened,
+        FormClosed,
+        FormOpened,
+        HardBlocked,
+        NudgeDisplayed,
+        RecordFeatureUsage,
+        Replace,
+        ReplaceNotPossible,
+        ReplaceRequested,
+        TargetLanguageChanged,
+        TargetLanguageDropDownPressed,
+        TextCopied,
+        TooLongTextErrorAnonymousUser,
+        TooLongTextErrorFreeUser,
+        TooLongTextErrorProUser,
+        TranslationCanceled,
+        TranslationError,
+        TranslationFinished,
+        TranslationRequested,
     }
 
     public enum CloseType
@@ -84,6 +105,10 @@ public class QuickTranslateStatistic : Statistic
         ByShortcut,
         Sent,
         BySelect,
+        ActivationButtonToggled,
+        ActivationShortcut,
+        OpenSettings,
+        XButtonClosed,
     }
 
     /// <summary>
@@ -100,6 +125,7 @@ public class QuickTranslateStatistic : Statistic
         TranslationLimitReached,
         NoTextSelected,
         UserCancelled,
+        None,
     }
     public enum Trigger
     {
@@ -108,6 +134,8 @@ public class QuickTranslateStatistic : Statistic
         MouseClick,
         Shortcut,
         ContextMenu,
+        Keyboard,
+        Mouse,
     }
 
     public QuickTranslateStatistic(Action userAction, CultureInfo targetLanguage, int sourceTextLength)

@@ -11,6 +11,7 @@ public class ShortcutTriggeredStatistic : Statistic
         ScreenTranslate,
         InputTranslate,
         ClipboardTranslateOnOff,
+        Translator,
     }
 
     /// <summary>

@@ -15,6 +15,8 @@ public class SignUpStatistic : ViewTrackingStatistic
         ClickedSignUpForStartButton,
         ClickedImageTranslationSignUpButton,
         ClickedImageTranslationUpgradePlanButton,
+        GoToLogin,
+        SignUpSucceeded,
     }
 
     public SignUpStatistic(Action userAction)

@@ -17,6 +17,9 @@ public class SurveyStatistic : ViewOpenedStatistic
         Report,
         Open,
         Report15SecondsPopup,
+        Clicked,
+        Closed,
+        Shown,
     }
 
     public SurveyStatistic(SurveyStatisticType type)

@@ -11,6 +11,8 @@ public class TabPromotionBannerStatistic : ViewTrackingStatistic
         BannerDismissed,
         Dismissed,
         Clicked,
+        Close,
+        Display,
     }
 
     public enum BannerTab

@@ -16,6 +16,8 @@ public class TabSwitchStatistic : Statistic
         DocumentTranslation,
         Assistant,
         ImageTranslation,
+        History,
+        Voice,
     }
 
     public TabSwitchStatistic(Tab tab)

@@ -11,6 +11,7 @@ public class UpdateNotificationStatistic : ViewTrackingStatistic
         Close,
         NotificationClosed,
         NotificationOpened,
+        Update,
     }
 
     public UpdateNotificationStatistic(UserAction userAction)
