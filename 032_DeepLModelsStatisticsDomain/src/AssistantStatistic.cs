@@ -38,7 +38,11 @@ public class AssistantStatistic : ViewOpenedStatistic
         AppBlocked,
         AssistantActivated,
         AssistantDeactivated,
-        TranslationStarted
+        TranslationStarted,
+        RewriteFreetext,
+        RewriteWindowClosed,
+        SelectWriteStyle,
+        SettingsOpened,
     }
 
     /// <summary>
@@ -48,6 +52,8 @@ public class AssistantStatistic : ViewOpenedStatistic
     {
         Unspecified,
         AssistantContextMenu,
-        FromSettings
+        FromSettings,
+        Asynchronous,
+        Synchronous,
     }
 }

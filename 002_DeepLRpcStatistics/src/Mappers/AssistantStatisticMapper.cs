@@ -1,4 +1,5 @@
 using DeepL.Models.Statistics.Domain;
+using DeepL.Models.Write;
 using DeepL.Pb.Analytics.Windows;
 
 namespace DeepL.Rpc.Statistics.Mappers;
