@@ -1,11 +1,18 @@
+using DeepL.Pb.Analytics.Windows;
 using DeepL.Rpc.Statistics.Mappers;
 using DeepL.Utilities.DI;
+using DeepL.Utilities.Extensions;
+using DeepL.Utilities.Logging;
+using AppConfigurationUsageLevel = DeepL.Models.Statistics.AppConfigurationUsageLevel;
+using BrowserExtensionStatisticState = DeepL.Models.Statistics.BrowserExtensionStatisticState;
 using ClientInformation = DeepL.Models.Statistics.ClientInformation;
 using GeometrySize = DeepL.Utilities.Geometry.Size;
 using Installer = DeepL.Pb.Analytics.Windows.Installer;
 using OsTheme = DeepL.Pb.Analytics.Windows.UiTheme;
 using PbSize = DeepL.Pb.Analytics.Windows.Size;
 using ResolutionInformation = DeepL.Models.Statistics.ResolutionInformation;
+using VersionInformation = DeepL.Models.Statistics.VersionInformation;
+using ViewTrackingStatistic = DeepL.Models.Statistics.Domain.ViewTrackingStatistic;
 
 namespace DeepL.Rpc.Statistics;
 

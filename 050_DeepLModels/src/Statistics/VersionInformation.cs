@@ -16,9 +16,9 @@ public sealed class VersionInformation
 
     public Version? CoreRegistryVersion { get; set; }
 
-    public bool IsApp64Bit { get; set; }
+    public bool? IsApp64Bit { get; set; }
 
-    public bool IsOs64Bit { get; set; }
+    public bool? IsOs64Bit { get; set; }
 
     public InstallerVersion Installer { get; set; }
 
