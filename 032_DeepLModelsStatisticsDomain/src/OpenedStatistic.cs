@@ -21,5 +21,15 @@ public enum OpenMode
     EmptyShortcut,
     QuickTranslate,
     TooLongForQuickTranslate,
-    Assistant
+    Assistant,
+    Normal,
+    Startup,
+    UpdateAvailableRestartButton,
+    ProcessUpdateRestart,
+    OpenAfterUpdate,
+    ProcessTranslateAccess,
+    MiniDeepLTranslationSent,
+    Hotkey,
+    MiniShortcut,
+    ShortcutWithNotificationForBiggerSubscription,
 }

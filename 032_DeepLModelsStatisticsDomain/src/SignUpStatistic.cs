@@ -10,6 +10,13 @@ public class SignUpStatistic : ViewTrackingStatistic
         SignUpStarted,
         SignUpSuccessful,
         LoginClicked,
+        ClickedSignUpCombinedButton,
+        ClickedSignUpImageButton,
+        ClickedSignUpForStartButton,
+        ClickedImageTranslationSignUpButton,
+        ClickedImageTranslationUpgradePlanButton,
+        GoToLogin,
+        SignUpSucceeded,
     }
 
     public SignUpStatistic(Action userAction)

@@ -1,3 +1,4 @@
+<<<<<<< HEAD
 namespace DeepL.Utilities.Geometry
 {
     /// <summary>
@@ -5,3 +6,11 @@ namespace DeepL.Utilities.Geometry
     /// </summary>
     public readonly record struct Size(double Width, double Height);
 }
+=======
+namespace DeepL.Utilities.Geometry;
+
+/// <summary>
+/// A width and height, e.g. of a screen or window.
+/// </summary>
+public sealed record Size(double Width, double Height);
+>>>>>>> statistics
