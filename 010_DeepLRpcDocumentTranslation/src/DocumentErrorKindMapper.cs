@@ -13,18 +13,21 @@ internal sealed class DocumentErrorKindMapper
 {
     private readonly Dictionary<TranslationErrorCode, DocumentErrorKind> errorMappings = new()
     {
-        { TranslationErrorCode.ErrorBackendTranslation, DocumentErrorKind.Translation },
-        { TranslationErrorCode.ErrorDocumentTranslationQuotaExceeded, DocumentErrorKind.QuotaExceeded },
-        { TranslationErrorCode.ErrorTooManyJobsInQueue, DocumentErrorKind.QueueFull },
-        { TranslationErrorCode.ErrorUnsupportedSourceLanguage, DocumentErrorKind.UnsupportedSourceLanguage },
-        { TranslationErrorCode.ErrorUnsupportedTargetLanguage, DocumentErrorKind.UnsupportedTargetLanguage },
-        { TranslationErrorCode.ErrorUnsupportedFileType, DocumentErrorKind.UnsupportedFileType },
-        { TranslationErrorCode.ErrorDocumentSizeLimitExceeded, DocumentErrorKind.FileTooBig },
-        { TranslationErrorCode.ErrorBackendPersistence, DocumentErrorKind.Persistence },
-        { TranslationErrorCode.ErrorGlossaryDictionaryNameTooLong, DocumentErrorKind.UnknownGlossaryName },
-        { TranslationErrorCode.ErrorTechnicalTranslation, DocumentErrorKind.FailedToForwardRequest },
-        { TranslationErrorCode.ErrorDocumentSplitAndTranslate, DocumentErrorKind.OutdatedDocumentSchedulerKey },
-        { TranslationErrorCode.ErrorGlossaryUnknown, DocumentErrorKind.UnknownGlossaryId },
+        { TranslationErrorCode.InternalError, DocumentErrorKind.TranslationFailFilesShareFailed },
+        { TranslationErrorCode.DocumentNotFound, DocumentErrorKind.DocumentNotFound },
+        { TranslationErrorCode.LanguagesEqual, DocumentErrorKind.LanguagesMustBeDifferent },
+        { TranslationErrorCode.LanguageNotSupported, DocumentErrorKind.LanguageNotSupported },
+        { TranslationErrorCode.TooManyErrors, DocumentErrorKind.TooManyErrorsInDocument },
+        { TranslationErrorCode.GlossaryNotFound, DocumentErrorKind.InvalidGlossary },
+        { TranslationErrorCode.RequestAndGlossaryLanguagePairMismatch, DocumentErrorKind.GlossaryLanguageNotSupported },
+        { TranslationErrorCode.PdfEncrypted, DocumentErrorKind.PdfOnlyOneRequestPerDocumentPerLanguage },
+        { TranslationErrorCode.TooManyCharacters, DocumentErrorKind.TooManyCharacters },
+        { TranslationErrorCode.TooLargeParagraph, DocumentErrorKind.TooLargeParagraph },
+        { TranslationErrorCode.ResourceExhausted, DocumentErrorKind.DeepLResourceExhausted },
+        { TranslationErrorCode.UnsupportedEncodingDetected, DocumentErrorKind.LibreOfficeUnsupportedEncoding },
+        { TranslationErrorCode.FailedToOpenDocument, DocumentErrorKind.LibreOfficeFailedToOpen },
+        { TranslationErrorCode.UnsupportedDocumentVersion, DocumentErrorKind.UnsupportedDocumentVersion },
+        { TranslationErrorCode.DeadlineExceeded, DocumentErrorKind.Timeout },
     };
 
     /// <summary>
@@ -33,7 +36,7 @@ internal sealed class DocumentErrorKindMapper
     /// </summary>
     private readonly Dictionary<Tuple<TranslationErrorCode, string?>, DocumentErrorKind> detailedErrorCodeMappings = new()
     {
-        { new Tuple<TranslationErrorCode, string?>(TranslationErrorCode.ErrorInsufficientAuthorization, "800_free_user_limit_reached"), DocumentErrorKind.TrialQuotaExceeded },
+        { new Tuple<TranslationErrorCode, string?>(TranslationErrorCode.ConstraintError, "800_free_user_limit_reached"), DocumentErrorKind.QuotaExceeded },
     };
 
     public DocumentErrorKind Map(TranslationErrorCode value, string? detailedErrorCode)

@@ -19,7 +19,7 @@ internal sealed class DocumentStatusMapper
         {
             case StatusOneofCase.UnfinishedAnalysisStatus:
                 // Any unfinished analysis code other than Analysing is reported as waiting.
-                return translationStatus.UnfinishedAnalysisStatus.StatusCode == UnfinishedAnalysisStatusCode.Analysing
+                return translationStatus.UnfinishedAnalysisStatus.StatusCode == UnfinishedAnalysisStatusCode.Analyzing
                     ? DocumentStatuses.Analysing()
                     : DocumentStatuses.Waiting();
             case StatusOneofCase.SuccessfulAnalysisStatus:

@@ -244,10 +244,10 @@ internal sealed class DocumentTranslate(
         {
             GrpcStatusCode.Cancelled => RpcExceptionStatusCode.Cancelled,
             GrpcStatusCode.OutOfRange => RpcExceptionStatusCode.OutOfRange,
-            GrpcStatusCode.PermissionDenied => RpcExceptionStatusCode.Authorization,
-            GrpcStatusCode.ResourceExhausted => RpcExceptionStatusCode.TooManyRequests,
+            GrpcStatusCode.PermissionDenied => RpcExceptionStatusCode.PermissionDenied,
+            GrpcStatusCode.ResourceExhausted => RpcExceptionStatusCode.ResourceExhausted,
             GrpcStatusCode.InvalidArgument => RpcExceptionStatusCode.InvalidArgument,
-            _ => RpcExceptionStatusCode.Unknown,
+            _ => RpcExceptionStatusCode.Undefined,
         };
 
         return new DocumentTranslationRpcException(code, e.Status.Detail, e);

@@ -13,9 +13,9 @@ public static class FormalityMapper
     {
         return formality switch
         {
-            Formality.DocTransFormality.Prefer_Less => PbFormality.PreferEnglishLess,
-            Formality.DocTransFormality.Prefer_More => PbFormality.PreferEnglishMore,
-            Formality.DocTransFormality.Default => PbFormality.Default,
+            Formality.DocTransFormality.Informal => PbFormality.PreferEnglishLess,
+            Formality.DocTransFormality.Formal => PbFormality.PreferEnglishMore,
+            Formality.DocTransFormality.Automatic => PbFormality.Default,
             _ => PbFormality.Unspecified,
         };
     }

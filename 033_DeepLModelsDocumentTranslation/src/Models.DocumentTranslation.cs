@@ -119,7 +119,32 @@ namespace DeepL.Models.DocumentTranslation {
         TooManyNonDownloadedDocuments = 30,
         InflightLimitReached = 31,
         UnsupportedDocumentVersion = 32,
-        Timeout = 33
+        Timeout = 33,
+        Unknown = 34,
+        DocumentNotFound = 35,
+        LanguagesMustBeDifferent = 36,
+        LanguageNotSupported = 37,
+        TargetLanguageNotSupported = 38,
+        TooManyErrorsInDocument = 39,
+        InvalidGlossary = 40,
+        GlossaryLanguageNotSupported = 41,
+        PdfOnlyOneRequestPerDocumentPerLanguage = 42,
+        LibreOfficeFailedToOpen = 43,
+        LibreOfficeUnsupportedEncoding = 44,
+        DeepLResourceExhausted = 45,
+        QuotaExceeded = 46,
+        FileTooBig = 47,
+        FileSizeZero = 48,
+        ProOnly = 49,
+        PermissionDenied = 50,
+        ExtensionNotSupportedInFileName = 51,
+        UploadFailedFileMayNotExist = 52,
+        ClientDownloadFailed = 53,
+        TranslationFailFilesShareFailed = 54,
+        TranslatedFileHasBeenMoved = 55,
+        XLIFFError = 56,
+        QueueLimitReached = 57,
+        QueueLimitReachedNotDownloadedTranslations = 58
     }
 
     /// <summary>
@@ -136,7 +161,11 @@ namespace DeepL.Models.DocumentTranslation {
         Analysing = 6,
         Analysed = 7,
         Pending = 8,
-        Uploading = 9
+        Uploading = 9,
+        Queued = 10,
+        Downloading = 11,
+        QueuedInBackend = 12,
+        TranslatingInBackend = 13
     }
 
     /// <summary>
