@@ -230,11 +230,11 @@ public sealed partial class DocumentFileHandling : IDisposable
 
             // The DOCX limits are used for PPTX files as well.
             var minSizeBytes = documentTranslationPlanManager
-                .GetPlan(DocumentTranslationProduct.Starter)
+                .GetPlan(DocumentTranslationProduct.ProStarter)
                 .GetAllowedFileSize(DocumentFileExtensions.Docx);
 
             var maxSizeBytes = documentTranslationPlanManager
-                .GetPlan(DocumentTranslationProduct.Ultimate)
+                .GetPlan(DocumentTranslationProduct.ProUltimate)
                 .GetAllowedFileSize(DocumentFileExtensions.Docx);
 
             return candidates

@@ -58,7 +58,7 @@ namespace DeepL.ViewModels.DocumentTranslation
                             documentTranslationPlanManager
                                 .GetPlan(
                                     DocumentTranslationProduct
-                                        .TextTranslateForDocumentsPro
+                                        .ProUltimate
                                 )
                                 .GetAllowedFileSize(document.Extension) / 1024d / 1024d
                         )

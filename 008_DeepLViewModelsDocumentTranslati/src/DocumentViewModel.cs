@@ -179,7 +179,7 @@ namespace DeepL.ViewModels.DocumentTranslation
         {
             get
             {
-                return (int)(documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.TextTranslateForDocumentsPro).GetAllowedFileSize(document.Extension) / 1024 / 1024);
+                return (int)(documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.ProUltimate).GetAllowedFileSize(document.Extension) / 1024 / 1024);
             }
         }
 

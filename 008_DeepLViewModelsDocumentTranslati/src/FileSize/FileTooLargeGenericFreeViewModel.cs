@@ -38,7 +38,7 @@ internal class FileTooLargeGenericFreeViewModel : IFileTooLargeGenericFreeViewMo
 
         // Always shows the Pro plan's limits regardless of the user's current plan; the .docx
         // limit also stands for .pptx.
-        var translationRequestPlan = documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.Pro);
+        var translationRequestPlan = documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.ProUltimate);
         MaxAllowedFileSizeMiBDocXAndPptxForPro = ToMb(translationRequestPlan.GetAllowedFileSize(".docx"));
         MaxAllowedFileSizeMiBPdfForPro = ToMb(translationRequestPlan.GetAllowedFileSize(".pdf"));
         MaxAllowedFileSizeMiBHtmlForPro = ToMb(translationRequestPlan.GetAllowedFileSize(".html"));

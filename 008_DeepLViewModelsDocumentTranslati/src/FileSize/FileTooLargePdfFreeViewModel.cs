@@ -37,7 +37,7 @@ internal class FileTooLargePdfFreeViewModel : IFileTooLargePdfFreeViewModel
         MaxAllowedFileSizeMiBPdfForFree = ToMb(
             documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.Free).GetAllowedFileSize(".pdf"));
         MaxAllowedFileSizeMiBPdfForPro = ToMb(
-            documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.Pro).GetAllowedFileSize(".pdf"));
+            documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.ProUltimate).GetAllowedFileSize(".pdf"));
 
         LearnMoreCommand = new SimpleCommand(() =>
         {

@@ -27,7 +27,7 @@ internal class FileTooLargePdfProViewModel : IFileTooLargePdfProViewModel
         CurrentTextsViewModel = currentTextsViewModel;
 
         // Rounds down to whole MiB, the same as ToMb elsewhere: 20,971,520 bytes gives 20.
-        MaxAllowedFileSizeMiBPdfForPro = (int)(documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.Pro).GetAllowedFileSize(".pdf") / 1024L / 1024L);
+        MaxAllowedFileSizeMiBPdfForPro = (int)(documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.ProUltimate).GetAllowedFileSize(".pdf") / 1024L / 1024L);
 
         ExtractTextCommand = new SimpleCommand(() => { Answer = FileTooLargeAnswer.ExtractText; });
     }

@@ -33,7 +33,7 @@ public class FileTooLargeUpgradeViewModel : IFileTooLargeUpgradeViewModel
     {
         CurrentTextsViewModel = currentTextsViewModel;
 
-        var translationRequestPlan = documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.Pro);
+        var translationRequestPlan = documentTranslationPlanManager.GetPlan(DocumentTranslationProduct.ProUltimate);
         MaxAllowedFileSizeMiBDocXAndPptxForPro = ToMb(translationRequestPlan.GetAllowedFileSize(".docx"));
         MaxAllowedFileSizeMiBPdfForPro = ToMb(translationRequestPlan.GetAllowedFileSize(".pdf"));
         MaxAllowedFileSizeMiBHtmlForPro = ToMb(translationRequestPlan.GetAllowedFileSize(".html"));

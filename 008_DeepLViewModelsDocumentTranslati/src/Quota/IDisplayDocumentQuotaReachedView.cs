@@ -1,4 +1,4 @@
-namespace DeepL.ViewModels.DocumentTranslation.Quota
+namespace DeepL.ViewModels.DocumentTranslation.Display.Quota
 {
     public interface IDisplayDocumentQuotaReachedView
     {
