@@ -45,6 +45,29 @@ namespace DeepL.ViewModels.DocumentTranslation.Pdf
 
         public bool IsLoggedIn => loginFacade.CurrentUser.IsLoggedIn;
 
+        public PdfDocumentTranslateViewModel(ILoginFacade loginFacade,
+                                             IDisplayPdfNotice displayPdfNotice,
+                                             IPdfApprovalService pdfApprovalService,
+                                             IDocumentTranslate documentTranslate,
+                                             ILogger logger,
+                                             IEventPublisher eventPublisher,
+                                             IDisplayExternalSites displayExternalSites,
+                                             ICurrentTextsViewModel currentTextsViewModel)
+        {
+            this.loginFacade = loginFacade;
+            this.displayPdfNotice = displayPdfNotice;
+            this.pdfApprovalService = pdfApprovalService;
+            this.documentTranslate = documentTranslate;
+            this.logger = logger;
+            this.eventPublisher = eventPublisher;
+            this.displayExternalSites = displayExternalSites;
+            CurrentTextsViewModel = currentTextsViewModel;
+            ShowPrivacyPolicyCommand = new SimpleCommand(displayExternalSites.ShowPrivacyPolicySite);
+            // The translation settings are a page of the account.
+            ShowTranslationSettingsCommand = new SimpleCommand(() => displayExternalSites.ShowAccountPage(null));
+            loginFacade.ObserveUserChanges.Subscribe(OnCurrentUserChanged);
+        }
+
         /// <summary>
         /// Free users are always asked. For signed-in users the server-side feature status decides;
         /// if that lookup fails, the upload proceeds with the unexpected-error result instead of
@@ -218,8 +241,10 @@ namespace DeepL.ViewModels.DocumentTranslation.Pdf
         {
             try
             {
-                Quotas quotas = await documentTranslate.GetQuotas();
-                return quotas.TeamStatus;
+                // Only team accounts have a team document limit; quotas do not tell admins from
+                // members.
+                Quotas quotas = await documentTranslate.GetQuotasAsync();
+                return quotas.TeamDocumentQuotaLimit > 0 ? TeamStatus.TeamMember : TeamStatus.NotInTeam;
             }
             catch (Exception ex)
             {
