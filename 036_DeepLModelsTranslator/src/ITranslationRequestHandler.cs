@@ -10,5 +10,10 @@ namespace DeepL.Models.Translator
         /// TranslationHandled is raised by implementations once a request has been processed.
         /// </summary>
         Task HandleRequestAsync(ITranslationRequest translationRequest);
+
+        /// <summary>
+        /// Hands a request from the shortcut or the popup to the translator, naming where it came from.
+        /// </summary>
+        Task HandleRequestAsync(ITextTransformationRequest translationRequest, TranslateRequestSource source);
     }
 }

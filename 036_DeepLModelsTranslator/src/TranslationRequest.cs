@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using DeepL.Utilities;
 
 namespace DeepL.Models.Translator
@@ -6,7 +7,7 @@ namespace DeepL.Models.Translator
     /// <summary>
     /// Encapsulates all related information to a translation request.
     /// </summary>
-    internal class TranslationRequest : ITranslationRequest
+    internal class TranslationRequest : ITextTransformationRequest
     {
         private readonly Lazy<ProcessInfo> processInfo;
 
@@ -44,5 +45,15 @@ namespace DeepL.Models.Translator
         /// Gets the text to be translated.
         /// </summary>
         public string TextToTranslate { get; }
+
+        /// <summary>
+        /// The same text: the request transforms what it translates.
+        /// </summary>
+        public string TextToTransform => TextToTranslate;
+
+        /// <summary>
+        /// A shortcut text holds plain text only, so there are no formatted texts.
+        /// </summary>
+        public IReadOnlyDictionary<string, string> ClipboardFormattedTexts { get; } = new Dictionary<string, string>();
     }
 }
