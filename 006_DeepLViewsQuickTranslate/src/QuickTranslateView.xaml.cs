@@ -68,7 +68,7 @@ public partial class QuickTranslateView
         // Close the popup if this window does not have the focus anymore and we are not pasting the text into another application
         Observable.FromEventPattern<EventArgs>(this, nameof(Deactivated))
             .Where(_ => quickTranslateViewModel.QuickTranslateReplaceViewModel.QuickTranslationPasteState !=
-                        QuickTranslationPasteState.Replacing)
+                        QuickTranslationPasteState.Pasting)
             .Where(_ => quickTranslateViewModel.QuickTranslationState !=
                         QuickTranslationState.WaitingForAdditionalTranslation)
             .Where(_ => quickTranslateViewModel.QuickTranslationState !=
@@ -83,7 +83,7 @@ public partial class QuickTranslateView
                 var window = currentActiveWindow.GetCurrentActiveWindow();
                 return window is not QuickTranslateView && window is not QuickTranslateNudgeView;
             })
-            .Subscribe(_ => TryClose(QuickTranslateCloseReason.LostFocus)).DisposeLaterBy(subscriptions);
+            .Subscribe(_ => TryClose(QuickTranslateCloseReason.WindowLostFocus)).DisposeLaterBy(subscriptions);
 
         Observable.FromEventPattern<CancelEventArgs>(this, nameof(Closing))
             .Subscribe(_ => this.isClosing = true).DisposeLaterBy(subscriptions);
@@ -156,7 +156,7 @@ public partial class QuickTranslateView
 
     private void CloseButton_OnClick(object sender, RoutedEventArgs e)
     {
-        TryClose(QuickTranslateCloseReason.ButtonClosed);
+        TryClose(QuickTranslateCloseReason.UserClickedCloseButton);
     }
 
     private void QuickTranslateView_OnMouseDown(object sender, MouseButtonEventArgs? e)
@@ -172,9 +172,9 @@ public partial class QuickTranslateView
     {
         switch (e.EventArgs.Key)
         {
-            // Escape is reported with the EnterPressed reason.
+            // Escape is the close shortcut.
             case Key.Escape:
-                TryClose(QuickTranslateCloseReason.EnterPressed);
+                TryClose(QuickTranslateCloseReason.UserPressedCloseShortcut);
                 break;
             case Key.C:
                 // Ctrl must be held; while the language list is open, letters go to the list
@@ -183,7 +183,7 @@ public partial class QuickTranslateView
                     && !this.TargetLanguagePopup.IsOpen
                     && (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl)))
                 {
-                    this.quickTranslateViewModel.CopyToClipboardAsync(QuickTranslateTrigger.Keyboard);
+                    this.quickTranslateViewModel.CopyToClipboardAsync(QuickTranslateTrigger.KeyboardShortcut);
                 }
 
                 break;
@@ -193,7 +193,7 @@ public partial class QuickTranslateView
                     && (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl)))
                 {
                     this.quickTranslateViewModel.QuickTranslateReplaceViewModel.ReplaceSourceTextAsync(
-                        QuickTranslateTrigger.Keyboard);
+                        QuickTranslateTrigger.KeyboardShortcut);
                 }
 
                 break;
@@ -202,7 +202,7 @@ public partial class QuickTranslateView
                 // languages at once.
                 if (!this.TargetLanguagePopup.IsOpen)
                 {
-                    this.quickTranslateViewModel.OpenTargetLanguagePopup(QuickTranslateTrigger.Keyboard);
+                    this.quickTranslateViewModel.OpenTargetLanguagePopup(QuickTranslateTrigger.KeyboardShortcut);
                     this.TargetLanguagePopup.Focus();
                     this.TargetLanguagePopup.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
                 }
@@ -215,7 +215,7 @@ public partial class QuickTranslateView
             case Key.Enter:
                 if (this.OpenDeepLButton.IsEnabled && !this.TargetLanguagePopup.IsOpen)
                 {
-                    this.quickTranslateViewModel.OpenDeepLAppAsync(QuickTranslateTrigger.Keyboard);
+                    this.quickTranslateViewModel.OpenDeepLAppAsync(QuickTranslateTrigger.KeyboardShortcut);
                 }
 
                 break;
@@ -224,7 +224,7 @@ public partial class QuickTranslateView
 
     private void CloseXButton_OnClick(object sender, RoutedEventArgs e)
     {
-        TryClose(QuickTranslateCloseReason.ClosedWithIcon);
+        TryClose(QuickTranslateCloseReason.UserClickedXButton);
     }
 
     private void TargetLanguageSelectionButton_OnPreviewKeyDown(object sender, KeyEventArgs e)

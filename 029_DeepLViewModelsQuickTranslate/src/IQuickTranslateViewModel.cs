@@ -93,6 +93,8 @@ public enum QuickTranslationState
     Translating,
     TranslationFinished,
     Error,
+    WaitingForAdditionalTranslation,
+    RequestingAdditionalTranslation,
 }
 
 /// <summary>

@@ -320,7 +320,7 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
 
         // The tooling service implementation is chosen by the experiment's value once, at
         // construction. It stays fixed for the life of this popup.
-        this.toolingService = toolingServiceFactory.Create(pt609.Value.ToolingService);
+        this.toolingService = toolingServiceFactory.Create(pt609.Value.ToolingService, pt609.Value.ToolingService);
         this.tracker = quickTranslateTrackerFactory.Create(request);
         // The replace view model gets this instance and the same tracker, so its statistics belong
         // to the same popup session.
@@ -614,7 +614,7 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
             cancellationToken.ThrowIfCancellationRequested();
 
             // The current target culture is passed along with the text to the detection call.
-            var sourceLanguage = await this.toolingService.DetectLanguageAsync(this.request.SourceText, this.targetLanguage.CultureInfo, cancellationToken);
+            var sourceLanguage = await this.toolingService.DetectLanguageAsync(new TextTranslationRequest(this.request.SourceText, this.targetLanguage.CultureInfo), cancellationToken);
 
             // If the current target already differs in language from the source, the target is
             // kept. Only a collision triggers the fallbacks below.
@@ -695,7 +695,7 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
 
                 // ConfigureAwait(false) means the code after this await may run off the main
                 // scheduler, including the property setters below.
-                result = await this.toolingService.TranslateAsync(this.request.SourceText, TargetLanguage.CultureInfo, cancellationToken).ConfigureAwait(false);
+                result = await this.toolingService.TranslateAsync(new TextTranslationRequest(this.request.SourceText, TargetLanguage.CultureInfo), cancellationToken).ConfigureAwait(false);
                 // Only successful results are stored. A failed or cancelled call leaves no entry,
                 // so a retry calls the service again.
                 this.cachedTranslations[TargetLanguage.CultureInfo] = result;

@@ -1,6 +1,7 @@
 using DeepL.Models.Browser;
 using DeepL.Models.FeatureUsageHistory;
 using DeepL.Models.Statistics.Domain;
+using DeepL.Models.Translator;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Extensions;
 using DeepL.Utilities.Logging;

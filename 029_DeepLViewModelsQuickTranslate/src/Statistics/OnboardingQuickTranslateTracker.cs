@@ -31,9 +31,9 @@ internal class OnboardingQuickTranslateTracker : IQuickTranslateTracker
         QuickTranslateTrigger trigger = QuickTranslateTrigger.Unspecified,
         QuickTranslateCloseReason closeReason = QuickTranslateCloseReason.Unspecified)
     {
-        // The format has two placeholders but only one argument is passed, so "{1}" has nothing to
-        // fill it.
-        logger.Info("Onboarding Quick Translate Statistics for action: {0} - {1}", action);
+        // The close reason fills the second placeholder; it is Unspecified for every action but
+        // closing.
+        logger.Info("Onboarding Quick Translate Statistics for action: {0} - {1}", action, closeReason);
 
         OnboardingWizardStatistic.Action onboardingAction = OnboardingWizardStatistic.Action.Unspecified;
         OnboardingWizardStatistic.QuickTranslateCloseReason onboardingCloseReason = OnboardingWizardStatistic.QuickTranslateCloseReason.Unspecified;
