@@ -1,0 +1,21 @@
+// Stand-in for CefSharp.LoadErrorEventArgs of the CefSharp package (not served here): a page failed to
+// load. The stand-in loads no page, so it never raises this.
+namespace CefSharp;
+
+public class LoadErrorEventArgs : EventArgs
+{
+    public LoadErrorEventArgs(IBrowser browser, IFrame frame, CefErrorCode errorCode, string errorText, string failedUrl)
+    {
+        Browser = browser;
+        Frame = frame;
+        ErrorCode = errorCode;
+        ErrorText = errorText;
+        FailedUrl = failedUrl;
+    }
+
+    public IBrowser Browser { get; }
+    public IFrame Frame { get; }
+    public CefErrorCode ErrorCode { get; }
+    public string ErrorText { get; }
+    public string FailedUrl { get; }
+}
