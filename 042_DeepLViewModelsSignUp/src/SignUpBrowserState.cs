@@ -8,5 +8,7 @@ public enum SignUpBrowserState
     CefError,
     PageReady,
     PageError,
-    SignUpSuccess
+    SignUpSuccess,
+    Show,
+    LoadError
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using DeepL.Utilities;
 using DeepL.Utilities.Http;
+using DeepL.ViewModels.Browser.Cookies;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
@@ -18,7 +19,7 @@ namespace DeepL.ViewModels.Translator.Browser
 
         public string AbWebExperimentsCookieName => "releaseGroups";
 
-        public ICookie CreateAbWebExperimentsCookie(IEnumerable<ABWebExperimentViewModel> experiments)
+        public ICookie CreateAbWebExperimentsCookie(IEnumerable<AbWebExperimentViewModel> experiments)
         {
             // Ordering by Id makes the value independent of input order. For example, ids 2 and 1
             // give "1.n.v.b_2.n.v.b". Parts containing '.' or '_' would make the value ambiguous.

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using DeepL.Utilities.Http;
+using DeepL.ViewModels.Browser.Cookies;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
@@ -9,6 +10,6 @@ namespace DeepL.ViewModels.Translator.Browser
 		/// <summary>
 		/// Builds one cookie carrying the whole experiment set, named AbWebExperimentsCookieName.
 		/// </summary>
-		ICookie CreateAbWebExperimentsCookie(IEnumerable<ABWebExperimentViewModel> experiments);
+		ICookie CreateAbWebExperimentsCookie(IEnumerable<AbWebExperimentViewModel> experiments);
 	}
 }

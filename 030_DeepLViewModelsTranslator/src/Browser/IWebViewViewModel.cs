@@ -1,10 +1,11 @@
 using System;
 using System.Reactive;
 using DeepL.Utilities.Url;
+using DeepL.ViewModels.Browser;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
-	public interface IWebViewViewModel
+	public interface IWebViewViewModel : IBrowserViewModel
 	{
 		IUrl BrowserUrl { get; }
 

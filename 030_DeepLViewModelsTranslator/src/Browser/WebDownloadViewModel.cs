@@ -52,7 +52,8 @@ namespace DeepL.ViewModels.Translator.Browser
 						var folder = Path.GetDirectoryName(filename);
 						if (!String.IsNullOrWhiteSpace(folder))
 						{
-							System.Diagnostics.Process.Start(folder);
+							// A folder is opened by the shell, which .NET does not use by default.
+							System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(folder) { UseShellExecute = true });
 						}
 					})));
 		}

@@ -33,6 +33,18 @@ namespace DeepL.ViewModels.Translator.Browser
 
 		public IUrl BrowserUrl { get; }
 
+		public string Url => BrowserUrl.FullPathWithQuery;
+
+		public ICurrentTextsViewModel CurrentTextsViewModel => currentTextsViewModel;
+
+		private string loadErrorMessage = string.Empty;
+
+		public string LoadErrorMessage
+		{
+			get => loadErrorMessage;
+			set => SetAndRaisePropertyChanged(ref loadErrorMessage, value);
+		}
+
 		private readonly CompositeDisposable disposables = new CompositeDisposable();
 
 		private readonly IEventPublisher eventPublisher;

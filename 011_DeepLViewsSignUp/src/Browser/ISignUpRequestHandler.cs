@@ -1,0 +1,7 @@
+using DeepL.Views.Browser;
+
+namespace DeepL.Views.SignUp.Browser;
+
+public interface ISignUpRequestHandler : IDeepLRequestHandler
+{
+}

@@ -1,0 +1,7 @@
+using CefSharp;
+
+namespace DeepL.Views.Browser.Download;
+
+public interface IDeepLDownloadHandler : IDownloadHandler
+{
+}
