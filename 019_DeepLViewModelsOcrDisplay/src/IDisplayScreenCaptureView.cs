@@ -14,6 +14,12 @@ public interface IDisplayScreenCaptureView {
     bool IsAvailable { get; }
 
     /// <summary>
+    ///     Shows the screen capture view, opened by its shortcut, and shows its result in the main
+    ///     window.
+    /// </summary>
+    void Show();
+
+    /// <summary>
     ///     Shows the screen capture view and performs text recognition.
     /// </summary>
     /// <param name="trigger">The trigger that initiated the screen capture.</param>

@@ -38,7 +38,7 @@ internal class ScreenCaptureListener : IScreenCaptureListener
                 shortcut
                     .ObserveShortcutTriggering
                     .Subscribe(_ => displayScreenCaptureView.Show())
-                    .DisposeLaterBy(compositeDisposable);
+                    .DisposeLaterBy(nCompositeDisposable);
             })
             .DisposeLaterBy(compositeDisposable);
     }

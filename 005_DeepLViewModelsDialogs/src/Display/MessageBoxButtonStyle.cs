@@ -1,0 +1,7 @@
+namespace DeepL.ViewModels.Dialogs.Display;
+
+public enum MessageBoxButtonStyle
+{
+    Primary,
+    Secondary,
+}

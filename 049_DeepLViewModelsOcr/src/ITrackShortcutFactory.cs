@@ -1,0 +1,10 @@
+namespace DeepL.ViewModels.Ocr;
+
+public interface ITrackShortcutFactory
+{
+    /// <summary>
+    /// Starts tracking a single key system-wide (a Windows virtual-key code); disposing the result
+    /// stops it.
+    /// </summary>
+    ITrackShortcut CreateSingleKeyTrackShortcut(int virtualKey);
+}
