@@ -12,6 +12,8 @@ namespace DeepL.Views.Ocr;
 /// </summary>
 internal class PdfRenderer : IPdfRenderer
 {
+    private const float RenderDpi = 300;
+
     public Task<IList<Image>> RenderPdfAsync(string filename, CancellationToken cancellationToken = default)
     {
         return Task.Run<IList<Image>>(() =>
@@ -25,9 +27,9 @@ internal class PdfRenderer : IPdfRenderer
             {
                 SizeF size = document.PageSizes[i];
                 cancellationToken.ThrowIfCancellationRequested();
-                // Width and height are taken from the page size, so each page renders at its own
-                // dimensions.
-                var image = document.Render(i, size.Width, size.Height, PdfiumViewer.PdfRenderFlags.LcdText);
+                // Width and height are taken from the page size in points (1/72 inch), so each page
+                // renders at its own dimensions, at RenderDpi.
+                var image = document.Render(i, (int)(size.Width * RenderDpi / 72), (int)(size.Height * RenderDpi / 72), RenderDpi, RenderDpi, PdfiumViewer.PdfRenderFlags.LcdText);
                 result.Add(image);
             }
 
