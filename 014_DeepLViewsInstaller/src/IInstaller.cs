@@ -34,6 +34,11 @@ public interface IInstaller : IAutoRunRepository
     void Restart(bool asAdmin = false);
 
     /// <summary>
+    /// Restarts the application, with administrative rights as the mode says.
+    /// </summary>
+    void Restart(RestartAdminMode restartAdminMode);
+
+    /// <summary>
     /// Sets up the system after the app was executed for the first time.
     /// </summary>
     void DoFirstRunRoutine();
