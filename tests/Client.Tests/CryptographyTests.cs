@@ -65,7 +65,7 @@ public class CryptographyTests
     [Fact]
     public void StoredPasswordLoadsBackAndIsGoneAfterDelete()
     {
-        var storage = new PasswordStorage(new NoLogger());
+        var storage = new PasswordStorage(new TestLogger());
         var target = "client-tests-" + Guid.NewGuid().ToString("N");
 
         storage.Store(target, new NetworkCredential(string.Empty, "p@ss wörd").SecurePassword);
@@ -77,17 +77,4 @@ public class CryptographyTests
         Assert.Null(storage.Load(target));
     }
 
-    private class NoLogger : ILogger
-    {
-        public void Log(Severity severity, string messageTemplate, params object?[] propertyValues) { }
-        public void Log(Severity severity, Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Debug(string messageTemplate, params object?[] propertyValues) { }
-        public void Debug(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Info(string messageTemplate, params object?[] propertyValues) { }
-        public void Info(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Warning(string messageTemplate, params object?[] propertyValues) { }
-        public void Warning(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Error(string messageTemplate, params object?[] propertyValues) { }
-        public void Error(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-    }
 }

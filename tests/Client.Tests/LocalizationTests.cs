@@ -9,21 +9,6 @@ namespace Client.Tests;
 
 public class LocalizationTests
 {
-    private sealed class ListLogger : ILogger
-    {
-        public List<string> Errors { get; } = [];
-        public void Log(Severity severity, string messageTemplate, params object?[] propertyValues) { }
-        public void Log(Severity severity, Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Debug(string messageTemplate, params object?[] propertyValues) { }
-        public void Debug(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Info(string messageTemplate, params object?[] propertyValues) { }
-        public void Info(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Warning(string messageTemplate, params object?[] propertyValues) { }
-        public void Warning(Exception exception, string messageTemplate, params object?[] propertyValues) { }
-        public void Error(string messageTemplate, params object?[] propertyValues) => Errors.Add(messageTemplate);
-        public void Error(Exception exception, string messageTemplate, params object?[] propertyValues) => Errors.Add(messageTemplate);
-    }
-
     [Theory]
     [InlineData(0.5, "Just now")]
     [InlineData(1, "1 minute ago")]
@@ -32,7 +17,7 @@ public class LocalizationTests
     [InlineData(13 * 24 * 60, "1 week ago")]
     public void ElapsedTimeIsToldInTheTextsOfTheUiLanguage(double minutes, string expected)
     {
-        var cultures = new Cultures(new ListLogger(), new CurrentTextsViewModel());
+        var cultures = new Cultures(new TestLogger(), new CurrentTextsViewModel());
 
         Assert.Equal(expected, cultures.GetHumanReadableElapsedTimeText(TimeSpan.FromMinutes(minutes), DateTimeOffset.Now));
     }
@@ -40,7 +25,7 @@ public class LocalizationTests
     [Fact]
     public void LanguageCodesResolveToCulturesAndUnknownCodesThrow()
     {
-        var logger = new ListLogger();
+        var logger = new TestLogger();
         var cultures = new Cultures(logger, new CurrentTextsViewModel());
 
         Assert.Equal(CultureInfos.German, cultures.ResolveLanguageCode("de"));

@@ -1,4 +1,3 @@
-<<<<<<< HEAD
 namespace DeepL.Utilities.Geometry
 {
     /// <summary>
@@ -6,11 +5,3 @@ namespace DeepL.Utilities.Geometry
     /// </summary>
     public readonly record struct Size(double Width, double Height);
 }
-=======
-namespace DeepL.Utilities.Geometry;
-
-/// <summary>
-/// A width and height, e.g. of a screen or window.
-/// </summary>
-public sealed record Size(double Width, double Height);
->>>>>>> statistics
