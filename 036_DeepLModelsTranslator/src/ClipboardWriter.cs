@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using DeepL.Utilities.Logging;
+using DeepL.Models.Browser;
 
 namespace DeepL.Models.Translator
 {

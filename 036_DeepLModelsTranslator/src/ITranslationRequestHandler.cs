@@ -1,5 +1,6 @@
 using System;
 using System.Threading.Tasks;
+using DeepL.Models.Browser;
 
 namespace DeepL.Models.Translator
 {

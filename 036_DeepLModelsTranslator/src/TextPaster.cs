@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using DeepL.Models.Browser;
 
 namespace DeepL.Models.Translator
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using DeepL.Utilities;
+using DeepL.Models.Browser;
 
 namespace DeepL.Models.Translator
 {

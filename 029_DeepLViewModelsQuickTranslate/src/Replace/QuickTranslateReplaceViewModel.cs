@@ -106,7 +106,7 @@ internal class QuickTranslateReplaceViewModel : ViewModelBase, IQuickTranslateRe
                 // Brings the pop-up back into focus so the user can still copy the translation and
                 // sees the notice.
                 this.FocusWindow();
-                this.eventPublisher.Publish(new Notification(this.currentTextsViewModel.CurrentTexts.quickTranslate_replace_notEditable)
+                this.eventPublisher.Publish(new Notifications.Notification(this.currentTextsViewModel.CurrentTexts.quickTranslate_replace_notEditable)
                 {
                     Lifetime = TimeSpan.FromSeconds(5),
                 });

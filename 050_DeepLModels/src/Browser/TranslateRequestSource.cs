@@ -1,4 +1,4 @@
-namespace DeepL.Models.Translator
+namespace DeepL.Models.Browser
 {
     /// <summary>
     /// Where a translation request handed to the translator came from.

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace DeepL.Models.Translator
+namespace DeepL.Models.Browser
 {
     /// <summary>
     /// Pastes a transformed text into the request's source window; true only if it got there.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
+using DeepL.Models.Translator;
 
-namespace DeepL.Models.Translator
+namespace DeepL.Models.Browser
 {
     /// <summary>
     /// A translation request as the shortcut and the popup pass it on: the text to transform, and

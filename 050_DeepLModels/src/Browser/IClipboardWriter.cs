@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-namespace DeepL.Models.Translator
+namespace DeepL.Models.Browser
 {
     /// <summary>
     /// Writes text to the clipboard; true if it is there. With retry, a clipboard held by another

@@ -1,6 +1,6 @@
 using System.Globalization;
 
-namespace DeepL.Models.Translator
+namespace DeepL.Models.Browser
 {
     /// <summary>
     /// A transformed (e.g. translated) text to paste, with its language and what produced it.
