@@ -14,5 +14,13 @@ namespace DeepL.Utilities.Extensions
         {
             return scheduler.ScheduleAsync((_, _) => action());
         }
+
+        /// <summary>
+        /// Runs the action once on the scheduler, as soon as it can.
+        /// </summary>
+        public static IDisposable Schedule(this IScheduler scheduler, Action action)
+        {
+            return Scheduler.Schedule(scheduler, action);
+        }
     }
 }
