@@ -6,4 +6,6 @@ namespace DeepL.Models.RequestHeader;
 public static class RequestHeaderNames
 {
     public const string UserAgent = "User-Agent";
+    public const string InstanceId = "X-Instance-Id";
+    public const string AppVersion = "X-App-Version";
 }
