@@ -70,6 +70,11 @@ public class ClickoutStatistic : ViewTrackingStatistic
         OwningPlan,
         SignUp,
         TextContextMenuTopBanner,
+        AppReinstall,
+        AppUpdated,
+        AppUpdatedReleaseNotes,
+        TranslatorProPlanClicked,
+        WritePlanClicked,
     }
 
     #endregion

@@ -1,3 +1,9 @@
+using System.Collections.Concurrent;
+using System.Reactive.Concurrency;
+using DeepL.Utilities.Extensions;
+using DeepL.Utilities.Logging;
+using DeepL.Utilities.Scheduling;
+
 namespace DeepL.Rpc.Statistics.Resilience;
 
 /// <summary>
