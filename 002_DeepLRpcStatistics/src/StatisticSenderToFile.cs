@@ -1,3 +1,4 @@
+using System.Reactive.Concurrency;
 using DeepL.Models.Statistics;
 using DeepL.Utilities.DI;
 using DeepL.Utilities.Extensions;
