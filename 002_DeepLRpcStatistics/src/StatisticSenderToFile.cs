@@ -1,4 +1,3 @@
-using System.Reactive.Concurrency;
 using DeepL.Models.Statistics;
 using DeepL.Utilities.DI;
 using DeepL.Utilities.Extensions;
