@@ -12,8 +12,8 @@ using PbV2 = DeepL.PB.DocumentTranslation.V2;
 namespace StandIn;
 
 /// <summary>
-/// Keeps uploaded documents in memory. A started translation is reported as translating on the first
-/// status query and done on the next; the translated document is the uploaded one (a text file gets the
+/// Keeps uploaded documents in memory. A started translation is reported as translating for
+/// <see cref="StatusQueriesUntilDone"/> status queries and done after that; the translated document is the uploaded one (a text file gets the
 /// target language marked at its start). The account's documents in the billing period are counted
 /// against <see cref="DocumentLimit"/>, and uploads are refused while <see cref="NonDownloadedLimit"/>
 /// translated documents wait for download.
@@ -25,6 +25,9 @@ public sealed class DocumentTranslationService : PbV2.DocumentTranslationService
     public int DocumentLimit { get; set; } = 10;
 
     public int NonDownloadedLimit { get; set; } = 10;
+
+    /// <summary>How many status queries report a started translation as still translating.</summary>
+    public int StatusQueriesUntilDone { get; set; } = 1;
 
     public int TranslatedDocumentCount { get; private set; }
 
@@ -158,7 +161,7 @@ public sealed class DocumentTranslationService : PbV2.DocumentTranslationService
             {
                 case DocumentState.Uploaded:
                     return new TranslationStatus { UnfinishedAnalysisStatus = new UnfinishedAnalysisStatus { StatusCode = UnfinishedAnalysisStatusCode.Queued } };
-                case DocumentState.Translating when document.StatusQueries++ == 0:
+                case DocumentState.Translating when document.StatusQueries++ < StatusQueriesUntilDone:
                     return new TranslationStatus
                     {
                         UnfinishedTranslationStatus = new UnfinishedTranslationStatus { StatusCode = UnfinishedTranslationStatusCode.Translating, EstimatedRemainingDurationSeconds = 1 },
