@@ -4,14 +4,17 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Diagnostics;
 using DeepL.Models.DocumentTranslation.Messages;
+using DeepL.Models.Glossary;
+using DeepL.Models.Oidc.Api;
 using DeepL.Utilities.DI;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
 
 namespace DeepL.Models.DocumentTranslation {
     /// <summary>
-    /// Keeps the document list and runs each added document through the service: upload, start,
-    /// poll the status, download into the target file. Failures end as a failed status whose error
+    /// Keeps the document list and runs each added document through the service: upload, find the
+    /// glossary's dictionary for the language pair, start, poll the status, download into the target
+    /// file. Failures end as a failed status whose error
     /// comes from DocumentTranslationExceptionMapper; a finished document is announced with
     /// DocumentTranslationCompleted.
     /// </summary>
@@ -19,13 +22,15 @@ namespace DeepL.Models.DocumentTranslation {
         private static readonly TimeSpan pollInterval = TimeSpan.FromSeconds(1);
 
         private readonly IDocumentTranslate documentTranslate;
+        private readonly IGlossaryRequester glossaryRequester;
         private readonly IEventPublisher eventPublisher;
         private readonly ILogger logger;
         private readonly ObservableCollection<Document> documents = new();
         private readonly Dictionary<Document, CancellationTokenSource> running = new();
 
-        public DocumentScheduler(IDocumentTranslate documentTranslate, IEventPublisher eventPublisher, ILogger logger) {
+        public DocumentScheduler(IDocumentTranslate documentTranslate, IGlossaryRequester glossaryRequester, IEventPublisher eventPublisher, ILogger logger) {
             this.documentTranslate = documentTranslate;
+            this.glossaryRequester = glossaryRequester;
             this.eventPublisher = eventPublisher;
             this.logger = logger;
             Documents = new ReadOnlyObservableCollection<Document>(documents);
@@ -141,6 +146,12 @@ namespace DeepL.Models.DocumentTranslation {
                 document.SchedulerId = key.Id;
                 document.SchedulerKey = key.Key;
 
+                if (document.TermbaseId is not null) {
+                    if (!await FindTermbaseDictionaryAsync(document, key, cancel)) {
+                        return;
+                    }
+                }
+
                 try {
                     await documentTranslate.StartTranslationAsync(document, cancel);
                 }
@@ -176,6 +187,56 @@ namespace DeepL.Models.DocumentTranslation {
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Sets the id of the glossary's dictionary for the document's language pair; a detected source
+        /// language is waited for first. Returns false when the service reported a failure meanwhile.
+        /// </summary>
+        private async Task<bool> FindTermbaseDictionaryAsync(Document document, DocumentSchedulerKey key, CancellationToken cancel) {
+            var sourceLanguage = document.SourceLanguage;
+            while (sourceLanguage is null) {
+                DocumentStatus status;
+                try {
+                    status = await documentTranslate.GetStatusAsync(key, cancel);
+                }
+                catch (Exception exception) {
+                    throw DocumentTranslationExceptionMapper.MapAnalysisException(exception);
+                }
+
+                switch (status.Status) {
+                    case Status.Analysed:
+                        document.DetectedSourceLanguage = status.DetectedSourceLanguage;
+                        sourceLanguage = status.DetectedSourceLanguage;
+                        break;
+                    case Status.Failed:
+                    case Status.Cancelled:
+                        SetStatus(document, status, cancel);
+                        return false;
+                    default:
+                        SetStatus(document, new DocumentStatus(Status.QueuedInBackend), cancel);
+                        await Task.Delay(pollInterval, cancel);
+                        break;
+                }
+            }
+
+            Termbase termbase;
+            try {
+                termbase = await glossaryRequester.GetTermbaseAsync(UserProduct.DocumentTranslation, document.TermbaseId!.Value, cancel);
+            }
+            catch (Exception exception) {
+                throw DocumentTranslationExceptionMapper.MapTermbaseException(exception);
+            }
+
+            var dictionary = termbase.TermDictionaryInfos.FirstOrDefault(info => SameLanguage(info.SourceLanguage, sourceLanguage!)
+                                                                                 && SameLanguage(info.TargetLanguage, document.TargetLanguage))
+                             ?? throw new DocumentTranslationException(DocumentErrorKind.GlossaryLanguageNotSupported);
+            document.TermbaseDictionaryId = dictionary.Id;
+            return true;
+
+            // Glossaries are kept per language, so en-US and en-GB both use the "en" dictionary.
+            static bool SameLanguage(System.Globalization.CultureInfo a, System.Globalization.CultureInfo b)
+                => a.TwoLetterISOLanguageName == b.TwoLetterISOLanguageName;
         }
 
         /// <summary>
