@@ -20,6 +20,10 @@ public class DocTransGlossaryStatistic : ViewTrackingStatistic
     public enum Kind
     {
         ButtonClicked,
-        ItemClicked
+        ItemClicked,
+        OpenedGlossaryTooltip,
+        UpdatedGlossary,
+        GlossaryDropdownClick,
+        GlossaryManageClick,
     }
 }

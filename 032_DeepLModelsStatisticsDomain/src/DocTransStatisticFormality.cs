@@ -8,5 +8,10 @@ public enum DocTransStatisticFormality
     Unspecified,
     Formal,
     Informal,
-    Automatic
+    Automatic,
+    Kindly,
+    Default,
+    PreferredConsistent,
+    PreferredFormal,
+    PreferredInformal,
 }

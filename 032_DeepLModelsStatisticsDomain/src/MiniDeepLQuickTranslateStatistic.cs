@@ -104,7 +104,25 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         ProUserLimitReached,
         HardBlock,
         CloseWindow,
-        InvoluntaryLogoutMessageShown
+        InvoluntaryLogoutMessageShown,
+        QuickTranslateShortcut,
+        QuickTranslateShortcutDistanceBased,
+        QuickTranslateCopyTwice,
+        QuickTranslateCopyTwiceDistanceBased,
+        QuickTranslateHoverCopy,
+        QuickTranslateHoverCopyDistanceBased,
+        QuickTranslateHoverShortcut,
+        QuickTranslateHoverShortcutDistanceBased,
+        QuickTranslateFromHoverSpellExplanation,
+        QuickTranslateContextMenu,
+        QuickTranslateContextMenuDistanceBased,
+        QuickTranslateSourceLanguageChanged,
+        QuickTranslateTargetLanguageChanged,
+        QuickTranslateFromImageShortcut,
+        QuickTranslateImageCopyTwice,
+        QuickTranslateImageCopyOnce,
+        ClosingTimeoutExceeded,
+        ExceedsMaxChars,
     }
 
     /// <summary>
@@ -119,7 +137,14 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         TryProOpened,
         LoginOpened,
         TextCopied,
-        AppOpened
+        AppOpened,
+        CloseButton,
+        ClickOutside,
+        NewExplicitTrigger,
+        KeyboardShortcut,
+        CursorMoved,
+        TimeoutCursorDidntMove,
+        DocumentMode,
     }
 
     /// <summary>
@@ -131,7 +156,13 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
         Generic,
         TextTooLong,
         InvoluntaryLogout,
-        UsageLimitReached
+        UsageLimitReached,
+        Unhandled,
+        Network,
+        LineLengthExceedsLimit,
+        DocumentTranslateApi,
+        Translate,
+        Copy,
     }
 
     /// <summary>
@@ -141,6 +172,8 @@ public class MiniDeepLQuickTranslateStatistic : Statistic
     {
         Unspecified,
         KeyboardShortcut,
-        MouseClick
+        MouseClick,
+        Context,
+        LanguageDropdown,
     }
 }

@@ -9,6 +9,10 @@ public class TabPromotionBannerStatistic : ViewTrackingStatistic
     {
         BannerDisplayed,
         BannerDismissed,
+        Dismissed,
+        Clicked,
+        Close,
+        Display,
     }
 
     public enum BannerTab
@@ -17,6 +21,7 @@ public class TabPromotionBannerStatistic : ViewTrackingStatistic
         Write,
         DocumentTranslation,
         ImageTranslation,
+        TextTranslation,
     }
 
     public TabPromotionBannerStatistic(BannerTab bannerTab, Action userAction)

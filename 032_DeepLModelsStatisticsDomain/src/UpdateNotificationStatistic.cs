@@ -8,7 +8,10 @@ public class UpdateNotificationStatistic : ViewTrackingStatistic
     public enum UserAction
     {
         Confirm,
-        Close
+        Close,
+        NotificationClosed,
+        NotificationOpened,
+        Update,
     }
 
     public UpdateNotificationStatistic(UserAction userAction)

@@ -1,14 +1,6 @@
 namespace DeepL.ViewModels.Messages;
 
 /// <summary>
-/// A PDF whose text is to be extracted instead of translated.
+/// Asks for the text of a PDF file to be detected and put into the translator.
 /// </summary>
-public sealed class OcrPdfFile
-{
-    public OcrPdfFile(string pdfFile)
-    {
-        PdfFile = pdfFile;
-    }
-
-    public string PdfFile { get; }
-}
+public record OcrPdfFile(string PdfFile);
