@@ -1,4 +1,5 @@
 using DeepL.Models.DocumentTranslation;
+using Formality = DeepL.Models.DocumentTranslation.Formality;
 using PbFormality = DeepL.PB.DocumentTranslation.Common.Formality;
 
 namespace DeepL.Rpc.DocumentTranslation;
