@@ -1,10 +1,13 @@
 namespace DeepL.ViewModels.DocumentTranslation;
 
 /// <summary>
-/// Chooses whether document translation is shown natively or as web content.
+/// Chooses whether document translation is shown natively or as web content, and which
+/// generation of the page (V1 legacy, V2 current) is shown.
 /// </summary>
 public enum DocumentTranslationViewType
 {
     Native,
-    Web
+    Web,
+    V1,
+    V2
 }
