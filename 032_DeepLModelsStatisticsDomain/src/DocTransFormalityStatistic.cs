@@ -25,6 +25,9 @@ public class DocTransFormalityStatistic : ViewTrackingStatistic
     public enum Kind
     {
         ButtonClicked,
-        ItemClicked
+        ItemClicked,
+        OpenedFormalityDropdown,
+        Chosen,
+        Opened,
     }
 }
