@@ -1,6 +1,7 @@
 namespace DeepL.ViewModels.Messages;
 
 /// <summary>
+<<<<<<< HEAD
 /// A PDF whose text is to be extracted instead of translated.
 /// </summary>
 public sealed class OcrPdfFile
@@ -12,3 +13,8 @@ public sealed class OcrPdfFile
 
     public string PdfFile { get; }
 }
+=======
+/// Asks for the text of a PDF file to be detected and put into the translator.
+/// </summary>
+public record OcrPdfFile(string PdfFile);
+>>>>>>> dialogs
