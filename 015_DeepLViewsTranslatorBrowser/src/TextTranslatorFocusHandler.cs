@@ -1,4 +1,5 @@
 using System;
+using System.Reactive.Concurrency;
 using DeepL.Utilities.Extensions;
 
 namespace DeepL.Views.Translator.Browser;
@@ -56,7 +57,7 @@ public sealed class TextTranslatorFocusHandler : CefSharp.WinForms.Internals.Def
 		this.haveMainScheduler.MainScheduler.Schedule(() => {
 			// The next flag maps Tab to Next and Shift+Tab to Previous, so focus continues past
 			// the browser in WPF tab order.
-			return host.MoveFocus(
+			host.MoveFocus(
 				new(focusNavigationDirection: next 
 					? System.Windows.Input.FocusNavigationDirection.Next
 					: System.Windows.Input.FocusNavigationDirection.Previous));

@@ -26,4 +26,6 @@ public class AppSpecificPaths : IAppSpecificPaths
     public string SavedDocumentTranslationsFile => Path.Combine(RootDirectory, "savedDocumentTranslations.json");
 
     public string SavedDocumentTranslationsDatabaseFile => Path.Combine(RootDirectory, "savedDocumentTranslations.db");
+
+    public string SavedTranslationsDatabaseFile => Path.Combine(RootDirectory, "savedTranslations.db");
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 using System.IO;
-using DeepL.Resources;
 using DeepL.ViewModels.Helper;
 using DeepL.ViewModels.Notifications;
 using DeepL.Utilities.Events;

@@ -1,14 +1,13 @@
 using System;
 using System.Linq;
 using System.Reactive;
+using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using DeepL.Models.OptionsHandling;
 using DeepL.Models.Routing;
 using DeepL.Models.Session;
-using DeepL.Models.SessionOptionHandling;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Models.Translator;
-using DeepL.Resources;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Extensions;
 using DeepL.Utilities.Scheduling;

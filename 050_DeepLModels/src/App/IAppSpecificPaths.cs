@@ -10,4 +10,6 @@ public interface IAppSpecificPaths
     string SavedDocumentTranslationsFile { get; }
 
     string SavedDocumentTranslationsDatabaseFile { get; }
+
+    string SavedTranslationsDatabaseFile { get; }
 }
