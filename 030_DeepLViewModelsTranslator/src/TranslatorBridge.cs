@@ -23,6 +23,7 @@ using DeepL.Utilities.Performance;
 using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.Ocr.Display;
 using DeepL.ViewModels.SavedTranslations.Display;
+using DeepL.ViewModels.Translator.Bridge;
 
 namespace DeepL.ViewModels.Translator
 {
@@ -30,7 +31,7 @@ namespace DeepL.ViewModels.Translator
     /// Two-way bridge. Public callbacks are invoked from the page through the bound object, and the
     /// other methods call page functions.
     /// </summary>
-    internal class TranslatorBridge : JavascriptBridge, ITranslatorBridge, ITranslatorBridgeReceiver
+    internal class TranslatorBridge : JavascriptBridge, ITranslatorBridge, ITranslatorBridgeReceiver, ITextTranslatorBridge
     {
         private const string appInterfaceGetter = "window.windowsDesktopInterface";
         private const string javascriptRepositoryName = "windowsDesktopClient";
@@ -164,6 +165,26 @@ namespace DeepL.ViewModels.Translator
             else
             {
                 // Only the latest request is kept. Earlier unsent texts are overwritten.
+                lastTranslationRequest = translationRequest;
+            }
+        }
+
+        /// <summary>
+        /// Translates the state's text with its languages, as the page's language codes (e.g. EN-US).
+        /// </summary>
+        public async Task ApplyTranslatorStateAsync(TranslatorState translatorState)
+        {
+            var translationRequest = new TranslationRequest(translatorState.SourceText)
+            {
+                SourceLanguage = translatorState.SourceLanguage.Name.ToUpperInvariant(),
+                TargetLanguage = translatorState.TargetLanguage.Name.ToUpperInvariant()
+            };
+            if (IsBrowserInitialized)
+            {
+                await ExecuteAsync(translateJsFunction, translationRequest);
+            }
+            else
+            {
                 lastTranslationRequest = translationRequest;
             }
         }
