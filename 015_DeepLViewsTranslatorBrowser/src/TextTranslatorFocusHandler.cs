@@ -1,5 +1,4 @@
 using System;
-using System.Reactive.Concurrency;
 using DeepL.Utilities.Extensions;
 
 namespace DeepL.Views.Translator.Browser;

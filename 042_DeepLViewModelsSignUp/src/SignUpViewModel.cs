@@ -14,7 +14,6 @@ using DeepL.ViewModels.Oidc.Display;
 using MrMeeseeks.ResXToViewModelGenerator;
 using System;
 using System.Reactive;
-using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reactive;
-using System.Reactive.Concurrency;
 using System.Reactive.Disposables;
 using DeepL.Models.OptionsHandling;
 using DeepL.Models.Routing;
