@@ -28,6 +28,11 @@ public interface IReadDeveloperOptions
     string TestBrowserAuthentication { get; }
 
     /// <summary>
+    /// Makes the embedded browser's start fail, to see the app without it.
+    /// </summary>
+    bool SimulateCefError { get; }
+
+    /// <summary>
     /// Name and value pairs appended to the translator page's address.
     /// </summary>
     ImmutableList<Tuple<string, string>> TranslatorUrlQueryParameters { get; }

@@ -39,6 +39,8 @@ internal sealed class DeveloperOptions : IReadDeveloperOptions, ISetDeveloperOpt
 
     public string TestBrowserAuthentication => Options.TestBrowserAuthentication;
 
+    public bool SimulateCefError => Options.SimulateCefError;
+
     public ImmutableList<Tuple<string, string>> TranslatorUrlQueryParameters => Options.TranslatorUrlQueryParameters.ToImmutableList();
 
     public void Dispose() => changes.Dispose();

@@ -59,7 +59,11 @@ public sealed class Options
     public bool GrpcDebugLogging { get; set; }
     public int QuickTranslateProMaxCharacterCount { get; set; }
     public string TestBrowserAuthentication { get; set; } = string.Empty;
+    public bool SimulateCefError { get; set; }
     public List<Tuple<string, string>> TranslatorUrlQueryParameters { get; set; } = [];
 
     public SunsetSavedTranslationConfiguration SunsetSavedTranslationConfiguration { get; set; } = new();
+
+    // Embedded browser
+    public string LastStartedCefVersion { get; set; } = string.Empty;
 }

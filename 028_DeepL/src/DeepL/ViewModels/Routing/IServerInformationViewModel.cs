@@ -1,0 +1,7 @@
+namespace DeepL.ViewModels.Routing
+{
+    public interface IServerInformationViewModel
+    {
+        RouteServerViewModel RouteServerViewModel { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace DeepL.Views.Browser.Initialization;
+
+internal interface ICefVersionProvider
+{
+    string CefVersion { get; }
+}

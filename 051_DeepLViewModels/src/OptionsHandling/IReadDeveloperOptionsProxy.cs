@@ -1,0 +1,10 @@
+namespace DeepL.ViewModels.OptionsHandling
+{
+    /// <summary>
+    /// The developer options the views read.
+    /// </summary>
+    public interface IReadDeveloperOptionsProxy
+    {
+        bool SimulateCefError { get; }
+    }
+}
