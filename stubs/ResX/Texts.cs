@@ -27,7 +27,16 @@ public sealed class Texts
     public string app_cefError_signUp => GetTextByKey(nameof(app_cefError_signUp));
     public string app_new_version_restart => GetTextByKey(nameof(app_new_version_restart));
     public string app_upgradeToPro => GetTextByKey(nameof(app_upgradeToPro));
+    public string closeDialog_quit => GetTextByKey(nameof(closeDialog_quit));
+    public string closeDialog_runInBackground => GetTextByKey(nameof(closeDialog_runInBackground));
+    public string closeDialog_saveChoice => GetTextByKey(nameof(closeDialog_saveChoice));
+    public string closeDialog_text => GetTextByKey(nameof(closeDialog_text));
+    public string closeDialog_title => GetTextByKey(nameof(closeDialog_title));
     public string deepl => GetTextByKey(nameof(deepl));
+    public string dialog_cancel => GetTextByKey(nameof(dialog_cancel));
+    public string dialog_ok => GetTextByKey(nameof(dialog_ok));
+    public string dialog_password => GetTextByKey(nameof(dialog_password));
+    public string dialog_username => GetTextByKey(nameof(dialog_username));
     public string doctrans_billing_current => GetTextByKey(nameof(doctrans_billing_current));
     public string doctrans_drag_area_text_generic => GetTextByKey(nameof(doctrans_drag_area_text_generic));
     public string doctrans_drag_area_text_generic_bold1 => GetTextByKey(nameof(doctrans_drag_area_text_generic_bold1));
