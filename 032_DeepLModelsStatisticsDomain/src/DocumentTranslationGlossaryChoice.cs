@@ -7,5 +7,11 @@ public enum DocumentTranslationGlossaryChoice
 {
     GlossarySelected,
     GlossaryNotSelected,
-    NoGlossaryAvailable
+    NoGlossaryAvailable,
+    GlossaryApplied,
+    NoGlossaryApplied,
+    NoGlossariesExisted,
+    GlossaryUsed,
+    NoGlossariesAvailable,
+    NoGlossaryCreated,
 }
