@@ -10,7 +10,6 @@ using DeepL.Utilities.FileSystem;
 using DeepL.Utilities.Process;
 using DeepL.Utilities.Url;
 using DeepL.ViewModels.Dialogs.Display;
-using Microsoft.Extensions.Logging;
 using UrlHttpMethod = DeepL.Utilities.Url.HttpMethod;
 
 namespace DeepL.ViewModels.Dialogs;
@@ -50,7 +49,17 @@ internal class DisplayExternalSites(
 
   public void ShowSupportSite(ViewOpenedKind fromView) => ShowUrl(supportUrl, fromView);
 
+  public void ShowSupportSite(string? relativePath)
+  {
+    if (relativePath is null)
+      ShowSupportSite(ViewOpenedKind.Unspecified);
+    else
+      ShowSupportSite(relativePath, ViewOpenedKind.Unspecified);
+  }
+
   public void ShowSalesSite(ViewOpenedKind fromView) => ShowUrl(salesUrl, fromView);
+
+  public void ShowSalesSite() => ShowSalesSite(ViewOpenedKind.Unspecified);
 
   public void ShowTranslatorSettingsPage(ViewOpenedKind fromView)
     => ShowUrl(routeConfiguration.TranslatorSettingsPageUrl, fromView);
@@ -61,12 +70,22 @@ internal class DisplayExternalSites(
 
   public void ShowPrivacyPolicySite(ViewOpenedKind fromView) => ShowUrl(routeConfiguration.PrivacyPageUrl, fromView);
 
+  public void ShowPrivacyPolicySite() => ShowPrivacyPolicySite(ViewOpenedKind.Unspecified);
+
   public void ShowRestrictedTerritoriesSite(ViewOpenedKind fromView) => ShowUrl(routeConfiguration.RestrictedTerritoriesUrl, fromView);
 
   public void ShowAccountPage(ViewOpenedKind fromView) => ShowUrl(accountUrl, fromView);
 
   public void ShowAccountPage(string relativePath, ViewOpenedKind fromView)
     => ShowUrl(accountUrl.AppendSubPath(relativePath), fromView);
+
+  public void ShowAccountPage(string? relativePath)
+  {
+    if (relativePath is null)
+      ShowAccountPage(ViewOpenedKind.Unspecified);
+    else
+      ShowAccountPage(relativePath, ViewOpenedKind.Unspecified);
+  }
 
   /// <summary>
   /// The same click-out id goes into the query and into the published statistic, so a visit can be
@@ -91,6 +110,9 @@ internal class DisplayExternalSites(
 
   public void ShowProSiteFromWebView(string utmCampaign, ViewOpenedKind fromView)
     => ShowProSite(utmCampaign, fromView);
+
+  public void ShowProSite(string utmCampaign) => ShowProSite(utmCampaign, ViewOpenedKind.Unspecified);
+
   private void ShowProSite(string utmCampaign, ViewOpenedKind fromView)
   {
     // A pro page URL that is not absolute makes the method do nothing and record no statistic.
@@ -145,6 +167,9 @@ internal class DisplayExternalSites(
 
   public void ShowExternalSiteFromWebView(string target, ViewOpenedKind fromView, bool isRelative = false, string? utmCampaign = null)
     => ShowExternalSite(target, fromView, isRelative, false, utmCampaign);
+
+  public void ShowExternalSite(string target, bool isRelative, string? utmCampaign = null, bool ignoreWhitelist = false)
+    => ShowExternalSite(target, ViewOpenedKind.Unspecified, isRelative, ignoreWhitelist, utmCampaign);
 
   /// <summary>
   /// The whitelist applies only to this path; the named pages and the pro pages open without a host
