@@ -1,3 +1,5 @@
+using DeepL.Models.ImageTranslation;
+
 namespace DeepL.Models.OptionsHandling;
 
 /// <summary>
@@ -25,6 +27,8 @@ public interface IInstancePreferencesHandling
     string DocTransSaveFolder { get; }
 
     Guid? ImageTranslationLastGlossary { get; set; }
+
+    ImageTranslationFormality ImageTranslationLastFormality { get; set; }
 
     string QuickTranslateLastTargetLanguage { get; set; }
 

@@ -1,3 +1,4 @@
+using DeepL.Models.ImageTranslation;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities.DI;
@@ -97,6 +98,19 @@ internal sealed class InstancePreferencesHandling : IInstancePreferencesHandling
             if (Options.ImageTranslationLastGlossary != value)
             {
                 Options.ImageTranslationLastGlossary = value;
+                repository.Save();
+            }
+        }
+    }
+
+    public ImageTranslationFormality ImageTranslationLastFormality
+    {
+        get => Options.ImageTranslationLastFormality;
+        set
+        {
+            if (Options.ImageTranslationLastFormality != value)
+            {
+                Options.ImageTranslationLastFormality = value;
                 repository.Save();
             }
         }
