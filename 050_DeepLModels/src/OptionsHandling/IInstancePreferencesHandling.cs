@@ -1,5 +1,3 @@
-using DeepL.Models.ImageTranslation;
-
 namespace DeepL.Models.OptionsHandling;
 
 /// <summary>
@@ -27,8 +25,6 @@ public interface IInstancePreferencesHandling
     string DocTransSaveFolder { get; }
 
     Guid? ImageTranslationLastGlossary { get; set; }
-
-    ImageTranslationFormality ImageTranslationLastFormality { get; set; }
 
     string QuickTranslateLastTargetLanguage { get; set; }
 

@@ -16,11 +16,6 @@ public interface IUserPreferencesHandling
     bool IsScreenCaptureEnabled { get; set; }
 
     /// <summary>
-    /// The key that opens the screen capture (a Windows virtual-key code).
-    /// </summary>
-    int ScreenCaptureKey { get; }
-
-    /// <summary>
     /// Languages the text in screen captures and PDFs is detected in.
     /// </summary>
     IEnumerable<CultureInfo> ScreenCaptureLanguages { get; }

@@ -1,4 +1,3 @@
-using DeepL.Models.ImageTranslation;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.SunsetSavedTranslations;
 
@@ -23,7 +22,6 @@ public sealed class Options
     public Guid? DocTransLastGlossary { get; set; }
     public string DocTransLastSelectedFolder { get; set; } = string.Empty;
     public Guid? ImageTranslationLastGlossary { get; set; }
-    public ImageTranslationFormality ImageTranslationLastFormality { get; set; }
     public string QuickTranslateLastTargetLanguage { get; set; } = string.Empty;
     public string[] RecentlyUsedQuickTranslateTargetLanguages { get; set; } = [];
     public bool UseQuickTranslateOnShortcut { get; set; } = true;
@@ -31,10 +29,6 @@ public sealed class Options
 
     // User preferences
     public bool IsScreenCaptureEnabled { get; set; } = true;
-    /// <summary>
-    /// Print Screen (VK_SNAPSHOT).
-    /// </summary>
-    public int ScreenCaptureKey { get; set; } = 0x2C;
     public string[] ScreenCaptureLanguages { get; set; } = [];
 
     // Shortcut preferences

@@ -1,4 +1,3 @@
-using DeepL.Models.ImageTranslation;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities.DI;
@@ -98,19 +97,6 @@ internal sealed class InstancePreferencesHandling : IInstancePreferencesHandling
             if (Options.ImageTranslationLastGlossary != value)
             {
                 Options.ImageTranslationLastGlossary = value;
-                repository.Save();
-            }
-        }
-    }
-
-    public ImageTranslationFormality ImageTranslationLastFormality
-    {
-        get => Options.ImageTranslationLastFormality;
-        set
-        {
-            if (Options.ImageTranslationLastFormality != value)
-            {
-                Options.ImageTranslationLastFormality = value;
                 repository.Save();
             }
         }

@@ -37,8 +37,6 @@ internal sealed class UserPreferencesHandling : IUserPreferencesHandling, IConta
         }
     }
 
-    public int ScreenCaptureKey => Options.ScreenCaptureKey;
-
     /// <summary>
     /// Stored names that are no culture are skipped.
     /// </summary>
