@@ -25,6 +25,15 @@ public sealed class AccountService : DeepL.PB.Account.AccountService.AccountServ
         }
     };
 
+    /// <summary>
+    /// Replaces the account with one given in the proto's JSON form, e.g.
+    /// {"uuid": "…", "subscription": {"subscriptionType": "SUBSCRIPTION_TYPE_TEAMS"}}.
+    /// </summary>
+    public void SetAccount(string json)
+    {
+        Account = Google.Protobuf.JsonParser.Default.Parse<GetAccountInformationResponse>(json);
+    }
+
     public void Register(StandInServer server)
     {
         server.AddGrpcService(DeepL.PB.Account.AccountService.BindService(this));
