@@ -10,6 +10,7 @@ public class ContainerTests
     public static readonly TheoryData<Type> Resolvable = new()
     {
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
