@@ -11,6 +11,8 @@ using DeepL.Persistence.Option.Entities;
 using DeepL.Rpc;
 using DeepL.Utilities.Environment;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Performance;
+using DeepL.Utilities.Sentry.Performance.NoOp;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
 using StandIn;
@@ -36,9 +38,10 @@ public sealed class NetworkingTests : IDisposable
     }
 
     /// <summary>The container as the program builds it, its routes at the stand-in server.</summary>
-    private IContainer Container(StandInServer? at = null) => ContainerTests.Build(b =>
+    private IContainer Container(StandInServer? at = null, Action<ContainerBuilder>? extra = null) => ContainerTests.Build(b =>
     {
         at ??= server;
+        extra?.Invoke(b);
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         b.RegisterInstance(new TestLogger()).As<ILogger>();
         b.RegisterInstance(new Settings { Address = at.HttpUrl, AccountServiceRoute = $"http://127.0.0.1:{at.GrpcPort}/" })
@@ -152,5 +155,71 @@ public sealed class NetworkingTests : IDisposable
         {
             environment.SetEnvironmentVariable("https_proxy", before);
         }
+    }
+
+    [Fact]
+    public void GrpcWarningsAndErrorsKeepTheirExceptionInTheLog()
+    {
+        using IContainer container = Container();
+        var logger = new DeepL.Utilities.Logging.Logger(new LogFolder(root));
+        var grpcLogger = (Grpc.Core.Logging.ILogger) new GrpcToSerilogLogger(logger, new EnvironmentVariableManager(),
+            container.Resolve<IReadDeveloperOptions>());
+
+        grpcLogger.Warning(new InvalidOperationException("channel broke"), "Channel state changed");
+        grpcLogger.Error(new TimeoutException("no answer"), "Call failed");
+        logger.Dispose();
+
+        string log = File.ReadAllText(Directory.GetFiles(root, "deepl*.log").Single());
+        Assert.Contains("System.InvalidOperationException: channel broke", log);
+        Assert.Contains("System.TimeoutException: no answer", log);
+    }
+
+    [Fact]
+    public async Task EachGrpcCallIsMeasuredWithItsOutcome()
+    {
+        var performance = new MeasuredCalls();
+        var stopped = new StandInServer().Start();
+        using IContainer container = Container(extra: b => b.RegisterInstance(performance).As<IPerformanceTransactionManager>());
+        using IContainer unreachable = Container(stopped, b => b.RegisterInstance(performance).As<IPerformanceTransactionManager>());
+        stopped.Dispose();
+
+        await container.Resolve<IAccountInformationProvider>().GetAccountInformationAsync();
+        await Assert.ThrowsAsync<Grpc.Core.RpcException>(() => unreachable.Resolve<IAccountInformationProvider>().GetAccountInformationAsync());
+
+        // The interceptor finishes a transaction in a continuation of the call, which may run after the caller's.
+        SpinWait.SpinUntil(() => { lock (performance.Finished) return performance.Finished.Count == 2; }, TimeSpan.FromSeconds(5));
+        Assert.Equal(
+            [("/deepl.pb.account.AccountService/GetAccountInformation", PerformanceTransactionStatusCode.Ok),
+             ("/deepl.pb.account.AccountService/GetAccountInformation", PerformanceTransactionStatusCode.Unavailable)],
+            performance.Finished);
+    }
+
+    /// <summary>Keeps each finished transaction's name and status.</summary>
+    private sealed class MeasuredCalls : IPerformanceTransactionManager
+    {
+        public List<(string Name, PerformanceTransactionStatusCode? Status)> Finished { get; } = [];
+        public IPerformanceTransaction AppTimeToInteractTransaction => throw new NotSupportedException();
+        public IPerformanceTransaction AppStartTransaction => throw new NotSupportedException();
+        public IPerformanceTransaction StartTransaction(string name, string operation) => new Transaction(name, Finished);
+        public DelegatingHandler DelegateHandler(HttpMessageHandler original) => new NoOpDelegatingHandler(original);
+
+        private sealed class Transaction(string name, List<(string, PerformanceTransactionStatusCode?)> finished) : IPerformanceTransaction
+        {
+            public void Finish(PerformanceTransactionStatusCode? status = null)
+            {
+                lock (finished)
+                    finished.Add((name, status));
+            }
+
+            public void Finish(Exception ex) => Finish(PerformanceTransactionStatusCode.UnknownError);
+            public IPerformanceTransactionSpan StartSpan(string operation) => throw new NotSupportedException();
+            public void Dispose() { }
+        }
+    }
+
+    private sealed class LogFolder(string directory) : ILogFileProvider
+    {
+        public string LogDirectory { get; } = directory;
+        public string[] LogFileNames => Directory.GetFiles(LogDirectory);
     }
 }
