@@ -4,7 +4,7 @@ using DeepL.Models.Statistics.Domain;
 using DeepL.Models.Utm;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Extensions;
-using DeepL.Utilities.Paths;
+using DeepL.ViewModels.Installer;
 using DeepL.Utilities.Scheduling;
 using DeepL.Utilities.Url;
 using DeepL.ViewModels.Browser;
