@@ -18,6 +18,8 @@ public class ContainerTests
     {
         var builder = new ContainerBuilder();
         builder.RegisterAssemblies(typeof(ContainerRegistration).Assembly);
+        builder.RegisterInstance(new DisplayCalls());
+        builder.RegisterSource(new DisplayStandInSource());
         extra?.Invoke(builder);
         return builder.Build();
     }
