@@ -22,6 +22,10 @@ internal class AbManageChoosers(Lazy<IReadOnlyList<IAbExperimentationChooser>> i
         .Where(ic => ic.ChosenVariant is not null)
         .ToImmutableDictionary(ic => ic.Name, ic => ic.ChosenVariant!.Value);
 
+    public IImmutableDictionary<string, bool> CurrentFlexibilities => implementedChoosers.Value
+        .ToImmutableDictionary(ic => ic.Name, ic => ic.GetType().GetInterfaces()
+            .Any(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IAbDynamicExperimentationChooser<>)));
+
     private IReadOnlyList<string> DetermineImplementedNames() =>
         implementedChoosers.Value
             .Select(ic => ic.Name)

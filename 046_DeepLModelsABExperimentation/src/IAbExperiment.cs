@@ -36,4 +36,19 @@ public enum AbExperimentType
     ///     An experiment defined in colossus whose result should just be passed through by DeepL App.
     /// </summary>
     PassThrough = 2,
+
+    /// <summary>
+    ///     An app experiment whose variant is fixed once chosen.
+    /// </summary>
+    Static = 3,
+
+    /// <summary>
+    ///     An experiment run by the server's bandit transformer.
+    /// </summary>
+    TransformerBandit = 4,
+
+    /// <summary>
+    ///     An experiment run by the server's targeted A/B transformer.
+    /// </summary>
+    TransformerTargetAB = 5,
 }

@@ -36,6 +36,11 @@ public interface IAbFlagSystemOverwriteContainer
     void Overwrite(string name, int id, Utilities.ABExperimentation.AbVariant variant);
 
     /// <summary>
+    ///     Manually sets an A/B test overwrite, keeping the ID of an existing overwrite.
+    /// </summary>
+    void Overwrite(string name, Utilities.ABExperimentation.AbVariant variant) => Overwrite(name, TryGetOverwriteIdFor(name), variant);
+
+    /// <summary>
     ///     Resets an A/B test overwrite.
     /// </summary>
     /// <param name="name">Name of the A/B test to be reset.</param>

@@ -18,4 +18,9 @@ public interface IAbManageChoosers
     ///     Current choices of the application.
     /// </summary>
     IImmutableDictionary<string, Utilities.ABExperimentation.AbVariant> CurrentChoices { get; }
+
+    /// <summary>
+    ///     Whether each implemented A/B test may change its variant while the application runs.
+    /// </summary>
+    IImmutableDictionary<string, bool> CurrentFlexibilities { get; }
 }

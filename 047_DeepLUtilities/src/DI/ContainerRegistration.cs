@@ -11,7 +11,8 @@ namespace DeepL.Utilities.DI
     /// its interfaces. Classes marked <see cref="IContainerInstance"/>, [Singleton], [Instance] or
     /// [Register(Singleton: true)] are single instances, <see cref="IScopeInstance"/> classes one per
     /// scope, and each <see cref="ITransientScopeRoot"/> is created in a scope of its own. Autofac gives
-    /// Lazy, Func, Owned and IEnumerable; of two registrations of one service the later one wins.
+    /// Lazy, Func, Owned and IEnumerable; of two registrations of one service the later one wins. The
+    /// special cases of a part are an Autofac module in it.
     /// </summary>
     public static class ContainerRegistration
     {
@@ -34,6 +35,9 @@ namespace DeepL.Utilities.DI
                 builder.Register(c => c.Resolve<ILifetimeScope>().BeginLifetimeScope().ResolveKeyed(scopeRootKey, root))
                     .As(root.GetInterfaces().Append(root).ToArray());
             }
+
+            // The few special cases of a part stand in an Autofac module of its own.
+            builder.RegisterAssemblyModules(assemblies);
 
             return builder;
         }
