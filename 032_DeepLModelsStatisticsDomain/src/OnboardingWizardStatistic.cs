@@ -25,6 +25,22 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         QuickTranslateTextReplacedOnTranslateShortcutPage,
         QuickTranslateTranslationFailedOnTranslateShortcutPage,
         ContinueClickedOnTranslateShortcutPage,
+        Greetings,
+        TryTextTranslation,
+        TryFileTranslation,
+        GeneralSettings,
+        CycleTargetLanguage,
+        TranslateSelectedText,
+        KeyboardSetup,
+        ContextMenuSetup,
+        ClipboardCandidatesSetup,
+        QuickTranslateAccess,
+        QuickTranslateShortcut,
+        QuickTranslateTaskBar,
+        QuickTranslateClose,
+        QuickTranslateCopyTranslation,
+        QuickTranslateFeatureUsed,
+        QuickTranslateInsertTranslation,
     }
 
     /// <summary>
@@ -39,6 +55,12 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         TranslateShortcutPageShortcutPressed,
         TranslateShortcutPageQuickTranslateOpen,
         TranslateShortcutPageContinue,
+        Welcome,
+        TextTranslation,
+        DocumentTranslation,
+        Shortcut,
+        QuickTranslateAccess,
+        Finished,
     }
 
     /// <summary>
@@ -51,6 +73,11 @@ public class OnboardingWizardStatistic : ViewTrackingStatistic
         UserClickedXButton,
         UserPressedCloseShortcut,
         LostFocus,
+        Close,
+        Hide,
+        Expire,
+        Error,
+        WindowLostFocus,
     }
 
     /// <summary>

@@ -7,6 +7,11 @@ public class ShortcutTriggeredStatistic : Statistic
         ScreenCapture,
         Translate,
         Write,
+        SelectionTranslate,
+        ScreenTranslate,
+        InputTranslate,
+        ClipboardTranslateOnOff,
+        Translator,
     }
 
     /// <summary>

@@ -13,7 +13,13 @@ public class SurveyStatistic : ViewOpenedStatistic
     {
         BaloonDisplayed,
         LinkClicked,
-        BaloonClosed
+        BaloonClosed,
+        Report,
+        Open,
+        Report15SecondsPopup,
+        Clicked,
+        Closed,
+        Shown,
     }
 
     public SurveyStatistic(SurveyStatisticType type)

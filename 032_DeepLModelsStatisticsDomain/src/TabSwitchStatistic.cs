@@ -12,6 +12,12 @@ public class TabSwitchStatistic : Statistic
         HistoryAndSaved,
         Write,
         ImageTranslator,
+        TextTranslation,
+        DocumentTranslation,
+        Assistant,
+        ImageTranslation,
+        History,
+        Voice,
     }
 
     public TabSwitchStatistic(Tab tab)
