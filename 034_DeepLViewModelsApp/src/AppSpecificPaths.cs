@@ -26,4 +26,8 @@ public class AppSpecificPaths : IAppSpecificPaths
     public string SavedDocumentTranslationsFile => Path.Combine(RootDirectory, "savedDocumentTranslations.json");
 
     public string SavedDocumentTranslationsDatabaseFile => Path.Combine(RootDirectory, "savedDocumentTranslations.db");
+
+    public string AbExperimentsFile => Path.Combine(RootDirectory, "abExperiments.json");
+
+    public string AbExperimentOverwritesFile => Path.Combine(RootDirectory, "abExperimentOverwrites.json");
 }

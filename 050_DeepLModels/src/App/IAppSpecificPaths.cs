@@ -10,4 +10,8 @@ public interface IAppSpecificPaths
     string SavedDocumentTranslationsFile { get; }
 
     string SavedDocumentTranslationsDatabaseFile { get; }
+
+    string AbExperimentsFile { get; }
+
+    string AbExperimentOverwritesFile { get; }
 }
