@@ -1,11 +1,13 @@
 using System.Linq;
 using Autofac;
+using DeepL.Utilities.UiTest;
 
 namespace DeepL.Models.ABExperimentation;
 
 /// <summary>
 /// Registers what each static experiment chooser creates as the chosen implementation of its
-/// interface, and the generic experiment wrapper.
+/// interface, and the generic experiment wrapper. The experiments, choices and overwrites are kept
+/// once for the app; the UI-test overwrites replace the user's only in UI-test mode.
 /// </summary>
 internal sealed class AbExperimentationModule : Module
 {
@@ -21,6 +23,15 @@ internal sealed class AbExperimentationModule : Module
                 builder.Register(c => create.Invoke(c.Resolve(chooser), null)!).As(chooserInterface.GenericTypeArguments[0]);
             }
         }
+
+        builder.RegisterType<AbManageExperiments>().As<IAbManageExperiments>().SingleInstance();
+        builder.RegisterType<AbManageChoosers>().As<IAbManageChoosers>().SingleInstance();
+        builder.RegisterType<AbFlagSystem>().As<IAbFlagSystem>().SingleInstance();
+        builder.RegisterType<AbFlagSystemOverwriteContainer>().SingleInstance();
+        builder.Register<IAbFlagSystemOverwriteContainer>(c => c.Resolve<IUiTestManager>().IsUiTestActive
+                ? c.Resolve<UiTestAbFlagSystemOverrideContainer>()
+                : c.Resolve<AbFlagSystemOverwriteContainer>())
+            .SingleInstance();
 
         builder.RegisterGeneric(typeof(ViewModels.Experiments.StaticExperiment<>)).As(typeof(ViewModels.Experiments.IStaticExperiment<>));
     }
