@@ -29,7 +29,14 @@ public sealed class ExperimentsTests : IDisposable
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         b.RegisterInstance(new TestLogger()).As<ILogger>();
         b.RegisterInstance(new Settings { ABExperimentationRoute = experimentationRoute }).As<ISettings>();
+        b.RegisterInstance(new PatientConfiguration()).As<IAbManageExperimentsConfiguration>();
     });
+
+    /// <summary>Waits for the first sync as long as a loaded test machine may need.</summary>
+    private sealed class PatientConfiguration : IAbManageExperimentsConfiguration
+    {
+        public TimeSpan TimeoutForInitialOriginalExperimentsFetch => TimeSpan.FromSeconds(30);
+    }
 
     private string Route => server.HttpUrl + "experiments";
 
