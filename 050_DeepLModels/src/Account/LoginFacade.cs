@@ -13,12 +13,13 @@ namespace DeepL.Models.Account;
 /// session of its own and takes the account the account service gives for it. The app starts
 /// signed out.
 /// </summary>
-public sealed class LoginFacade : ILoginFacade, ICheckLoginStatus, IContainerInstance
+public sealed class LoginFacade : ILoginFacade, ICheckLoginStatus, IOidcBusyIndicator, IContainerInstance
 {
     private readonly CurrentUser currentUser;
     private readonly CurrentIdentity currentIdentity;
     private readonly IAccountInformationProvider accountInformationProvider;
     private readonly ILogger logger;
+    private int signInsUnderWay;
 
     public LoginFacade(
         CurrentUser currentUser,
@@ -36,13 +37,17 @@ public sealed class LoginFacade : ILoginFacade, ICheckLoginStatus, IContainerIns
 
     public IObservable<IUser> ObserveUserChanges => currentUser.ObserveUserChanges;
 
+    public bool IsBusy => Volatile.Read(ref signInsUnderWay) > 0;
+
     /// <summary>
-    /// On failure the user stays signed out and the result carries the error.
+    /// On failure the user stays signed out and the result carries the error; a cancelled sign-in
+    /// throws.
     /// </summary>
     public async Task<LoginResult> LoginAsync(CancellationToken cancellationToken = default)
     {
         string accessToken = Guid.NewGuid().ToString("N");
         currentIdentity.SignIn(accessToken);
+        Interlocked.Increment(ref signInsUnderWay);
         try
         {
             AccountInformation accountInformation = await accountInformationProvider.GetAccountInformationAsync(cancellationToken);
@@ -56,11 +61,20 @@ public sealed class LoginFacade : ILoginFacade, ICheckLoginStatus, IContainerIns
                 AccountId = accountInformation.UserId
             };
         }
-        catch (Exception exception) when (exception is not OperationCanceledException)
+        catch (Exception exception)
         {
             currentIdentity.SignOut(null);
+            if (exception is OperationCanceledException)
+            {
+                throw;
+            }
+
             logger.Warning(exception, "Sign-in failed");
             return new LoginResult { Error = LoginError.Other, ErrorText = exception.Message };
+        }
+        finally
+        {
+            Interlocked.Decrement(ref signInsUnderWay);
         }
     }
 
