@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Threading.Tasks;
 using DeepL.Models.Oidc;
@@ -14,8 +15,15 @@ namespace DeepL.Rpc.Oidc;
 internal sealed class AccountInformationProvider : GrpcClientBase<AccountService.AccountServiceClient>,
     IAccountInformationProvider, IContainerInstance
 {
-    public AccountInformationProvider(IRoutesConfig routesConfig, IGrpcClientBaseContext context)
-        : base(c => new AccountService.AccountServiceClient(c), new Url(routesConfig.AccountService, false), context)
+    /// <summary>
+    /// The account route is joined to the main address like the other service routes, so it may
+    /// be relative.
+    /// </summary>
+    public AccountInformationProvider(IRoutesConfig routesConfig, IBaseRouteConfiguration baseRouteConfiguration,
+        IGrpcClientBaseContext context)
+        : base(c => new AccountService.AccountServiceClient(c),
+            new Url(new Uri(new Uri(baseRouteConfiguration.BaseUrl.FullPath), routesConfig.AccountService).AbsoluteUri, false),
+            context)
     {
     }
 

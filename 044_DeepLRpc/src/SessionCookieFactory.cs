@@ -1,7 +1,7 @@
 using System;
 using DeepL.Models.Oidc.Api;
+using DeepL.Models.Routing;
 using DeepL.Utilities.Http;
-using DeepL.ViewModels.Settings;
 
 namespace DeepL.Rpc
 {
@@ -12,17 +12,20 @@ namespace DeepL.Rpc
     internal sealed class SessionCookieFactory : ISessionCookieFactory
     {
         private readonly ICurrentIdentity currentIdentity;
-        private readonly ISettings settings;
+        private readonly IBaseRouteConfiguration baseRouteConfiguration;
+        private readonly IRoutesConfig routesConfig;
 
-        public SessionCookieFactory(ICurrentIdentity currentIdentity, ISettings settings)
+        public SessionCookieFactory(ICurrentIdentity currentIdentity, IBaseRouteConfiguration baseRouteConfiguration,
+            IRoutesConfig routesConfig)
         {
             this.currentIdentity = currentIdentity;
-            this.settings = settings;
+            this.baseRouteConfiguration = baseRouteConfiguration;
+            this.routesConfig = routesConfig;
         }
 
         public string SessionCookieName => "dl_session";
 
-        public Uri UriForFetch => new(settings.Address);
+        public Uri UriForFetch => new(baseRouteConfiguration.BaseUrl.FullPath);
 
         public ICookie CreateSessionCookie()
         {
@@ -31,7 +34,8 @@ namespace DeepL.Rpc
 
         public ICookie CreateSessionCookieForSso()
         {
-            return Create(new Uri(settings.SsoRoute));
+            // A relative SSO route is joined to the main address, as the other routes are.
+            return Create(new Uri(UriForFetch, routesConfig.Sso));
         }
 
         private ICookie Create(Uri uri)
