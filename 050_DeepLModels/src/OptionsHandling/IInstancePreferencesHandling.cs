@@ -1,3 +1,7 @@
+using DeepL.Models.DocumentTranslation;
+using DeepL.Models.DocumentTranslation.Formality;
+using DeepL.Models.ImageTranslation;
+
 namespace DeepL.Models.OptionsHandling;
 
 /// <summary>
@@ -14,7 +18,11 @@ public interface IInstancePreferencesHandling
 
     string[] RecentlyUsedDocTransTargetLanguages { get; set; }
 
+    DocTransFormality DocTransLastFormality { get; set; }
+
     Guid? DocTransLastGlossary { get; set; }
+
+    DocTransSaveFolderStrategy DocTransSaveFolderStrategy { get; set; }
 
     string DocTransLastSelectedFolder { get; set; }
 
@@ -23,6 +31,8 @@ public interface IInstancePreferencesHandling
     /// last selected folder.
     /// </summary>
     string DocTransSaveFolder { get; }
+
+    ImageTranslationFormality ImageTranslationLastFormality { get; set; }
 
     Guid? ImageTranslationLastGlossary { get; set; }
 

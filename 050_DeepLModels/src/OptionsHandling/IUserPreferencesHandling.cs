@@ -1,5 +1,6 @@
 using System.Globalization;
 using System.Reactive;
+using DeepL.Models.DocumentTranslation.Pdf;
 
 namespace DeepL.Models.OptionsHandling;
 
@@ -16,9 +17,19 @@ public interface IUserPreferencesHandling
     bool IsScreenCaptureEnabled { get; set; }
 
     /// <summary>
+    /// The virtual-key code of the key that starts a screen capture.
+    /// </summary>
+    int ScreenCaptureKey { get; set; }
+
+    /// <summary>
     /// Languages the text in screen captures and PDFs is detected in.
     /// </summary>
     IEnumerable<CultureInfo> ScreenCaptureLanguages { get; }
+
+    /// <summary>
+    /// Unknown until the user chose to remember a choice.
+    /// </summary>
+    PdfTranslateStrategy PdfTranslateStrategy { get; set; }
 
     string DocTransLastTargetLanguage { get; set; }
 

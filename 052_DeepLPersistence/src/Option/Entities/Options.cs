@@ -1,3 +1,7 @@
+using DeepL.Models.DocumentTranslation;
+using DeepL.Models.DocumentTranslation.Formality;
+using DeepL.Models.DocumentTranslation.Pdf;
+using DeepL.Models.ImageTranslation;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.SunsetSavedTranslations;
 
@@ -19,8 +23,11 @@ public sealed class Options
     public string DocTransLastTargetLanguage { get; set; } = string.Empty;
     public string[] RecentlyUsedDocTransSourceLanguages { get; set; } = [];
     public string[] RecentlyUsedDocTransTargetLanguages { get; set; } = [];
+    public DocTransFormality DocTransLastFormality { get; set; }
     public Guid? DocTransLastGlossary { get; set; }
+    public DocTransSaveFolderStrategy DocTransSaveFolderStrategy { get; set; }
     public string DocTransLastSelectedFolder { get; set; } = string.Empty;
+    public ImageTranslationFormality ImageTranslationLastFormality { get; set; }
     public Guid? ImageTranslationLastGlossary { get; set; }
     public string QuickTranslateLastTargetLanguage { get; set; } = string.Empty;
     public string[] RecentlyUsedQuickTranslateTargetLanguages { get; set; } = [];
@@ -28,8 +35,13 @@ public sealed class Options
     public bool ShouldIgnoreEmptyShortcut { get; set; }
 
     // User preferences
-    public bool IsScreenCaptureEnabled { get; set; } = true;
+    public bool IsScreenCaptureEnabled { get; set; }
+    /// <summary>
+    /// Print Screen.
+    /// </summary>
+    public int ScreenCaptureKey { get; set; } = 0x2C;
     public string[] ScreenCaptureLanguages { get; set; } = [];
+    public PdfTranslateStrategy PdfTranslateStrategy { get; set; }
 
     // Shortcut preferences
     public bool IsCustomTranslateTextKeyEnabled { get; set; }

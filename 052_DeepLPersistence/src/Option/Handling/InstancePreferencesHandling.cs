@@ -1,3 +1,6 @@
+using DeepL.Models.DocumentTranslation;
+using DeepL.Models.DocumentTranslation.Formality;
+using DeepL.Models.ImageTranslation;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities.DI;
@@ -61,6 +64,19 @@ internal sealed class InstancePreferencesHandling : IInstancePreferencesHandling
         }
     }
 
+    public DocTransFormality DocTransLastFormality
+    {
+        get => Options.DocTransLastFormality;
+        set
+        {
+            if (Options.DocTransLastFormality != value)
+            {
+                Options.DocTransLastFormality = value;
+                repository.Save();
+            }
+        }
+    }
+
     public Guid? DocTransLastGlossary
     {
         get => Options.DocTransLastGlossary;
@@ -69,6 +85,19 @@ internal sealed class InstancePreferencesHandling : IInstancePreferencesHandling
             if (Options.DocTransLastGlossary != value)
             {
                 Options.DocTransLastGlossary = value;
+                repository.Save();
+            }
+        }
+    }
+
+    public DocTransSaveFolderStrategy DocTransSaveFolderStrategy
+    {
+        get => Options.DocTransSaveFolderStrategy;
+        set
+        {
+            if (Options.DocTransSaveFolderStrategy != value)
+            {
+                Options.DocTransSaveFolderStrategy = value;
                 repository.Save();
             }
         }
@@ -88,6 +117,19 @@ internal sealed class InstancePreferencesHandling : IInstancePreferencesHandling
     }
 
     public string DocTransSaveFolder => Options.DocTransLastSelectedFolder;
+
+    public ImageTranslationFormality ImageTranslationLastFormality
+    {
+        get => Options.ImageTranslationLastFormality;
+        set
+        {
+            if (Options.ImageTranslationLastFormality != value)
+            {
+                Options.ImageTranslationLastFormality = value;
+                repository.Save();
+            }
+        }
+    }
 
     public Guid? ImageTranslationLastGlossary
     {

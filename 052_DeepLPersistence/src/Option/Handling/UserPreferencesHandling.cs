@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
+using DeepL.Models.DocumentTranslation.Pdf;
 using DeepL.Models.OptionsHandling;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities.DI;
@@ -37,6 +38,20 @@ internal sealed class UserPreferencesHandling : IUserPreferencesHandling, IConta
         }
     }
 
+    public int ScreenCaptureKey
+    {
+        get => Options.ScreenCaptureKey;
+        set
+        {
+            if (Options.ScreenCaptureKey != value)
+            {
+                Options.ScreenCaptureKey = value;
+                repository.Save();
+                screenCaptureChanges.OnNext(Unit.Default);
+            }
+        }
+    }
+
     /// <summary>
     /// Stored names that are no culture are skipped.
     /// </summary>
@@ -45,6 +60,19 @@ internal sealed class UserPreferencesHandling : IUserPreferencesHandling, IConta
                   .Select(name => CultureInfo.GetCultures(CultureTypes.AllCultures).FirstOrDefault(culture => culture.Name == name))
                   .OfType<CultureInfo>()
                   .ToList();
+
+    public PdfTranslateStrategy PdfTranslateStrategy
+    {
+        get => Options.PdfTranslateStrategy;
+        set
+        {
+            if (Options.PdfTranslateStrategy != value)
+            {
+                Options.PdfTranslateStrategy = value;
+                repository.Save();
+            }
+        }
+    }
 
     public string DocTransLastTargetLanguage
     {
