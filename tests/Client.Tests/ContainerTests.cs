@@ -10,6 +10,10 @@ public class ContainerTests
     public static readonly TheoryData<Type> Resolvable = new()
     {
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.Models.App.IAppSpecificPaths),
+        typeof(DeepL.Models.Routing.IRouter),
+        typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
+        typeof(DeepL.Models.Session.ISessionManager),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
