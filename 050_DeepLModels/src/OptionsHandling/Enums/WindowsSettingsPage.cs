@@ -1,9 +1,12 @@
 namespace DeepL.Models.OptionsHandling.Enums;
 
 /// <summary>
-/// Pages of the Windows settings app the program links to.
+/// A page of the Windows settings app the program sends the user to.
 /// </summary>
 public enum WindowsSettingsPage
 {
-    Proxy
+    /// <summary>
+    /// Languages and their features, e.g. the text recognition a language needs.
+    /// </summary>
+    Language,
 }

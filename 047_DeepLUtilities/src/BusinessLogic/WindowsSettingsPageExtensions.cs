@@ -1,4 +1,6 @@
-namespace DeepL.Models.OptionsHandling.Enums;
+using DeepL.Models.OptionsHandling.Enums;
+
+namespace DeepL.Utilities.BusinessLogic;
 
 public static class WindowsSettingsPageExtensions
 {
@@ -7,7 +9,7 @@ public static class WindowsSettingsPageExtensions
     /// </summary>
     public static string ToWindowsSettingsUrl(this WindowsSettingsPage page) => page switch
     {
-        WindowsSettingsPage.Proxy => "ms-settings:network-proxy",
-        _ => "ms-settings:"
+        WindowsSettingsPage.Language => "ms-settings:regionlanguage",
+        _ => "ms-settings:",
     };
 }
