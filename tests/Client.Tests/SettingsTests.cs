@@ -2,6 +2,8 @@ using Autofac;
 using DeepL.Models.App;
 using DeepL.Models.OptionsHandling;
 using DeepL.Models.Routing;
+using DeepL.Models.Session;
+using DeepL.Utilities;
 using DeepL.Persistence;
 using DeepL.Persistence.Option.Entities;
 using DeepL.Utilities.Logging;
@@ -125,5 +127,30 @@ public sealed class SettingsTests : IDisposable
         Assert.Equal($"{server.HttpUrl}glossary", routes.GlossaryUrl.FullPathWithQuery);
         Assert.Equal($"http://127.0.0.1:{server.GrpcPort}/", routes.StatisticsUrl.FullPathWithQuery);
         Assert.Same(routes, container.Resolve<IRouteConfigurationProvider>().RouteConfiguration);
+    }
+
+    [Fact]
+    public void ANewSessionStartsOnlyAfterThirtyMinutesWithoutActivity()
+    {
+        var clock = new Clock();
+        using var sessions = new SessionManager(clock);
+        var ids = new List<Guid>();
+        using var subscription = sessions.ObserveSessionId.Subscribe(ids.Add);
+
+        clock.Now = clock.Now.AddMinutes(29);
+        sessions.Signal();
+        clock.Now = clock.Now.AddMinutes(29);
+        sessions.Signal();
+        Assert.Single(ids);
+
+        clock.Now = clock.Now.AddMinutes(30);
+        sessions.Signal();
+        Assert.Equal(2, ids.Distinct().Count());
+        Assert.Equal(ids[^1], sessions.SessionId);
+    }
+
+    private sealed class Clock : IDateTimeSource
+    {
+        public DateTime Now { get; set; } = new(2026, 1, 1, 12, 0, 0);
     }
 }

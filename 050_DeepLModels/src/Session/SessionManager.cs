@@ -1,5 +1,6 @@
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
+using DeepL.Utilities;
 using DeepL.Utilities.DI;
 
 namespace DeepL.Models.Session;
@@ -10,8 +11,15 @@ namespace DeepL.Models.Session;
 public sealed class SessionManager : ISessionManager, IContainerInstance, IDisposable
 {
     private static readonly TimeSpan sessionTimeout = TimeSpan.FromMinutes(30);
+    private readonly IDateTimeSource dateTimeSource;
     private readonly BehaviorSubject<Guid> sessionId = new(Guid.NewGuid());
-    private DateTime lastSignal = DateTime.UtcNow;
+    private DateTime lastSignal;
+
+    public SessionManager(IDateTimeSource dateTimeSource)
+    {
+        this.dateTimeSource = dateTimeSource;
+        lastSignal = dateTimeSource.Now;
+    }
 
     public Guid SessionId => sessionId.Value;
 
@@ -19,7 +27,7 @@ public sealed class SessionManager : ISessionManager, IContainerInstance, IDispo
 
     public void Signal()
     {
-        var now = DateTime.UtcNow;
+        var now = dateTimeSource.Now;
         var pause = now - lastSignal;
         lastSignal = now;
         if (pause >= sessionTimeout)
