@@ -28,4 +28,8 @@ public class AppSpecificPaths : IAppSpecificPaths
     public string SavedDocumentTranslationsDatabaseFile => Path.Combine(RootDirectory, "savedDocumentTranslations.db");
 
     public string SavedTranslationsDatabaseFile => Path.Combine(RootDirectory, "savedTranslations.db");
+
+    public string AbExperimentsFile => Path.Combine(RootDirectory, "abExperiments.json");
+
+    public string AbExperimentOverwritesFile => Path.Combine(RootDirectory, "abExperimentOverwrites.json");
 }

@@ -9,11 +9,14 @@ public class ContainerTests
     /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
     public static readonly TheoryData<Type> Resolvable = new()
     {
+        typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),
+        typeof(DeepL.Models.ABExperimentation.IAbManageExperiments),
         typeof(DeepL.Utilities.IDevOutput),
         typeof(DeepL.Models.App.IAppSpecificPaths),
         typeof(DeepL.Models.Routing.IRouter),
         typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
         typeof(DeepL.Models.Session.ISessionManager),
+        typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
@@ -21,6 +24,8 @@ public class ContainerTests
     {
         var builder = new ContainerBuilder();
         builder.RegisterAssemblies(typeof(ContainerRegistration).Assembly);
+        builder.RegisterInstance(new DisplayCalls());
+        builder.RegisterSource(new DisplayStandInSource());
         extra?.Invoke(builder);
         return builder.Build();
     }
