@@ -12,6 +12,10 @@ public class ContainerTests
         typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),
         typeof(DeepL.Models.ABExperimentation.IAbManageExperiments),
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.Models.App.IAppSpecificPaths),
+        typeof(DeepL.Models.Routing.IRouter),
+        typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
+        typeof(DeepL.Models.Session.ISessionManager),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 
