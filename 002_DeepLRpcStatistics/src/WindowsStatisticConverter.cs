@@ -68,6 +68,13 @@ internal sealed class WindowsStatisticConverter : IWindowsStatisticConverter, IC
             SessionId = statistic.SessionId.ToString(),
             PageId = statistic is ViewTrackingStatistic viewTrackingStatistic ? ViewOpenedKindMapper.Map(viewTrackingStatistic.ViewOpenedKind) : PageID.Unspecified
         };
+        windowsStatistic.ClientExperiments.AddRange(
+            statistic.ActiveExperiments.Select(e => new ExperimentInfos
+            {
+                Id = (uint)e.Id,
+                Variant = e.Variant == Utilities.ABExperimentation.AbVariant.A ? 1u : 2u,
+                Breakout = (uint)e.Breakout
+            }));
         return windowsStatistic;
     }
 

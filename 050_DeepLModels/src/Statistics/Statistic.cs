@@ -1,3 +1,5 @@
+using DeepL.Models.ABExperimentation;
+
 namespace DeepL.Models.Statistics;
 
 /// <summary>
@@ -16,6 +18,11 @@ public abstract class Statistic
     public DateTime Time { get; } = DateTime.UtcNow;
 
     public ClientInformation ClientInformation { get; } = new();
+
+    /// <summary>
+    /// The A/B experiments the user takes part in, sent along with the event.
+    /// </summary>
+    public IReadOnlyList<IAbExperiment> ActiveExperiments { get; set; } = [];
 
     /// <summary>
     /// False for statistics that carry nothing worth sending.
