@@ -14,7 +14,6 @@ using DeepL.Models.Routing;
 using DeepL.Rpc.Dtos;
 using DeepL.Rpc.Glossary.Dto;
 using DeepL.Rpc.Glossary.Parameter;
-using DeepL.Rpc.Http;
 using DeepL.Rpc.Tooling;
 using DeepL.Rpc.Tooling.Dto;
 using DeepL.Utilities.DI;
