@@ -1,0 +1,150 @@
+using System.Globalization;
+using Autofac;
+using DeepL.Models.App;
+using DeepL.Models.DocumentTranslation;
+using DeepL.Models.DocumentTranslation.Formality;
+using DeepL.Utilities.Logging;
+using DeepL.ViewModels.App;
+using DeepL.ViewModels.Settings;
+using StandIn;
+using Xunit;
+
+namespace Client.Tests;
+
+public sealed class DocumentTranslationTests : IDisposable
+{
+    private readonly string root = Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N"));
+    private readonly TestLogger logger = new();
+    private readonly StandInServer server = new StandInServer().Start();
+
+    public DocumentTranslationTests() => Directory.CreateDirectory(root);
+
+    public void Dispose()
+    {
+        server.Dispose();
+        if (Directory.Exists(root))
+            Directory.Delete(root, true);
+    }
+
+    private DocumentTranslationService Service => server.Service<DocumentTranslationService>();
+
+    /// <summary>The container as the program builds it, its files under the test's folder and its routes on the stand-in.</summary>
+    private IContainer Container() => ContainerTests.Build(b =>
+    {
+        b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
+        b.RegisterInstance(logger).As<ILogger>();
+        b.RegisterInstance(new Settings
+        {
+            Address = server.HttpUrl,
+            DocTransRoute = $"http://127.0.0.1:{server.GrpcPort}/",
+            GlossaryRoute = "glossary",
+        }).As<ISettings>();
+    });
+
+    private Document NewDocument(string text, string sourceLanguage = "en", string extension = ".txt")
+    {
+        string source = Path.Combine(root, "report" + extension);
+        File.WriteAllText(source, text);
+        Directory.CreateDirectory(Path.Combine(root, "out"));
+        return new Document(Guid.NewGuid(), source, CultureInfo.GetCultureInfo(sourceLanguage), CultureInfo.GetCultureInfo("de"),
+                            DateTimeOffset.Now, Path.Combine(root, "out", "report DE" + extension), DocTransFormality.Automatic, null);
+    }
+
+    private static void WaitFor(Func<bool> condition)
+    {
+        for (var waited = 0; !condition() && waited < 20000; waited += 50)
+            Thread.Sleep(50);
+        Assert.True(condition());
+    }
+
+    [Fact]
+    public void ADocumentIsUploadedTranslatedAndDownloadedIntoTheTargetFolder()
+    {
+        using var container = Container();
+        var scheduler = container.Resolve<IDocumentScheduler>();
+        var document = NewDocument("Hello world.");
+
+        Assert.True(scheduler.AddDocument(document));
+        WaitFor(() => document.Status.Status is Status.Done or Status.Failed);
+
+        Assert.Equal(Status.Done, document.Status.Status);
+        Assert.Equal("[De] Hello world.", File.ReadAllText(document.TargetFileName));
+        Assert.Equal("Hello world.".Length, document.Status.TranslatedCharacterCount);
+        Assert.Same(document, Assert.Single(scheduler.Documents));
+    }
+
+    [Fact]
+    public void AnUploadTheServerRefusesEndsInTheMappedError()
+    {
+        Service.NonDownloadedLimit = 0;
+        using var container = Container();
+        var document = NewDocument("Hello world.");
+
+        container.Resolve<IDocumentScheduler>().AddDocument(document);
+        WaitFor(() => document.Status.Status is Status.Done or Status.Failed);
+
+        Assert.Equal(DocumentErrorKind.TooManyNonDownloadedDocuments, document.Status.DocumentError?.Kind);
+        Assert.Equal("812_too_many_non_downloaded_documents", document.Status.DocumentError?.DetailedErrorCode);
+        Assert.False(File.Exists(document.TargetFileName));
+    }
+
+    [Fact]
+    public void ATranslationTheServerFailsEndsInTheErrorOfItsCode()
+    {
+        using var container = Container();
+        var document = NewDocument("Hallo Welt.", sourceLanguage: "de");
+
+        container.Resolve<IDocumentScheduler>().AddDocument(document);
+        WaitFor(() => document.Status.Status is Status.Done or Status.Failed);
+
+        Assert.Equal(DocumentErrorKind.LanguagesMustBeDifferent, document.Status.DocumentError?.Kind);
+    }
+
+    [Fact]
+    public void CancellingADocumentCancelsItAtTheServer()
+    {
+        Service.StatusQueriesUntilDone = int.MaxValue;
+        using var container = Container();
+        var scheduler = container.Resolve<IDocumentScheduler>();
+        var document = NewDocument("Hello world.");
+
+        scheduler.AddDocument(document);
+        WaitFor(() => document.Status.Status == Status.TranslatingInBackend);
+        scheduler.CancelDocument(document);
+
+        WaitFor(() => Service.Documents.Single().State == DocumentTranslationService.DocumentState.Canceled);
+        Thread.Sleep(1500);
+        Assert.Equal(Status.Cancelled, document.Status.Status);
+        Assert.False(File.Exists(document.TargetFileName));
+    }
+
+    [Fact]
+    public async Task SavedDocumentsComeBackAfterAReloadButFailedOnesDoNot()
+    {
+        var done = NewDocument("Hello world.");
+        done.Status = DocumentStatuses.Done(12);
+        done.TermbaseId = Guid.NewGuid();
+        var failed = NewDocument("Hello world.");
+        failed.Status = DocumentStatuses.Failed("no", "", DocumentErrorKind.TooManyCharacters);
+        using (var container = Container())
+        {
+            await container.Resolve<ISavedDocumentTranslationsHandling>().SaveDocumentsAsync([done, failed]);
+        }
+
+        List<Document> loaded;
+        using (var container = Container())
+        {
+            loaded = await container.Resolve<ISavedDocumentTranslationsHandling>().LoadSavedDocumentsAsync();
+        }
+
+        var document = Assert.Single(loaded);
+        Assert.Equal(done.Id, document.Id);
+        Assert.Equal(done.FileName, document.FileName);
+        Assert.Equal(done.TargetFileName, document.TargetFileName);
+        Assert.Equal("de", document.TargetLanguage.Name);
+        Assert.Equal(done.TermbaseId, document.TermbaseId);
+        Assert.Equal(Status.Done, document.Status.Status);
+        Assert.Equal(12, document.Status.TranslatedCharacterCount);
+        Assert.Empty(logger.Errors);
+    }
+}
