@@ -56,7 +56,7 @@ public sealed class TextTranslatorFocusHandler : CefSharp.WinForms.Internals.Def
 		this.haveMainScheduler.MainScheduler.Schedule(() => {
 			// The next flag maps Tab to Next and Shift+Tab to Previous, so focus continues past
 			// the browser in WPF tab order.
-			return host.MoveFocus(
+			host.MoveFocus(
 				new(focusNavigationDirection: next 
 					? System.Windows.Input.FocusNavigationDirection.Next
 					: System.Windows.Input.FocusNavigationDirection.Previous));
