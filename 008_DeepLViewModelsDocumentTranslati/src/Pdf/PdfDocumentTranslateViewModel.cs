@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using DeepL.Models.Account;
-using DeepL.Models.Account.Data;
+using DeepL.Models.Oidc.Api;
 using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Pdf;
 using DeepL.Models.Statistics.Domain;
