@@ -10,6 +10,7 @@ public class ContainerTests
     public static readonly TheoryData<Type> Resolvable = new()
     {
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
@@ -17,6 +18,8 @@ public class ContainerTests
     {
         var builder = new ContainerBuilder();
         builder.RegisterAssemblies(typeof(ContainerRegistration).Assembly);
+        builder.RegisterInstance(new DisplayCalls());
+        builder.RegisterSource(new DisplayStandInSource());
         extra?.Invoke(builder);
         return builder.Build();
     }
