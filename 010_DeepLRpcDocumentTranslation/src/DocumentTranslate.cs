@@ -144,7 +144,8 @@ internal sealed class DocumentTranslate(
                     DocumentExtension = document.ExtensionWithoutPeriod,
                 }
             };
-            await stream.WriteAsync(headerChunk, cancel);
+            // The call carries the cancellation token; Grpc.Core's stream writes take none.
+            await stream.WriteAsync(headerChunk);
 
             var buffer = new byte[bufferSize];
             int bytesRead;
@@ -152,7 +153,7 @@ internal sealed class DocumentTranslate(
             {
                 // The buffer is reused, so each chunk copies only the bytes read in this pass.
                 var chunk = new AddDocumentRequestChunk { DataChunk = ByteString.CopyFrom(buffer, 0, bytesRead) };
-                await stream.WriteAsync(chunk, cancel);
+                await stream.WriteAsync(chunk);
             }
 
             // Completing the request stream tells the server the upload is over; only then does

@@ -3,6 +3,8 @@ using Autofac;
 using DeepL.Models.App;
 using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Formality;
+using DeepL.Models.Glossary;
+using DeepL.Models.Oidc.Api;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
@@ -29,8 +31,10 @@ public sealed class DocumentTranslationTests : IDisposable
     private DocumentTranslationService Service => server.Service<DocumentTranslationService>();
 
     /// <summary>The container as the program builds it, its files under the test's folder and its routes on the stand-in.</summary>
-    private IContainer Container() => ContainerTests.Build(b =>
+    private IContainer Container(bool proUser = false) => ContainerTests.Build(b =>
     {
+        if (proUser)
+            b.RegisterInstance(new ProFeatures()).As<ICurrentUserFeatures>();
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         b.RegisterInstance(logger).As<ILogger>();
         b.RegisterInstance(new Settings
@@ -146,5 +150,44 @@ public sealed class DocumentTranslationTests : IDisposable
         Assert.Equal(Status.Done, document.Status.Status);
         Assert.Equal(12, document.Status.TranslatedCharacterCount);
         Assert.Empty(logger.Errors);
+    }
+
+    [Fact]
+    public async Task TheGlossariesOfTheAccountComeAsTermbasesWithTheirLanguagePairs()
+    {
+        server.Service<GlossaryService>().AddTermbase("Legal", "e", ("de>en", "Vertrag\tcontract"), ("en>fr", "contract\tcontrat"));
+        using var container = Container(proUser: true);
+
+        var termbase = Assert.Single(await container.Resolve<IGlossaryRequester>().GetTermbasesAsync(UserProduct.DocumentTranslation));
+
+        Assert.Equal("Legal", termbase.Name);
+        Assert.Equal(TermbaseRight.Edit, termbase.Right);
+        Assert.Equal(["de>en", "en>fr"], termbase.TermDictionaryInfos.Select(info => $"{info.SourceLanguage.TwoLetterISOLanguageName}>{info.TargetLanguage.TwoLetterISOLanguageName}"));
+    }
+
+    [Fact]
+    public void ADocumentWithAGlossaryIsTranslatedWithTheDictionaryOfItsLanguagePair()
+    {
+        var stored = server.Service<GlossaryService>().AddTermbase("Legal", "u", ("de>en", "Vertrag\tcontract"), ("en>de", "contract\tVertrag"));
+        using var container = Container(proUser: true);
+        var document = NewDocument("The contract.");
+        document.TermbaseId = stored.Id;
+
+        container.Resolve<IDocumentScheduler>().AddDocument(document);
+        WaitFor(() => document.Status.Status is Status.Done or Status.Failed);
+
+        Assert.Equal(Status.Done, document.Status.Status);
+        Assert.Equal(stored.Dictionaries["en>de"].Id, document.TermbaseDictionaryId);
+        Assert.Equal(stored.Id.ToString(), Service.Documents.Single().TermbaseId);
+    }
+
+    private sealed class ProFeatures : ICurrentUserFeatures
+    {
+        public UserFeatures UserFeatures { get; } = new()
+        {
+            DocumentTranslation = new UserFeaturesDocumentTranslation { ServiceLevel = UserFeaturesServiceLevel.Pro },
+        };
+
+        public IObservable<UserFeatures> ObserveUserFeatureChanges => System.Reactive.Linq.Observable.Never<UserFeatures>();
     }
 }
