@@ -147,8 +147,9 @@ namespace DeepL.ViewModels.DocumentTranslation
             user = currentUser.User;
             UpdateStates();
 
-            // A text change alters only the formatted size, so only FileSizeDisplay is raised.
-            CurrentTextsViewModel.ObserveProperty(nameof(ICurrentTextsViewModel))
+            // A text change (CurrentTexts) alters only the formatted size, so only FileSizeDisplay is
+            // raised.
+            CurrentTextsViewModel.ObserveProperty(nameof(ICurrentTextsViewModel.CurrentTexts))
                 .Subscribe(_ => RaisePropertyChanged(nameof(FileSizeDisplay)))
                 .DisposeLaterBy(compositeDisposable);
         }
