@@ -262,7 +262,7 @@ internal sealed class GlossariesViewModel : ViewModelBase, IDisposable, IGlossar
             // change which glossary is restored.
             var savedGlossaryId = instancePreferencesHandling.DocTransLastGlossary;
 
-            var termbases = await glossaryRequester.GetTermbasesAsync();
+            var termbases = await glossaryRequester.GetTermbasesAsync(UserProduct.DocumentTranslation);
             var vms = termbases
                 .Select(glossaryViewModelFactory)
                 .OrderBy(vm => vm.Title)
