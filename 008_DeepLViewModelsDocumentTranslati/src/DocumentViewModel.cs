@@ -332,7 +332,7 @@ namespace DeepL.ViewModels.DocumentTranslation
         {
             // A detailed code is shown only for failed documents; an empty or unparsable code
             // yields null.
-            DetailedErrorCode = document.Status.Status != Status.Failed ? null
+            DetailedErrorCode = document.Status.Status != Models.DocumentTranslation.Status.Failed ? null
                 : TryParseDetailedErrorCodeNumber(document.Status.DocumentError?.DetailedErrorCode ?? string.Empty);
 
             ProgressState = progressStateMapper.Map(document);
@@ -369,7 +369,7 @@ namespace DeepL.ViewModels.DocumentTranslation
                 fileSystem.GetFileSizeBytes(document.FileName) < MaxAllowedFileSizeMiBForPro * 1024 * 1024 &&
                 document.Status is
                 {
-                    Status: Status.Failed,
+                    Status: Models.DocumentTranslation.Status.Failed,
                     DocumentError.Kind: DocumentErrorKind.FileTooBig
                 };
 
@@ -377,21 +377,21 @@ namespace DeepL.ViewModels.DocumentTranslation
                 (user.IsFreeAccount || user.IsAnonymous) &&
                 document.Status is
                 {
-                    Status: Status.Failed,
+                    Status: Models.DocumentTranslation.Status.Failed,
                     DocumentError.Kind: DocumentErrorKind.TooManyCharacters
                 };
 
             IsInvalidTermbaseError =
                 document.Status is
                 {
-                    Status: Status.Failed,
+                    Status: Models.DocumentTranslation.Status.Failed,
                     DocumentError.Kind: DocumentErrorKind.InvalidGlossary or DocumentErrorKind.GlossaryLanguageNotSupported
                 };
 
             IsFreeQuotaLimitReachedError =
                 document.Status is
                 {
-                    Status: Status.Failed,
+                    Status: Models.DocumentTranslation.Status.Failed,
                     DocumentError.Kind: DocumentErrorKind.QuotaExceeded
                 };
 

@@ -80,7 +80,10 @@ namespace DeepL.Models.DocumentTranslation {
     public enum DocTransSaveFolderStrategy {
         SameAsSource,
         SelectedOnce,
-        AlwaysAsk
+        AlwaysAsk,
+        SourceFolder,
+        AskAtEachTranslation,
+        AlwaysSaveInChosenFolder
     }
 
     /// <summary>
