@@ -11,6 +11,12 @@ public class ContainerTests
     {
         typeof(DeepL.Utilities.IDevOutput),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
+        typeof(DeepL.Models.DocumentTranslation.IDocumentScheduler),
+        typeof(DeepL.Models.DocumentTranslation.Plans.ICurrentDocumentTranslationPlan),
+        typeof(DeepL.Models.DocumentTranslation.ISavedDocumentTranslationsHandling),
+        typeof(DeepL.ViewModels.DocumentTranslation.IDocTransMigrationViewModel),
+        typeof(DeepL.ViewModels.DocumentTranslation.Quota.IDocumentTranslateQuotaViewModel),
+        typeof(DeepL.ViewModels.DocumentTranslation.FileSize.IFileTooLargeGenericFreeViewModel),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
