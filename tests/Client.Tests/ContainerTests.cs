@@ -9,7 +9,13 @@ public class ContainerTests
     /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
     public static readonly TheoryData<Type> Resolvable = new()
     {
+        typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),
+        typeof(DeepL.Models.ABExperimentation.IAbManageExperiments),
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.Models.App.IAppSpecificPaths),
+        typeof(DeepL.Models.Routing.IRouter),
+        typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
+        typeof(DeepL.Models.Session.ISessionManager),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
         typeof(DeepL.Models.DocumentTranslation.IDocumentScheduler),
         typeof(DeepL.Models.DocumentTranslation.Plans.ICurrentDocumentTranslationPlan),
