@@ -158,7 +158,7 @@ internal sealed class SelectedSourceLanguageViewModel : ViewModelBase, ISelected
                 UpdateSelectedSourceLanguageSpeechText();
                 // Null is persisted as "auto" so that LoadSavedLastSourceLanguage can restore
                 // auto-detection.
-                instancePreferencesHandling.DocTransLastSourceLanguage = value?.Name ?? autoDetectionLanguageName;
+                instancePreferencesHandling.DocTransLastSourceLanguage = value?.CultureInfo.Name ?? autoDetectionLanguageName;
                 RaisePropertyChanged(nameof(IsAutoDetection));
             }
         }

@@ -164,7 +164,7 @@ internal sealed class SelectedTargetLanguageViewModel : ViewModelBase, ISelected
             {
                 UpdateSelectedTargetLanguageSpeechText();
                 // Persisted by Name, the same key that TryResolveLanguageCode reads when loading.
-                instancePreferencesHandling.DocTransLastTargetLanguage = value.Name;
+                instancePreferencesHandling.DocTransLastTargetLanguage = value.CultureInfo.Name;
             }
         }
     }
