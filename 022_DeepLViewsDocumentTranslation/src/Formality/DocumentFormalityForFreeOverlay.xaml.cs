@@ -5,7 +5,6 @@ using System.Windows.Input;
 using DeepL.ViewModels.DocumentTranslation.Formality;
 using DeepL.Views.Helper;
 using MrMeeseeks.ResXToViewModelGenerator;
-using Utilities;
 
 namespace DeepL.Views.DocumentTranslation.Formality;
 

@@ -11,7 +11,6 @@ using DeepL.ViewModels.Helper;
 using DeepL.Views.Helper;
 using DeepL.Views.Icons;
 using MrMeeseeks.ResXToViewModelGenerator;
-using Utilities;
 using Button = System.Windows.Controls.Button;
 
 namespace DeepL.Views.DocumentTranslation.Glossary;
