@@ -265,7 +265,7 @@ namespace DeepL.Models.DocumentTranslation {
                         SetStatus(document, new DocumentStatus(Status.QueuedInBackend), cancel);
                         break;
                     case Status.Translating:
-                        SetStatus(document, new DocumentStatus(Status.TranslatingInBackend) { Remaining = status.Remaining }, cancel);
+                        SetStatus(document, DocumentStatuses.Translating(status.Remaining), cancel);
                         break;
                     default:
                         SetStatus(document, new DocumentStatus(Status.QueuedInBackend), cancel);

@@ -113,7 +113,7 @@ public sealed class DocumentTranslationTests : IDisposable
         var document = NewDocument("Hello world.");
 
         scheduler.AddDocument(document);
-        WaitFor(() => document.Status.Status == Status.TranslatingInBackend);
+        WaitFor(() => document.Status.Status == Status.Translating);
         scheduler.CancelDocument(document);
 
         WaitFor(() => Service.Documents.Single().State == DocumentTranslationService.DocumentState.Canceled);
