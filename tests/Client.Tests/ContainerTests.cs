@@ -11,6 +11,9 @@ public class ContainerTests
     {
         typeof(DeepL.Utilities.IDevOutput),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
+        typeof(DeepL.Models.Tooling.IToolingServiceFactory),
+        typeof(DeepL.ViewModels.ContextualPopup.Display.IDisplayContextualPopup),
+        typeof(DeepL.ViewModels.QuickTranslate.Statistics.IQuickTranslateTrackerFactory),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
