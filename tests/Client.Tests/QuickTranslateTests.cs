@@ -1,18 +1,25 @@
 using Autofac;
 using DeepL.Models.App;
-using DeepL.ViewModels.App;
 using DeepL.Models.Localization;
+using DeepL.Models.OptionsHandling;
 using DeepL.Models.Tooling;
 using DeepL.Models.Tooling.Features;
 using DeepL.Models.Write;
 using DeepL.Utilities.Logging;
+using DeepL.ViewModels.App;
+using DeepL.ViewModels.ContextualPopup.Display;
+using DeepL.ViewModels.QuickTranslate;
 using DeepL.ViewModels.Settings;
 using StandIn;
 using Xunit;
 
 namespace Client.Tests;
 
-/// <summary>Tooling (detect, translate, rewrite) through the container against the stand-in server.</summary>
+/// <summary>
+/// Quick translate and tooling (detect, translate, rewrite) through the container against the stand-in
+/// server. The test gives the container what the App adds (the clipboard) and, for now, what other parts
+/// have not brought in yet (the UI culture, the translator page, the text writer's decorator registration).
+/// </summary>
 public sealed class QuickTranslateTests : IDisposable
 {
     private readonly string root = Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N"));
@@ -25,6 +32,12 @@ public sealed class QuickTranslateTests : IDisposable
         {
             b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
             b.RegisterInstance(new TestLogger()).As<ILogger>();
+            // The logging decorator wraps the text writer (a special case for the registration).
+            b.RegisterType<DeepL.Models.Translator.TextWriter>().As<DeepL.Models.Translator.ITextWriter>();
+            b.RegisterDecorator<DeepL.Models.Translator.TextWriterLoggingDecorator, DeepL.Models.Translator.ITextWriter>();
+            b.RegisterInstance(new UiCulture()).As<DeepL.Utilities.Culture.ICurrentCultureInfo>();
+            b.RegisterInstance(new Clipboard()).As<DeepL.Models.Translator.IClipboardNative>();
+            b.RegisterInstance(new Translator()).As<DeepL.ViewModels.Translator.ITextTranslatorViewModel>().As<DeepL.ViewModels.Translator.Bridge.ITextTranslatorBridge>().As<DeepL.Models.Translator.ITranslationRequestHandler>();
             b.RegisterInstance(new Settings { Address = server.HttpUrl, TextTranslationRoute = server.HttpUrl + "jsonrpc", TextTranslationProRoute = server.HttpUrl + "jsonrpc" }).As<ISettings>();
         });
     }
@@ -88,5 +101,64 @@ public sealed class QuickTranslateTests : IDisposable
         server.Service<LmtService>().UsageLimit = 5;
 
         await Assert.ThrowsAsync<UsageLimitReachedException>(() => Tooling.TranslateAsync(new TextTranslationRequest("Ein langer Satz.", CultureInfos.EnglishUs)));
+    }
+
+    [Fact(Skip = "QuickTranslateViewModel is out of the build until IDisplayMainWindow and MainWindowPage (DeepL.ViewModels.MainWindow.Display) are in")]
+    public async Task ThePopupShowsTheTranslationAndDetectedLanguageAndRetranslatesIntoANewTargetLanguage()
+    {
+        var popup = container.Resolve<Func<ContextualPopupRequest, IQuickTranslateViewModel>>()(
+            new ContextualPopupRequest { SourceText = "Der Hund ist hier.", SourceAppName = "Editor", OpenType = ContextualPopupOpenType.Shortcut });
+
+        await Until(() => popup.QuickTranslationState == QuickTranslationState.TranslationFinished);
+        // No target was chosen before, so the UI language is the target.
+        Assert.Equal(CultureInfos.EnglishGb, popup.TargetLanguage.CultureInfo);
+        Assert.Equal("[en-GB] Der Hund ist hier.", popup.Translation);
+        Assert.Equal("de", popup.LastTextTranslationResult!.SourceLanguage.TwoLetterISOLanguageName);
+
+        var french = popup.PossibleLanguages.First(language => language.CultureInfo.TwoLetterISOLanguageName == "fr");
+        popup.SelectTargetLanguageCommand.Execute(french);
+
+        await Until(() => popup.Translation == "[FR] Der Hund ist hier.");
+        Assert.Equal(french.CultureInfo.Name, container.Resolve<IInstancePreferencesHandling>().QuickTranslateLastTargetLanguage);
+        Assert.Equal(french, popup.RecentlyUsedLanguages[0]);
+    }
+
+    [Fact(Skip = "QuickTranslateViewModel is out of the build until IDisplayMainWindow and MainWindowPage (DeepL.ViewModels.MainWindow.Display) are in")]
+    public async Task ATextOverTheLimitEndsInTheTooLongError()
+    {
+        var popup = container.Resolve<Func<ContextualPopupRequest, IQuickTranslateViewModel>>()(
+            new ContextualPopupRequest { SourceText = new string('a', 2001), OpenType = ContextualPopupOpenType.Shortcut });
+
+        await Until(() => popup.QuickTranslationState == QuickTranslationState.Error);
+        Assert.Equal(QuickTranslationError.TextTooLong, popup.QuickTranslationError);
+        Assert.Equal(2000, popup.MaxTextLength);
+    }
+
+    private sealed class UiCulture : DeepL.Utilities.Culture.ICurrentCultureInfo
+    {
+        public System.Globalization.CultureInfo CurrentCulture => CultureInfos.EnglishGb;
+    }
+
+    private sealed class Clipboard : DeepL.Models.Translator.IClipboardNative
+    {
+        public void Copy(string text) { }
+        public void Paste() { }
+    }
+
+    private sealed class Translator : DeepL.ViewModels.Translator.ITextTranslatorViewModel, DeepL.ViewModels.Translator.Bridge.ITextTranslatorBridge, DeepL.Models.Translator.ITranslationRequestHandler
+    {
+        public void FocusOnSourceText() { }
+        public void SignalShortcutCalledWithEmptyText() { }
+        public Task ApplyTranslatorStateAsync(DeepL.ViewModels.Translator.Bridge.TranslatorState translatorState) => Task.CompletedTask;
+        public event EventHandler<DeepL.Models.Translator.TranslationRequestHandledEventArgs>? TranslationHandled;
+        public Task HandleRequestAsync(DeepL.Models.Translator.ITranslationRequest translationRequest) => Task.CompletedTask;
+        public Task HandleRequestAsync(DeepL.Models.Browser.ITextTransformationRequest translationRequest, DeepL.Models.Browser.TranslateRequestSource source) => Task.CompletedTask;
+    }
+
+    private static async Task Until(Func<bool> condition)
+    {
+        for (var waited = 0; !condition() && waited < 10_000; waited += 20)
+            await Task.Delay(20);
+        Assert.True(condition());
     }
 }
