@@ -31,8 +31,9 @@ namespace DeepL.Models.SavedTranslations
         public object? Payload { get; }
 
         /// <summary>
-        /// Both languages and both texts are needed to show the entry again.
+        /// Both languages and both texts are needed to show the entry again. Not sent to the page.
         /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
         public bool IsValid => !string.IsNullOrEmpty(SourceLanguage) && !string.IsNullOrEmpty(TargetLanguage)
                                && !string.IsNullOrWhiteSpace(SourceText) && !string.IsNullOrWhiteSpace(TargetText);
 
