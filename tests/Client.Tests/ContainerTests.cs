@@ -10,6 +10,11 @@ public class ContainerTests
     public static readonly TheoryData<Type> Resolvable = new()
     {
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.Models.SavedTranslations.ISavedTranslationsHandling),
+        typeof(DeepL.ViewModels.Translator.ICheckLoginStatus),
+        typeof(DeepL.ViewModels.Translator.Browser.IWebDownloadViewModel),
+        typeof(DeepL.ViewModels.Oidc.IDeepLUserAgentViewModel),
+        typeof(DeepL.ViewModels.OptionsHandling.ICefConfigurationHandlingProxy),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
