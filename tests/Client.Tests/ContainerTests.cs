@@ -15,6 +15,7 @@ public class ContainerTests
         typeof(DeepL.ViewModels.Translator.Browser.IWebDownloadViewModel),
         typeof(DeepL.ViewModels.Oidc.IDeepLUserAgentViewModel),
         typeof(DeepL.ViewModels.OptionsHandling.ICefConfigurationHandlingProxy),
+        typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
