@@ -4,8 +4,8 @@ using CefSharp;
 namespace DeepL.Views.Browser;
 
 /// <summary>
-/// Hands Escape, pressed while the page has the focus, on to the window, so the window's own key
-/// handling (e.g. closing) still works.
+/// Hands Escape, pressed while the page has the focus, on to the window too, so the window's own
+/// key handling (e.g. closing) still works.
 /// </summary>
 public class DeepLKeyboardHandler : IKeyboardHandler
 {
@@ -27,8 +27,8 @@ public class DeepLKeyboardHandler : IKeyboardHandler
         if (windowsKeyCode == escapeKeyCode && type is KeyType.RawKeyDown or KeyType.KeyUp)
         {
             this.browser.RaiseKeyEvent(Key.Escape, type == KeyType.KeyUp ? Keyboard.KeyUpEvent : Keyboard.KeyDownEvent);
-            return true;
         }
+        // The page still gets every key.
         return false;
     }
 }
