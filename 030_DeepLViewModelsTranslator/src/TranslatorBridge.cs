@@ -24,6 +24,7 @@ using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.Ocr.Display;
 using DeepL.ViewModels.SavedTranslations.Display;
 using DeepL.ViewModels.Translator.Bridge;
+using DeepL.Utilities.DI;
 
 namespace DeepL.ViewModels.Translator
 {
@@ -31,7 +32,7 @@ namespace DeepL.ViewModels.Translator
     /// Two-way bridge. Public callbacks are invoked from the page through the bound object, and the
     /// other methods call page functions.
     /// </summary>
-    internal class TranslatorBridge : JavascriptBridge, ITranslatorBridge, ITranslatorBridgeReceiver, ITextTranslatorBridge
+    internal class TranslatorBridge : JavascriptBridge, ITranslatorBridge, ITranslatorBridgeReceiver, ITextTranslatorBridge, IContainerInstance
     {
         private const string appInterfaceGetter = "window.windowsDesktopInterface";
         private const string javascriptRepositoryName = "windowsDesktopClient";

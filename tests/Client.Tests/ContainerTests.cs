@@ -12,6 +12,7 @@ public class ContainerTests
         typeof(DeepL.Utilities.IDevOutput),
         typeof(DeepL.Models.SavedTranslations.ISavedTranslationsHandling),
         typeof(DeepL.ViewModels.Translator.ICheckLoginStatus),
+        typeof(DeepL.ViewModels.Translator.ITranslatorBridge),
         typeof(DeepL.ViewModels.Translator.Browser.IWebDownloadViewModel),
         typeof(DeepL.ViewModels.Oidc.IDeepLUserAgentViewModel),
         typeof(DeepL.ViewModels.OptionsHandling.ICefConfigurationHandlingProxy),

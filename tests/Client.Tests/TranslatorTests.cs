@@ -1,15 +1,13 @@
 using System.Dynamic;
+using Autofac;
+using DeepL.Models.App;
 using DeepL.Models.SavedTranslations;
 using DeepL.Models.Statistics.Domain;
-using DeepL.Persistence.Translations;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
-using DeepL.Utilities.Sentry.Performance.NoOp;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.SavedTranslations.Display;
 using DeepL.ViewModels.Translator;
-using DeepL.Models.Localization;
-using MrMeeseeks.ResXToViewModelGenerator;
 using Xunit;
 
 namespace Client.Tests;
@@ -18,34 +16,30 @@ public sealed class TranslatorTests : IDisposable
 {
     private readonly string root = Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N"));
     private readonly TestLogger logger = new();
-    private readonly EventAggregator events = new();
-    private readonly RecordingDisplay display = new();
     private readonly PageStandIn page = new();
-    private readonly List<SavedTranslationDatabaseRepository> repositories = [];
 
     public void Dispose()
     {
-        repositories.ForEach(r => r.Dispose());
         if (Directory.Exists(root))
         {
             Directory.Delete(root, true);
         }
     }
 
-    private SavedTranslationsHandling NewSavedTranslationsHandling()
+    /// <summary>The container as the program builds it, its files under the test's folder.</summary>
+    private IContainer Container() => ContainerTests.Build(b =>
     {
-        var repository = new SavedTranslationDatabaseRepository(new AppSpecificPaths(root));
-        repositories.Add(repository);
-        return new SavedTranslationsHandling(repository, logger);
-    }
+        b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
+        b.RegisterInstance(logger).As<ILogger>();
+    });
 
     /// <summary>
-    /// The bridge bound to a page that has reported itself ready.
+    /// The bridge bound to a page that has reported itself ready; the page calls the bridge's
+    /// public methods through the bound object.
     /// </summary>
-    private TranslatorBridge NewBridge(ISavedTranslationsHandling savedTranslationsHandling)
+    private TranslatorBridge Bridge(IContainer container)
     {
-        var bridge = new TranslatorBridge(null!, null!, null!, null!, logger, new LogTimestamps(logger), savedTranslationsHandling,
-            display, null!, new NoOpPerformanceTransactionManager(), new Cultures(logger, new CurrentTextsViewModel()), events);
+        var bridge = (TranslatorBridge)container.Resolve<ITranslatorBridge>();
         bridge.BindToBrowser(page);
         bridge.BrowserInitialized("{}");
         return bridge;
@@ -54,22 +48,32 @@ public sealed class TranslatorTests : IDisposable
     [Fact]
     public async Task SavedTranslationIsShownAndLoadedBackIntoThePage()
     {
-        var bridge = NewBridge(NewSavedTranslationsHandling());
-        dynamic item = new ExpandoObject();
-        item.sourceLanguage = "EN";
-        item.targetLanguage = "DE";
-        item.sourceText = "Good morning";
-        item.targetText = "Guten Morgen";
-        item.payload = new ExpandoObject();
-        item.payload.formality = "more";
+        SavedTranslation saved;
+        using (var container = Container())
+        {
+            var bridge = Bridge(container);
+            dynamic item = new ExpandoObject();
+            item.sourceLanguage = "EN";
+            item.targetLanguage = "DE";
+            item.sourceText = "Good morning";
+            item.targetText = "Guten Morgen";
+            item.payload = new ExpandoObject();
+            item.payload.formality = "more";
 
-        Assert.True(bridge.SaveTranslation(item));
-        bridge.ShowTranslations();
+            Assert.True(bridge.SaveTranslation(item));
+            bridge.ShowTranslations();
 
-        Assert.Equal([SavedTranslationsDisplayMode.TextTranslation], display.Modes);
-        // Read back from the database through a new handling, as after a restart.
-        var saved = Assert.Single(NewSavedTranslationsHandling().SavedTranslations);
-        await bridge.LoadTranslation(saved);
+            var display = Assert.Single(container.Resolve<DisplayCalls>());
+            Assert.Equal((typeof(IDisplaySavedTranslations), "Display"), (display.Display, display.Method));
+            Assert.Equal(SavedTranslationsDisplayMode.TextTranslation, display.Arguments[0]);
+        }
+
+        // Read back from the database by a new container, as after a restart.
+        using (var container = Container())
+        {
+            saved = Assert.Single(container.Resolve<ISavedTranslationsHandling>().SavedTranslations);
+            await Bridge(container).LoadTranslation(saved);
+        }
         Assert.Equal(
             "window.windowsDesktopInterface.loadTranslation({\"sourceLanguage\":\"EN\",\"targetLanguage\":\"DE\",\"sourceText\":\"Good morning\",\"targetText\":\"Guten Morgen\",\"payload\":{\"formality\":\"more\"}});",
             page.Scripts.Last());
@@ -78,38 +82,30 @@ public sealed class TranslatorTests : IDisposable
     [Fact]
     public void IncompleteTranslationIsNotSaved()
     {
-        var handling = NewSavedTranslationsHandling();
-        var bridge = NewBridge(handling);
+        using var container = Container();
         dynamic item = new ExpandoObject();
         item.sourceLanguage = "EN";
         item.sourceText = "Good morning";
 
-        Assert.False(bridge.SaveTranslation(item));
-        Assert.Empty(handling.SavedTranslations);
+        Assert.False(Bridge(container).SaveTranslation(item));
+        Assert.Empty(container.Resolve<ISavedTranslationsHandling>().SavedTranslations);
     }
 
     [Fact]
     public void AnalyticsEventOfThePageBecomesExternalStatistic()
     {
-        var bridge = NewBridge(NewSavedTranslationsHandling());
+        using var container = Container();
         var published = new List<ExternalStatistic>();
-        using var subscription = events.Observe<ExternalStatistic>().Subscribe(published.Add);
+        using var subscription = container.Resolve<IEventAggregator>().Observe<ExternalStatistic>().Subscribe(published.Add);
         dynamic analyticsEvent = new ExpandoObject();
         analyticsEvent.EventName = "translation_copied";
         analyticsEvent.Characters = 12;
 
-        bridge.OnTranslatorAnalyticsEvent(analyticsEvent);
+        Bridge(container).OnTranslatorAnalyticsEvent(analyticsEvent);
 
         var statistic = Assert.Single(published);
         Assert.Equal("{\"eventName\":\"translation_copied\",\"characters\":12}", statistic.Payload);
         Assert.Equal(ViewOpenedKind.Browser, statistic.ViewOpenedKind);
-    }
-
-    private sealed class RecordingDisplay : IDisplaySavedTranslations
-    {
-        public List<SavedTranslationsDisplayMode> Modes { get; } = [];
-
-        public void Display(SavedTranslationsDisplayMode displayMode) => Modes.Add(displayMode);
     }
 
     /// <summary>

@@ -6,10 +6,11 @@ using DeepL.ViewModels.Helper;
 using DeepL.ViewModels.Notifications;
 using DeepL.Utilities.Events;
 using MrMeeseeks.ResXToViewModelGenerator;
+using DeepL.Utilities.DI;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
-	internal class WebDownloadViewModel : IWebDownloadViewModel
+	internal class WebDownloadViewModel : IWebDownloadViewModel, IContainerInstance
 	{
 		private readonly IEventPublisher eventPublisher;
 		private readonly ICurrentTextsViewModel currentTextsViewModel;

@@ -10,6 +10,7 @@ using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.Helper;
 using DeepL.ViewModels.Experiments;
+using DeepL.Utilities.DI;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
@@ -17,7 +18,7 @@ namespace DeepL.ViewModels.Translator.Browser
 	/// Shows the survey bubble at most once, after the first non-empty translation result, and only
 	/// when the experiment asks for the bubble.
 	/// </summary>
-	internal class WebSurveyBaloonViewModel : ViewModelBase, IWebSurveyBaloonViewModel
+	internal class WebSurveyBaloonViewModel : ViewModelBase, IWebSurveyBaloonViewModel, IContainerInstance
 	{
 		private readonly IEventPublisher eventPublisher;
 		private readonly IDisplayExternalSites displayExternalSites;

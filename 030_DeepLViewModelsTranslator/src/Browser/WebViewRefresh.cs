@@ -2,10 +2,11 @@ using System;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
+using DeepL.Utilities.DI;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
-	internal class WebViewRefresh : IDisposable, IWebViewRefresh
+	internal class WebViewRefresh : IDisposable, IWebViewRefresh, IContainerInstance
 	{
 		/// <summary>
 		/// Multicasts each Refresh call to the current subscribers. Nothing is replayed to later

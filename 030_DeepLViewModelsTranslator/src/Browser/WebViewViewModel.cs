@@ -16,6 +16,7 @@ using DeepL.ViewModels.Helper;
 using DeepL.ViewModels.MainWindow.Display;
 using DeepL.ViewModels.Messages;
 using MrMeeseeks.ResXToViewModelGenerator;
+using DeepL.Utilities.DI;
 
 namespace DeepL.ViewModels.Translator.Browser
 {
@@ -23,7 +24,7 @@ namespace DeepL.ViewModels.Translator.Browser
 	/// Builds the translator address and carries out copy and insert requests from the page. It
 	/// keeps the last translation request so the text writer has its context.
 	/// </summary>
-	internal class WebViewViewModel : ViewModelBase, IWebViewViewModel, IDisposable
+	internal class WebViewViewModel : ViewModelBase, IWebViewViewModel, IDisposable, IContainerInstance
 	{
 		private readonly IMinimizeMainWindow minimizeMainWindow;
 		private readonly IMessageBoxButtonInfoFactory messageBoxButtonInfoFactory;
