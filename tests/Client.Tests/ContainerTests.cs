@@ -9,6 +9,8 @@ public class ContainerTests
     /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
     public static readonly TheoryData<Type> Resolvable = new()
     {
+        typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),
+        typeof(DeepL.Models.ABExperimentation.IAbManageExperiments),
         typeof(DeepL.Utilities.IDevOutput),
         typeof(DeepL.Models.SavedTranslations.ISavedTranslationsHandling),
         typeof(DeepL.ViewModels.Translator.ICheckLoginStatus),
@@ -16,6 +18,10 @@ public class ContainerTests
         typeof(DeepL.ViewModels.Translator.Browser.IWebDownloadViewModel),
         typeof(DeepL.ViewModels.Oidc.IDeepLUserAgentViewModel),
         typeof(DeepL.ViewModels.OptionsHandling.ICefConfigurationHandlingProxy),
+        typeof(DeepL.Models.App.IAppSpecificPaths),
+        typeof(DeepL.Models.Routing.IRouter),
+        typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
+        typeof(DeepL.Models.Session.ISessionManager),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 

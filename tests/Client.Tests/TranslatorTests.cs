@@ -1,13 +1,18 @@
 using System.Dynamic;
 using Autofac;
+using DeepL.Models.ABExperimentation;
 using DeepL.Models.App;
 using DeepL.Models.SavedTranslations;
 using DeepL.Models.Statistics.Domain;
+using DeepL.Utilities.ABExperimentation;
 using DeepL.Utilities.Events;
+using DeepL.Utilities.Http;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.Browser.Cookies;
 using DeepL.ViewModels.SavedTranslations.Display;
 using DeepL.ViewModels.Translator;
+using DeepL.ViewModels.Translator.Browser;
 using Xunit;
 
 namespace Client.Tests;
@@ -106,6 +111,27 @@ public sealed class TranslatorTests : IDisposable
         var statistic = Assert.Single(published);
         Assert.Equal("{\"eventName\":\"translation_copied\",\"characters\":12}", statistic.Payload);
         Assert.Equal(ViewOpenedKind.Browser, statistic.ViewOpenedKind);
+    }
+
+    [Fact]
+    public void ExperimentsSentToTheWebBecomeOneCookieOrderedById()
+    {
+        using var container = Container();
+        var sender = container.Resolve<IAbWebExperimentSender>();
+        var cookieFactory = container.Resolve<IABWebExperimentsCookieFactory>();
+        ICookie? cookie = null;
+        // As the translator browser does: each change of the sent experiments is written as the cookie.
+        using var subscription = container.Resolve<IAbWebExperimentSenderViewModel>().ObserveAbWebExperimentsChange
+            .Subscribe(experiments => cookie = cookieFactory.CreateAbWebExperimentsCookie(experiments));
+
+        sender.SendToWeb([new AbExperiment(7, "dark_mode", AbVariant.B, 3, AbExperimentType.Web),
+                          new AbExperiment(2, "new_footer", AbVariant.A, 1, AbExperimentType.Web)]);
+
+        Assert.NotNull(cookie);
+        Assert.Equal("releaseGroups", cookie.Name);
+        Assert.Equal("2.new_footer.1.1_7.dark_mode.2.3", cookie.Value);
+        Assert.True(cookie.Expires > DateTime.Now.AddDays(29));
+        Assert.Equal(AbVariant.B, sender.SendVariants["dark_mode"]);
     }
 
     /// <summary>

@@ -12,4 +12,8 @@ public interface IAppSpecificPaths
     string SavedDocumentTranslationsDatabaseFile { get; }
 
     string SavedTranslationsDatabaseFile { get; }
+
+    string AbExperimentsFile { get; }
+
+    string AbExperimentOverwritesFile { get; }
 }
