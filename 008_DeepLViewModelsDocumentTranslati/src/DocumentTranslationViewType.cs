@@ -9,5 +9,6 @@ public enum DocumentTranslationViewType
     Native,
     Web,
     V1,
-    V2
+    V2,
+    DocumentModal
 }
