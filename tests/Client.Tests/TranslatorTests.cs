@@ -32,10 +32,11 @@ public sealed class TranslatorTests : IDisposable
     }
 
     /// <summary>The container as the program builds it, its files under the test's folder.</summary>
-    private IContainer Container() => ContainerTests.Build(b =>
+    private IContainer Container(Action<ContainerBuilder>? extra = null) => ContainerTests.Build(b =>
     {
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         b.RegisterInstance(logger).As<ILogger>();
+        extra?.Invoke(b);
     });
 
     /// <summary>
