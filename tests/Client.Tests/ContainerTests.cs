@@ -10,6 +10,9 @@ public class ContainerTests
     public static readonly TheoryData<Type> Resolvable = new()
     {
         typeof(DeepL.Utilities.IDevOutput),
+        typeof(DeepL.ViewModels.Close.ICloseDialogViewModel),
+        typeof(DeepL.ViewModels.Dialogs.Display.IDisplayExternalSites),
+        typeof(DeepL.ViewModels.Dialogs.Display.IMessageBoxButtonInfoFactory),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>

@@ -1,0 +1,171 @@
+using System.ComponentModel;
+using System.Reactive.Concurrency;
+using System.Reactive.Linq;
+using Autofac;
+using DeepL.Models.App;
+using DeepL.Models.ImageTranslation;
+using DeepL.Models.Localization;
+using DeepL.Models.Oidc.Api;
+using DeepL.Models.OptionsHandling;
+using DeepL.Models.Routing;
+using DeepL.Models.Statistics.Domain;
+using DeepL.Models.Utm;
+using DeepL.Utilities.Events;
+using DeepL.Utilities.Logging;
+using DeepL.Utilities.Process;
+using DeepL.Utilities.Scheduling;
+using DeepL.ViewModels.App;
+using DeepL.ViewModels.Close;
+using DeepL.ViewModels.Dialogs.Display;
+using DeepL.ViewModels.ImageTranslation;
+using DeepL.ViewModels.Localization;
+using MrMeeseeks.ResXToViewModelGenerator;
+using Xunit;
+
+namespace Client.Tests;
+
+public sealed class DialogsTests : IDisposable
+{
+    private readonly string folder = Directory.CreateTempSubdirectory("dialogs-tests").FullName;
+
+    public void Dispose() => Directory.Delete(folder, true);
+
+    /// <summary>The container over Core with the options file in the test's folder and the stand-ins for what the App and the login give.</summary>
+    private Autofac.IContainer Build(Action<ContainerBuilder>? extra = null) => ContainerTests.Build(b =>
+    {
+        b.RegisterInstance<IAppSpecificPaths>(new AppSpecificPaths(folder));
+        b.RegisterInstance<ILogger>(new TestLogger());
+        b.RegisterInstance<IHaveMainScheduler>(new ImmediateMainScheduler());
+        extra?.Invoke(b);
+    });
+
+    [Fact]
+    public void CloseDialogQuitAndRunInBackgroundGiveTheirResults()
+    {
+        using var container = Build();
+        var dialog = container.Resolve<ICloseDialogViewModel>();
+        var closeSignals = 0;
+        using var _ = dialog.ObserveCloseSignals.Subscribe(_ => closeSignals++);
+
+        dialog.SaveChoice = true;
+        dialog.QuitCommand.Execute(null);
+        Assert.Equal(new CloseDialogResult(CloseDialogAnswer.Quit, true), dialog.Result);
+
+        dialog.SaveChoice = false;
+        dialog.RunInBackgroundCommand.Execute(null);
+        Assert.Equal(new CloseDialogResult(CloseDialogAnswer.RunInBackground, false), dialog.Result);
+        Assert.Equal(2, closeSignals);
+    }
+
+    [Fact]
+    public void WritableFolderDialogAsksAgainForAFolderThatIsNotWritable()
+    {
+        var missing = Path.Combine(folder, "missing");
+        var writable = Directory.CreateDirectory(Path.Combine(folder, "out")).FullName;
+        var picker = new ScriptedFolderDialog(missing, writable);
+        using var container = Build(b => b.RegisterInstance<IFolderDialogFactory>(picker));
+
+        var chosen = container.Resolve<IDisplayWritableFolderDialog>().Show(IDisplayWritableFolderDialog.AskFirst.AskInitially);
+
+        Assert.Equal(writable, chosen);
+        var texts = container.Resolve<ICurrentTextsViewModel>().CurrentTexts;
+        Assert.Equal([(texts.doctrans_select_target_folder, (string?)string.Empty), (texts.doctrans_select_target_folder_error, missing)], picker.Asked);
+        Assert.Equal(writable, container.Resolve<IInstancePreferencesHandling>().DocTransLastSelectedFolder);
+    }
+
+    [Fact]
+    public void ProSiteOpensWithItsClickOutStatistic()
+    {
+        var browser = new RecordingBrowser();
+        using var container = Build(b => b.RegisterInstance<IProcessHelper>(browser));
+        var statistics = new List<ClickoutStatistic>();
+        using var _ = container.Resolve<IEventAggregator>().Observe<ClickoutStatistic>().Subscribe(statistics.Add);
+
+        container.Resolve<IDisplayExternalSites>().ShowProSite(UtmCampaign.QuickTranslatePremium, ViewOpenedKind.Translator);
+
+        var opened = Assert.Single(browser.Opened);
+        Assert.StartsWith(container.Resolve<IRouteConfiguration>().ProPageUrl.FullPath, opened.AbsoluteUri);
+        Assert.Equal([ClickoutStatistic.ClickoutType.Other, ClickoutStatistic.ClickoutType.OwningPlan], statistics.Select(s => s.Type));
+        Assert.Contains("utm_campaign=quick_translate_premium", opened.Query);
+        Assert.Contains("cid=" + statistics[1].Cid, opened.Query);
+        Assert.Equal(ViewOpenedKind.Translator, statistics[1].ViewOpenedKind);
+    }
+
+    [Fact]
+    public void ExternalSiteOfAnotherHostIsNotOpened()
+    {
+        var browser = new RecordingBrowser();
+        using var container = Build(b => b.RegisterInstance<IProcessHelper>(browser));
+        var statistics = new List<ClickoutStatistic>();
+        using var _ = container.Resolve<IEventAggregator>().Observe<ClickoutStatistic>().Subscribe(statistics.Add);
+        var sites = container.Resolve<IDisplayExternalSites>();
+
+        sites.ShowExternalSite("https://deepl.com.example.org/", ViewOpenedKind.Translator);
+        Assert.Empty(browser.Opened);
+        Assert.Empty(statistics);
+
+        sites.ShowExternalSite("https://support.deepl.com/page", ViewOpenedKind.Translator);
+        Assert.Equal("https://support.deepl.com/page", Assert.Single(browser.Opened).AbsoluteUri);
+        Assert.Equal("https://support.deepl.com/page", Assert.Single(statistics).VisitedUrl.FullPathWithQuery);
+    }
+
+    private sealed class ImmediateMainScheduler : IHaveMainScheduler
+    {
+        public IScheduler MainScheduler => ImmediateScheduler.Instance;
+    }
+
+    /// <summary>A pro user who may choose the formality.</summary>
+    private sealed class ProFeatures : ICurrentUserFeatures
+    {
+        public UserFeatures UserFeatures { get; } = new()
+        {
+            DocumentTranslation = new UserFeaturesDocumentTranslation { ServiceLevel = UserFeaturesServiceLevel.Pro, CanUseFormality = true },
+        };
+
+        public IObservable<UserFeatures> ObserveUserFeatureChanges => Observable.Never<UserFeatures>();
+    }
+
+    /// <summary>The image translation screen's target language, which the user changes.</summary>
+    public sealed class ImageTranslationScreen : IImageTranslationViewModel
+    {
+        private CultureViewModel selectedTargetLanguage = null!;
+
+        public event PropertyChangedEventHandler? PropertyChanged;
+
+        public CultureViewModel SelectedTargetLanguage
+        {
+            get => selectedTargetLanguage;
+            set
+            {
+                selectedTargetLanguage = value;
+                PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedTargetLanguage)));
+            }
+        }
+    }
+
+    /// <summary>The shell, which would open the address in the browser.</summary>
+    private sealed class RecordingBrowser : IProcessHelper
+    {
+        public List<Uri> Opened { get; } = [];
+        public void OpenExternalWebsite(Uri uri) => Opened.Add(uri);
+        public void OpenFolder(string directory) => throw new NotSupportedException();
+        public void OpenFile(string file) => throw new NotSupportedException();
+        public void Open(string target) => throw new NotSupportedException();
+    }
+
+    /// <summary>The system's folder picker, answered with the given folders in turn.</summary>
+    private sealed class ScriptedFolderDialog(params string[] answers) : IFolderDialogFactory, IFolderDialog
+    {
+        private readonly Queue<string> answers = new(answers);
+
+        public List<(string Description, string? Directory)> Asked { get; } = [];
+
+        public IFolderDialog Create() => this;
+
+        public string Show(string description, string? directory)
+        {
+            Asked.Add((description, directory));
+            return answers.Dequeue();
+        }
+    }
+}
