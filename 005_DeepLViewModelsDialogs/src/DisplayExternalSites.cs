@@ -3,7 +3,6 @@ using DeepL.Models.OptionsHandling.Enums;
 using DeepL.Models.Routing;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Models.Utm;
-using DeepL.Utilities.BusinessLogic;
 using DeepL.Utilities.DI;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.FileSystem;

@@ -1,6 +1,4 @@
-using DeepL.Models.OptionsHandling.Enums;
-
-namespace DeepL.Utilities.BusinessLogic;
+namespace DeepL.Models.OptionsHandling.Enums;
 
 public static class WindowsSettingsPageExtensions
 {
@@ -9,7 +7,7 @@ public static class WindowsSettingsPageExtensions
     /// </summary>
     public static string ToWindowsSettingsUrl(this WindowsSettingsPage page) => page switch
     {
-        WindowsSettingsPage.Language => "ms-settings:regionlanguage",
-        _ => "ms-settings:",
+        WindowsSettingsPage.Proxy => "ms-settings:network-proxy",
+        _ => "ms-settings:"
     };
 }
