@@ -13,6 +13,7 @@ public class ContainerTests
         typeof(DeepL.ViewModels.Close.ICloseDialogViewModel),
         typeof(DeepL.ViewModels.Dialogs.Display.IDisplayExternalSites),
         typeof(DeepL.ViewModels.Dialogs.Display.IMessageBoxButtonInfoFactory),
+        typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
