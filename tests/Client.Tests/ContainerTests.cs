@@ -21,6 +21,8 @@ public class ContainerTests
     {
         var builder = new ContainerBuilder();
         builder.RegisterAssemblies(typeof(ContainerRegistration).Assembly);
+        builder.RegisterInstance(new DisplayCalls());
+        builder.RegisterSource(new DisplayStandInSource());
         extra?.Invoke(builder);
         return builder.Build();
     }
