@@ -1,4 +1,7 @@
 using System.ComponentModel;
+using System.Globalization;
+using System.Reactive.Disposables;
+using System.Reflection;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using Autofac;
@@ -17,6 +20,10 @@ using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Close;
 using DeepL.ViewModels.Dialogs.Display;
+using DeepL.ViewModels.Messages;
+using DeepL.ViewModels.Notifications;
+using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.ImageTranslation;
 using DeepL.ViewModels.Localization;
 using MrMeeseeks.ResXToViewModelGenerator;
@@ -109,6 +116,52 @@ public sealed class DialogsTests : IDisposable
         Assert.Equal("https://support.deepl.com/page", Assert.Single(statistics).VisitedUrl.FullPathWithQuery);
     }
 
+    [Fact]
+    public void PdfTextGoesJoinedToTheTranslatorWithItsStatistic()
+    {
+        var bridge = Recording<ITranslatorBridge>.Create(out var bridgeCalls);
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<IPdfTextDetector>(new PdfPagesDetector(PdfTextDetectionResult.Success(["first page", "second page"], 2, [CultureInfos.German], "a.pdf")));
+            b.RegisterInstance(bridge);
+            b.RegisterInstance(new CompositeDisposable());
+        });
+        var events = container.Resolve<IEventAggregator>();
+        var statistics = new List<PdfDetectionStatistic>();
+        using var _ = events.Observe<PdfDetectionStatistic>().Subscribe(statistics.Add);
+        container.Resolve<IPdfTextDetectionViewModel>();
+
+        events.Publish(new OcrPdfFile("a.pdf"));
+
+        var call = Assert.Single(bridgeCalls);
+        Assert.Equal((nameof(ITranslatorBridge.SetSourceTextAsync), "first page\nsecond page"), (call.Method, call.Arguments[0]));
+        var statistic = Assert.Single(statistics);
+        Assert.Equal((22, 2), (statistic.CharacterCount, statistic.PageCount));
+        Assert.Equal([CultureInfos.German], statistic.OcrLanguages);
+        Assert.Contains(container.Resolve<DisplayCalls>(), c => c.Display == typeof(IDisplayProgressDialog) && c.Method == nameof(IDisplayProgressDialog.Show));
+    }
+
+    [Fact]
+    public void PdfTextDetectionFailureShowsTheNotification()
+    {
+        var bridge = Recording<ITranslatorBridge>.Create(out var bridgeCalls);
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<IPdfTextDetector>(new PdfPagesDetector(PdfTextDetectionResult.Failed("a.pdf")));
+            b.RegisterInstance(bridge);
+            b.RegisterInstance(new CompositeDisposable());
+        });
+        var events = container.Resolve<IEventAggregator>();
+        var notifications = new List<Notification>();
+        using var _ = events.Observe<Notification>().Subscribe(notifications.Add);
+        container.Resolve<IPdfTextDetectionViewModel>();
+
+        events.Publish(new OcrPdfFile("a.pdf"));
+
+        Assert.Empty(bridgeCalls);
+        Assert.Equal(container.Resolve<ICurrentTextsViewModel>().CurrentTexts.ocr_pdf_failed, Assert.Single(notifications).Message);
+    }
+
     private sealed class ImmediateMainScheduler : IHaveMainScheduler
     {
         public IScheduler MainScheduler => ImmediateScheduler.Instance;
@@ -140,6 +193,32 @@ public sealed class DialogsTests : IDisposable
                 selectedTargetLanguage = value;
                 PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(SelectedTargetLanguage)));
             }
+        }
+    }
+
+    /// <summary>The text detection of the App (Windows' OCR), giving a result it has made.</summary>
+    private sealed class PdfPagesDetector(PdfTextDetectionResult result) : IPdfTextDetector
+    {
+        public Task<PdfTextDetectionResult> DetectTextFromPdfAsync(string pdfFilename, IEnumerable<CultureInfo> detectionLanguages, CancellationToken token = default)
+            => Task.FromResult(result);
+    }
+
+    /// <summary>A stand-in for an interface that keeps the calls made on it (the translator bridge talks to the web page).</summary>
+    public class Recording<T> : DispatchProxy where T : class
+    {
+        private List<(string Method, object?[] Arguments)> calls = null!;
+
+        public static T Create(out List<(string Method, object?[] Arguments)> calls)
+        {
+            var proxy = DispatchProxy.Create<T, Recording<T>>();
+            calls = ((Recording<T>)(object)proxy).calls = [];
+            return proxy;
+        }
+
+        protected override object? Invoke(MethodInfo? method, object?[]? args)
+        {
+            calls.Add((method!.Name, args ?? []));
+            return method.ReturnType == typeof(Task) ? Task.CompletedTask : null;
         }
     }
 
