@@ -9,10 +9,16 @@ public class ContainerTests
     /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
     public static readonly TheoryData<Type> Resolvable = new()
     {
+        typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),
+        typeof(DeepL.Models.ABExperimentation.IAbManageExperiments),
         typeof(DeepL.Utilities.IDevOutput),
         typeof(DeepL.ViewModels.Close.ICloseDialogViewModel),
         typeof(DeepL.ViewModels.Dialogs.Display.IDisplayExternalSites),
         typeof(DeepL.ViewModels.Dialogs.Display.IMessageBoxButtonInfoFactory),
+        typeof(DeepL.Models.App.IAppSpecificPaths),
+        typeof(DeepL.Models.Routing.IRouter),
+        typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
+        typeof(DeepL.Models.Session.ISessionManager),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
     };
 

@@ -47,6 +47,33 @@ public sealed class DialogsTests : IDisposable
     });
 
     [Fact]
+    public void FormalityPickerSavesTheChosenFormalityAndHidesFormalityForAnUnsupportedLanguage()
+    {
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<ICurrentUserFeatures>(new ProFeatures());
+            b.RegisterType<ImageTranslationScreen>().As<IImageTranslationViewModel>().AsSelf().SingleInstance();
+        });
+        var screen = container.Resolve<ImageTranslationScreen>();
+        screen.SelectedTargetLanguage = new CultureViewModel(CultureInfos.German, container.Resolve<ICultures>());
+        var picker = container.Resolve<IImageTranslationFormalitiesViewModel>();
+
+        Assert.True(picker.ShowFormality);
+        picker.SelectFormalityCommand.Execute(ImageTranslationFormalityViewModel.Formal);
+        Assert.Equal(ImageTranslationFormalityViewModel.Formal, picker.SelectedFormality);
+        Assert.Equal(ImageTranslationFormality.Formal, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastFormality);
+
+        var raised = new List<string?>();
+        ((INotifyPropertyChanged)picker).PropertyChanged += (_, e) => raised.Add(e.PropertyName);
+        screen.SelectedTargetLanguage = new CultureViewModel(CultureInfos.English, container.Resolve<ICultures>());
+        Assert.Contains(nameof(IImageTranslationFormalitiesViewModel.ShowFormality), raised);
+        Assert.False(picker.ShowFormality);
+        // A choice made while formality is hidden is dropped and not saved.
+        picker.SelectFormalityCommand.Execute(ImageTranslationFormalityViewModel.Informal);
+        Assert.Equal(ImageTranslationFormality.Formal, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastFormality);
+    }
+
+    [Fact]
     public void CloseDialogQuitAndRunInBackgroundGiveTheirResults()
     {
         using var container = Build();
