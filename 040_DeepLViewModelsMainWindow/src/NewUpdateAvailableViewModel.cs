@@ -5,6 +5,7 @@ namespace DeepL.ViewModels.MainWindow
     using DeepL.Models.Statistics.Domain;
     using MrMeeseeks.ResXToViewModelGenerator;
     using DeepL.Utilities.Events;
+    using DeepL.ViewModels.Installer;
 
     /// <summary>
     /// Prompt offering a restart when an update is available; both buttons publish a statistic.

@@ -17,6 +17,9 @@ public class ContainerTests
         typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
         typeof(DeepL.Models.Session.ISessionManager),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
+        typeof(DeepL.ViewModels.MainWindow.IMainWindowStateViewModel),
+        typeof(DeepL.ViewModels.MainWindow.IMainWindowTitleViewModel),
+        typeof(DeepL.ViewModels.MainWindow.IVoicePageViewModel),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>

@@ -1,0 +1,3 @@
+namespace DeepL.Models.Configuration;
+
+internal sealed record AppConfigurationSetting<T>(string Name, T DefaultValue, bool IsRoamingSetting) : IAppConfigurationSetting<T>;

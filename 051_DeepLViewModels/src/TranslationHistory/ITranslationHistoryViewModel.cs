@@ -1,0 +1,9 @@
+namespace DeepL.ViewModels.TranslationHistory;
+
+/// <summary>
+/// The translation history tab.
+/// </summary>
+public interface ITranslationHistoryViewModel
+{
+    void PublishTranslationHistoryAmountStatistic();
+}
