@@ -6,6 +6,7 @@ namespace DeepL.ViewModels.MainWindow
     using System.Reactive.Linq;
     using System.Windows.Input;
     using DeepL.Models.Account;
+    using DeepL.Models.Oidc.Api;
     using DeepL.Models.Messages.SavedTranslations;
     using DeepL.Models.OptionsHandling;
     using DeepL.Models.Statistics.Domain;

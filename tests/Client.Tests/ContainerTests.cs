@@ -20,6 +20,9 @@ public class ContainerTests
         typeof(DeepL.ViewModels.MainWindow.IMainWindowStateViewModel),
         typeof(DeepL.ViewModels.MainWindow.IMainWindowTitleViewModel),
         typeof(DeepL.ViewModels.MainWindow.IVoicePageViewModel),
+        typeof(DeepL.ViewModels.MainWindow.MenuBarViewModel),
+        typeof(DeepL.ViewModels.MainWindow.IMainWindowHiddenMenuViewModel),
+        typeof(DeepL.ViewModels.MainWindow.Display.IObserveMainWindowRequests),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>

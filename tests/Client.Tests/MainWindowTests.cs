@@ -1,8 +1,13 @@
 using Autofac;
 using DeepL.Models.App;
+using DeepL.Models.Statistics.Domain;
+using DeepL.Utilities.Environment;
+using DeepL.Utilities.Events;
+using DeepL.ViewModels.HiddenMenu.Display;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.MainWindow.Display;
 using Xunit;
 
 namespace Client.Tests;
@@ -64,5 +69,41 @@ public sealed class MainWindowTests : IDisposable
             var state = container.Resolve<IMainWindowStateViewModel>();
             Assert.Equal((state.MinWindowWidth, state.MinWindowHeight), (state.Width, state.Height));
         }
+    }
+
+    [Fact]
+    public void AboutInTheMenuBarSwitchesTheMainWindowToTheAboutPageAndRecordsTheClick()
+    {
+        using var container = Container();
+        var clicks = new List<MenuBarClickStatistic>();
+        var pages = new List<MainWindowPage>();
+        using var _ = container.Resolve<IEventObserver>().Observe<MenuBarClickStatistic>().Subscribe(clicks.Add);
+        using var __ = container.Resolve<IObserveMainWindowRequests>().ObserveMainWindowPageSwitchRequest.Subscribe(pages.Add);
+
+        container.Resolve<MenuBarViewModel>().ShowAboutCommand.Execute(null);
+
+        Assert.Equal(MainWindowPage.About, Assert.Single(pages));
+        Assert.Equal(MenuBarClickStatistic.MenuBarItem.About, Assert.Single(clicks).Item);
+    }
+
+    [Fact]
+    public void F9OpensTheHiddenMenuOnlyWhereItIsAvailable()
+    {
+        using (var container = Container())
+        {
+            container.Resolve<IMainWindowHiddenMenuViewModel>().OpenHiddenMenu();
+            Assert.DoesNotContain(container.Resolve<DisplayCalls>(), c => c.Display == typeof(IDisplayHiddenMenu));
+        }
+
+        using (var container = Container(b => b.RegisterInstance(new DebugRunMode()).As<IRunMode>()))
+        {
+            container.Resolve<IMainWindowHiddenMenuViewModel>().OpenHiddenMenu();
+            Assert.Contains(container.Resolve<DisplayCalls>(), c => c.Display == typeof(IDisplayHiddenMenu) && c.Method == nameof(IDisplayHiddenMenu.Show));
+        }
+    }
+
+    private sealed class DebugRunMode : IRunMode
+    {
+        public bool IsDebug => true;
     }
 }
