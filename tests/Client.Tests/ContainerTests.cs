@@ -22,6 +22,7 @@ public class ContainerTests
         typeof(DeepL.ViewModels.MainWindow.IVoicePageViewModel),
         typeof(DeepL.ViewModels.MainWindow.MenuBarViewModel),
         typeof(DeepL.ViewModels.MainWindow.IMainWindowHiddenMenuViewModel),
+        typeof(DeepL.ViewModels.MainWindow.IMainWindowViewModel),
         typeof(DeepL.ViewModels.MainWindow.Display.IObserveMainWindowRequests),
     };
 
