@@ -3,6 +3,7 @@ using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using DeepL.Models.Browser;
+using DeepL.Models.Translator;
 using DeepL.Models.FeatureUsageHistory;
 using DeepL.Models.Oidc.Api;
 using DeepL.Models.OptionsHandling;
@@ -22,6 +23,7 @@ using DeepL.ViewModels.TranslationHistory;
 using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.Translator.Bridge;
 using MrMeeseeks.ResXToViewModelGenerator;
+using Notification = DeepL.ViewModels.Notifications.Notification;
 
 namespace DeepL.ViewModels.MainWindow;
 
