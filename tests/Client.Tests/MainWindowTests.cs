@@ -72,6 +72,26 @@ public sealed class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void SwitchingTabsInTheShownWindowRecordsTheSwitchAndTheOpenedViewButNotWhileHidden()
+    {
+        using var container = Container();
+        var statistics = new List<object>();
+        using var _ = container.Resolve<IEventObserver>().Observe<object>().Subscribe(statistics.Add);
+        var state = container.Resolve<IMainWindowStateViewModel>();
+
+        state.SelectedTab = MainWindowTab.History;
+        Assert.Empty(statistics);
+
+        state.IsVisible = true;
+        statistics.Clear();
+        state.PublishTabSwitchAsStatistic(MainWindowTab.Write);
+        state.SelectedTab = MainWindowTab.Write;
+
+        Assert.Equal(TabSwitchStatistic.Tab.Write, Assert.IsType<TabSwitchStatistic>(statistics[0]).SwitchedTab);
+        Assert.Equal(ViewOpenedKind.Write, Assert.IsType<ViewOpenedStatistic>(statistics[1]).ViewOpenedKind);
+    }
+
+    [Fact]
     public void AboutInTheMenuBarSwitchesTheMainWindowToTheAboutPageAndRecordsTheClick()
     {
         using var container = Container();
