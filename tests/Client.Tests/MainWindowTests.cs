@@ -4,6 +4,7 @@ using DeepL.Models.Statistics.Domain;
 using DeepL.Utilities.Environment;
 using DeepL.Utilities.Events;
 using DeepL.ViewModels.HiddenMenu.Display;
+using DeepL.ViewModels.Installer;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.MainWindow;
@@ -119,6 +120,34 @@ public sealed class MainWindowTests : IDisposable
         {
             container.Resolve<IMainWindowHiddenMenuViewModel>().OpenHiddenMenu();
             Assert.Contains(container.Resolve<DisplayCalls>(), c => c.Display == typeof(IDisplayHiddenMenu) && c.Method == nameof(IDisplayHiddenMenu.Show));
+        }
+    }
+
+    [Fact]
+    public void TheUpdatePromptRecordsTheChoiceBeforeItRestarts()
+    {
+        var restart = new RecordedRestart();
+        using var container = Container(b => b.RegisterInstance(restart).As<IRestart>());
+        var actions = new List<UpdateNotificationStatistic.UserAction>();
+        using var _ = container.Resolve<IEventObserver>().Observe<UpdateNotificationStatistic>().Subscribe(s => actions.Add(s.Action));
+        restart.Actions = actions;
+
+        container.Resolve<INewUpdateAvailableViewModel>().RestartCommand.Execute(null);
+
+        Assert.Equal([UpdateNotificationStatistic.UserAction.Update], actions);
+        Assert.Equal(RestartAdminMode.DoNotRestartAsAdmin, Assert.Single(restart.Restarts));
+    }
+
+    /// <summary>The App restarts the program; this one keeps the requests and what was recorded before each.</summary>
+    private sealed class RecordedRestart : IRestart
+    {
+        public List<UpdateNotificationStatistic.UserAction> Actions = [];
+        public List<RestartAdminMode> Restarts { get; } = [];
+
+        public void Restart(RestartAdminMode restartAdminMode = RestartAdminMode.DoNotRestartAsAdmin)
+        {
+            Assert.NotEmpty(Actions);
+            Restarts.Add(restartAdminMode);
         }
     }
 
