@@ -8,5 +8,5 @@ namespace DeepL.Views.Browser.Initialization;
 /// </summary>
 internal sealed class CefPathProvider : ICefPathProvider, IContainerInstance
 {
-    public string CefBasePath => AppContext.BaseDirectory;
+    public string CefBasePath => System.AppContext.BaseDirectory;
 }

@@ -1,0 +1,11 @@
+using System;
+
+namespace DeepL.Views
+{
+    /// <summary>
+    /// Disposed when the app exits (the container and what it owns).
+    /// </summary>
+    public interface IDisposeOnAppExit : IDisposable
+    {
+    }
+}

@@ -1,0 +1,72 @@
+using System.Globalization;
+using System.Reactive.Linq;
+using System.Reactive.Threading.Tasks;
+using Autofac;
+using DeepL.Utilities.Culture;
+using DeepL.Utilities.Events;
+using DeepL.Utilities.Ipc;
+using DeepL.Utilities.Logging;
+using DeepL.ViewModels.Messages;
+using DeepL.Views;
+using Xunit;
+
+namespace Client.Tests;
+
+public sealed class StartTests : IDisposable
+{
+    private readonly string file = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N") + ".docx");
+
+    public StartTests() => File.WriteAllText(file, "x");
+
+    public void Dispose() => File.Delete(file);
+
+    [Fact]
+    public void CommandLineGivesTheFileAndTheFlags()
+    {
+        var arguments = new ProgramArguments([file, " --MINIMIZED", "--nm-host-message", "{\"a\":1}"]);
+
+        Assert.Equal(file, arguments.FileName);
+        Assert.True(arguments.IsFileNameValid);
+        Assert.True(arguments.IsMinimized);
+        Assert.True(arguments.IsAutoStart);
+        Assert.False(arguments.IsMaximized);
+        Assert.False(arguments.IsUninstall);
+        Assert.Equal("{\"a\":1}", arguments.NmHostMessage);
+
+        var removal = new ProgramArguments(["--on-removal"]);
+        Assert.True(removal.IsUninstall);
+        Assert.False(removal.IsFileNameValid);
+        Assert.False(removal.IsMinimized);
+        Assert.False(removal.HasNmHostMessage);
+        Assert.False(new Startup([Path.Combine(file, "missing.docx")]).IsFileNameValid);
+    }
+
+    [Fact]
+    public void SecondStartForwardsItsCommandLineToTheFirst()
+    {
+        var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
+        using var container = ContainerTests.Build(b =>
+        {
+            b.RegisterInstance(new TestLogger()).As<ILogger>();
+            b.RegisterInstance(new InvariantCulture()).As<ICurrentCultureInfo>();
+            b.RegisterInstance(pipe);
+        });
+        var events = container.Resolve<IEventAggregator>();
+        var shown = events.Observe<ShowWindow>().FirstAsync().ToTask();
+        var translated = events.Observe<TranslateFile>().FirstAsync().ToTask();
+        container.Resolve<IIpcListener>().StartListening();
+
+        // The second start, as Program.Main runs it when an instance is running.
+        var second = new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory());
+        second.WriteMessage(new ProgramArguments([file, "--minimized"]).ToInterProcessCallMessage());
+
+        Assert.True(Task.WhenAll(shown, translated).Wait(TimeSpan.FromSeconds(30)));
+        Assert.Equal([file], translated.Result.Filepaths);
+        Assert.True(translated.Result.ShowMainWindow);
+    }
+
+    private sealed class InvariantCulture : ICurrentCultureInfo
+    {
+        public CultureInfo CurrentCulture => CultureInfo.InvariantCulture;
+    }
+}
