@@ -19,6 +19,7 @@ using DeepL.Utilities.DI;
 using DeepL.Utilities.Ipc;
 using DeepL.ViewModels.Helper;
 using DeepL.ViewModels.Installer;
+using DeepL.Views.Installer;
 using DeepL.ViewModels.Messages;
 using DeepL.Utilities.Logging;
 using DeepL.Utilities.Program;

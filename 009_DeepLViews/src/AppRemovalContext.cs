@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using DeepL.ViewModels.Installer;
+using DeepL.Views.Installer;
 using DeepL.ViewModels.Messages;
 using DeepL.Utilities.Ipc;
 using DeepL.ViewModels.Statistics;

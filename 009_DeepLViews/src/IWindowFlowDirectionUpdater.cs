@@ -1,0 +1,10 @@
+namespace DeepL.Views
+{
+    /// <summary>
+    /// Keeps every window's flow direction to the UI culture.
+    /// </summary>
+    public interface IWindowFlowDirectionUpdater
+    {
+        void RegisterEventHandler();
+    }
+}
