@@ -17,6 +17,10 @@ public class ContainerTests
         typeof(DeepL.Models.OptionsHandling.IUserProxyHandling),
         typeof(DeepL.Models.Session.ISessionManager),
         typeof(DeepL.Models.Oidc.Api.ICurrentUserFeatures),
+        typeof(DeepL.Utilities.Integrity.IDamagedStoreDiagnosis),
+        typeof(DeepL.Utilities.Program.IExeStartFromUserDetector),
+        typeof(DeepL.Utilities.BrExt.INativeMessagingCommunication),
+        typeof(DeepL.ViewModels.Assistant.IAssistantListener),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
