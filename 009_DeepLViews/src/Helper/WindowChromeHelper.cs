@@ -10,6 +10,29 @@ namespace DeepL.Views.Helper
     /// </summary>
     internal static class WindowChromeHelper
     {
+        private const int WM_NCHITTEST = 0x0084;
+
+        /// <summary>
+        /// Hit tests that come with a malformed position (e.g. from a touch driver) make WPF's chrome
+        /// throw; they are answered as handled with no hit.
+        /// </summary>
+        public static void CheckWmNChitTest(int msg, IntPtr lParam, ref bool handled)
+        {
+            if (msg != WM_NCHITTEST)
+            {
+                return;
+            }
+
+            try
+            {
+                _ = checked((int)lParam.ToInt64());
+            }
+            catch (OverflowException)
+            {
+                handled = true;
+            }
+        }
+
         public static void NeutraliseGlassFrames(IEnumerable<Window> windows, ILogger logger)
         {
             foreach (var window in windows)
