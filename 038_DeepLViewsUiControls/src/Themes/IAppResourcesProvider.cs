@@ -1,12 +1,14 @@
+using System.Collections.ObjectModel;
+using System.Windows;
+
 namespace DeepL.Views.Ui.Themes;
 
 /// <summary>
-/// The app's resources (brushes, styles, …) by their key.
+/// The app's resources (themes, styles) by name.
 /// </summary>
 public interface IAppResourcesProvider
 {
-    /// <summary>
-    /// Default of T when there is no resource of that key and type.
-    /// </summary>
+    Collection<ResourceDictionary> ResourceDictionaries { get; }
+
     T FindResourceByName<T>(string resourceName);
 }
