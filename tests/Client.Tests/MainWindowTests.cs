@@ -3,6 +3,7 @@ using DeepL.Models.App;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Utilities.Environment;
 using DeepL.Utilities.Events;
+using DeepL.Utilities.Process;
 using DeepL.ViewModels.HiddenMenu.Display;
 using DeepL.ViewModels.Installer;
 using DeepL.Utilities.Logging;
@@ -108,6 +109,22 @@ public sealed class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void TheUpgradeLinkOfTheMenuBarOpensTheProSiteWithItsCampaignAndRecordsTheClick()
+    {
+        var opened = new OpenedSites();
+        using var container = Container(b => b.RegisterInstance(opened).As<IProcessHelper>());
+        var clicks = new List<MenuBarClickStatistic>();
+        using var _ = container.Resolve<IEventObserver>().Observe<MenuBarClickStatistic>().Subscribe(clicks.Add);
+
+        container.Resolve<MenuBarViewModel>().ShowUpgradeToProCommand.Execute(null);
+
+        Uri site = Assert.Single(opened.Uris);
+        Assert.EndsWith("/pro", site.AbsolutePath);
+        Assert.Contains("titlebar", site.Query);
+        Assert.Equal(MenuBarClickStatistic.MenuBarItem.UpgradeToProSite, Assert.Single(clicks).Item);
+    }
+
+    [Fact]
     public void F9OpensTheHiddenMenuOnlyWhereItIsAvailable()
     {
         using (var container = Container())
@@ -149,6 +166,15 @@ public sealed class MainWindowTests : IDisposable
             Assert.NotEmpty(Actions);
             Restarts.Add(restartAdminMode);
         }
+    }
+
+    private sealed class OpenedSites : IProcessHelper
+    {
+        public List<Uri> Uris { get; } = [];
+        public void OpenExternalWebsite(Uri uri) => Uris.Add(uri);
+        public void OpenFolder(string directory) => throw new NotSupportedException();
+        public void OpenFile(string file) => throw new NotSupportedException();
+        public void Open(string target) => throw new NotSupportedException();
     }
 
     private sealed class DebugRunMode : IRunMode
