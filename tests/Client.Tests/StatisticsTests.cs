@@ -47,8 +47,6 @@ public sealed class StatisticsTests : IDisposable
         // What the App adds: the culture of the UI language.
         b.RegisterInstance(new UiCulture()).As<ICurrentCultureInfo>();
         b.RegisterInstance(new UiTestManager(new UiTestEnvironment(uiTestDirectory))).As<IUiTestManager>();
-        // Open generic: the lead's registration skips generic definitions (asked for in the report).
-        b.RegisterGeneric(typeof(StatisticBuffer<>)).As(typeof(IStatisticBuffer<>));
         b.RegisterInstance(new PushStatisticRetryPolicy(logger) { RetrySleepDurationProvider = _ => TimeSpan.Zero }).As<IPushStatisticRetryPolicy>();
     });
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Disposables;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Autofac;
@@ -11,8 +13,8 @@ namespace DeepL.Utilities.DI
     /// its interfaces. Classes marked <see cref="IContainerInstance"/>, [Singleton], [Instance] or
     /// [Register(Singleton: true)] are single instances, <see cref="IScopeInstance"/> classes one per
     /// scope, and each <see cref="ITransientScopeRoot"/> is created in a scope of its own. Autofac gives
-    /// Lazy, Func, Owned and IEnumerable; of two registrations of one service the later one wins. The
-    /// special cases of a part are an Autofac module in it.
+    /// Lazy, Func, Owned and IEnumerable; of two registrations of one service the later one wins. Generic
+    /// classes are registered open. The special cases of a part are an Autofac module in it.
     /// </summary>
     public static class ContainerRegistration
     {
@@ -22,19 +24,34 @@ namespace DeepL.Utilities.DI
         {
             Type[] types = assemblies.SelectMany(a => a.GetTypes()).Where(IsRegistrable).ToArray();
 
+            foreach (Type generic in assemblies.SelectMany(a => a.GetTypes()).Where(t => IsRegistrable(t, generic: true)))
+            {
+                var registration = builder.RegisterGeneric(generic).AsSelf().As(Services(generic)
+                    .Where(i => i.IsGenericType && i.GenericTypeArguments.SequenceEqual(generic.GetGenericArguments()))
+                    .Select(i => i.GetGenericTypeDefinition())
+                    .ToArray());
+                if (IsSingle(generic))
+                {
+                    registration.SingleInstance();
+                }
+            }
+
             builder.RegisterTypes(types.Where(t => IsSingle(t) && !IsScopeRoot(t)).ToArray())
-                .AsImplementedInterfaces().AsSelf().SingleInstance();
+                .As(Services).AsSelf().SingleInstance();
             builder.RegisterTypes(types.Where(t => IsPerScope(t) && !IsSingle(t)).ToArray())
-                .AsImplementedInterfaces().AsSelf().InstancePerLifetimeScope();
+                .As(Services).AsSelf().InstancePerLifetimeScope();
             builder.RegisterTypes(types.Where(t => !IsSingle(t) && !IsPerScope(t) && !IsScopeRoot(t)).ToArray())
-                .AsImplementedInterfaces().AsSelf();
+                .As(Services).AsSelf();
 
             foreach (Type root in types.Where(IsScopeRoot))
             {
                 builder.RegisterType(root).Keyed(scopeRootKey, root);
                 builder.Register(c => c.Resolve<ILifetimeScope>().BeginLifetimeScope().ResolveKeyed(scopeRootKey, root))
-                    .As(root.GetInterfaces().Append(root).ToArray());
+                    .As(Services(root).Append(root).ToArray());
             }
+
+            // One CompositeDisposable a lifetime scope, disposed with it.
+            builder.Register(_ => new CompositeDisposable()).AsSelf().InstancePerLifetimeScope();
 
             // The few special cases of a part stand in an Autofac module of its own.
             builder.RegisterAssemblyModules(assemblies);
@@ -42,10 +59,18 @@ namespace DeepL.Utilities.DI
             return builder;
         }
 
-        private static bool IsRegistrable(Type type) =>
+        /// <summary>
+        /// A class's interfaces, but for collections: those Autofac gives itself, of all registrations.
+        /// </summary>
+        private static IEnumerable<Type> Services(Type type) =>
+            type.GetInterfaces().Where(i => i.Namespace?.StartsWith("System.Collections") != true);
+
+        private static bool IsRegistrable(Type type) => IsRegistrable(type, generic: false);
+
+        private static bool IsRegistrable(Type type, bool generic) =>
             type.IsClass
             && !type.IsAbstract
-            && !type.IsGenericTypeDefinition
+            && type.IsGenericTypeDefinition == generic
             && !type.IsNestedPrivate
             && type.GetConstructors().Length > 0
             && !type.IsDefined(typeof(CompilerGeneratedAttribute), false)
