@@ -134,14 +134,34 @@ public sealed class QuickTranslateTests : IDisposable
         Assert.Equal(2000, popup.MaxTextLength);
     }
 
+    [Fact]
+    public async Task AClipboardHeldByAnotherApplicationIsTriedAgainOnlyWithRetry()
+    {
+        var busyTwice = new Clipboard { Busy = 2 };
+        Assert.True(await new DeepL.Models.Translator.ClipboardWriter(busyTwice, new TestLogger()).WriteTextToClipboardAsync("Hallo", true));
+        Assert.Equal("Hallo", busyTwice.Text);
+
+        Assert.False(await new DeepL.Models.Translator.ClipboardWriter(new Clipboard { Busy = 1 }, new TestLogger()).WriteTextToClipboardAsync("Hallo", false));
+    }
+
     private sealed class UiCulture : DeepL.Utilities.Culture.ICurrentCultureInfo
     {
         public System.Globalization.CultureInfo CurrentCulture => CultureInfos.EnglishGb;
     }
 
+    /// <summary>The clipboard the App gives; held open by another application for the first Busy writes.</summary>
     private sealed class Clipboard : DeepL.Models.Translator.IClipboardNative
     {
-        public void Copy(string text) { }
+        public int Busy { get; set; }
+        public string? Text { get; private set; }
+
+        public void Copy(string text)
+        {
+            if (Busy-- > 0)
+                throw new System.Runtime.InteropServices.ExternalException("The clipboard is open in another application.");
+            Text = text;
+        }
+
         public void Paste() { }
     }
 
