@@ -17,8 +17,8 @@ namespace Client.Tests;
 
 /// <summary>
 /// Quick translate and tooling (detect, translate, rewrite) through the container against the stand-in
-/// server. The test gives the container what the App adds (the clipboard) and, for now, what other parts
-/// have not brought in yet (the UI culture, the translator page, the text writer's decorator registration).
+/// server. The test gives the container what the App adds (UI culture, clipboard) and, for now, what is
+/// not in yet (the translator tab's view model, the text writer's decorator registration).
 /// </summary>
 public sealed class QuickTranslateTests : IDisposable
 {
@@ -37,7 +37,7 @@ public sealed class QuickTranslateTests : IDisposable
             b.RegisterDecorator<DeepL.Models.Translator.TextWriterLoggingDecorator, DeepL.Models.Translator.ITextWriter>();
             b.RegisterInstance(new UiCulture()).As<DeepL.Utilities.Culture.ICurrentCultureInfo>();
             b.RegisterInstance(new Clipboard()).As<DeepL.Models.Translator.IClipboardNative>();
-            b.RegisterInstance(new Translator()).As<DeepL.ViewModels.Translator.ITextTranslatorViewModel>().As<DeepL.ViewModels.Translator.Bridge.ITextTranslatorBridge>().As<DeepL.Models.Translator.ITranslationRequestHandler>();
+            b.RegisterInstance(new Translator()).As<DeepL.ViewModels.Translator.ITextTranslatorViewModel>();
             b.RegisterInstance(new Settings { Address = server.HttpUrl, TextTranslationRoute = server.HttpUrl + "jsonrpc", TextTranslationProRoute = server.HttpUrl + "jsonrpc" }).As<ISettings>();
         });
     }
@@ -103,7 +103,7 @@ public sealed class QuickTranslateTests : IDisposable
         await Assert.ThrowsAsync<UsageLimitReachedException>(() => Tooling.TranslateAsync(new TextTranslationRequest("Ein langer Satz.", CultureInfos.EnglishUs)));
     }
 
-    [Fact(Skip = "QuickTranslateViewModel is out of the build until IDisplayMainWindow and MainWindowPage (DeepL.ViewModels.MainWindow.Display) are in")]
+    [Fact]
     public async Task ThePopupShowsTheTranslationAndDetectedLanguageAndRetranslatesIntoANewTargetLanguage()
     {
         var popup = container.Resolve<Func<ContextualPopupRequest, IQuickTranslateViewModel>>()(
@@ -123,7 +123,7 @@ public sealed class QuickTranslateTests : IDisposable
         Assert.Equal(french, popup.RecentlyUsedLanguages[0]);
     }
 
-    [Fact(Skip = "QuickTranslateViewModel is out of the build until IDisplayMainWindow and MainWindowPage (DeepL.ViewModels.MainWindow.Display) are in")]
+    [Fact]
     public async Task ATextOverTheLimitEndsInTheTooLongError()
     {
         var popup = container.Resolve<Func<ContextualPopupRequest, IQuickTranslateViewModel>>()(
@@ -165,14 +165,10 @@ public sealed class QuickTranslateTests : IDisposable
         public void Paste() { }
     }
 
-    private sealed class Translator : DeepL.ViewModels.Translator.ITextTranslatorViewModel, DeepL.ViewModels.Translator.Bridge.ITextTranslatorBridge, DeepL.Models.Translator.ITranslationRequestHandler
+    private sealed class Translator : DeepL.ViewModels.Translator.ITextTranslatorViewModel
     {
         public void FocusOnSourceText() { }
         public void SignalShortcutCalledWithEmptyText() { }
-        public Task ApplyTranslatorStateAsync(DeepL.ViewModels.Translator.Bridge.TranslatorState translatorState) => Task.CompletedTask;
-        public event EventHandler<DeepL.Models.Translator.TranslationRequestHandledEventArgs>? TranslationHandled;
-        public Task HandleRequestAsync(DeepL.Models.Translator.ITranslationRequest translationRequest) => Task.CompletedTask;
-        public Task HandleRequestAsync(DeepL.Models.Browser.ITextTransformationRequest translationRequest, DeepL.Models.Browser.TranslateRequestSource source) => Task.CompletedTask;
     }
 
     private static async Task Until(Func<bool> condition)
