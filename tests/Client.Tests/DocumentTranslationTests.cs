@@ -5,7 +5,11 @@ using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Formality;
 using DeepL.Models.Glossary;
 using DeepL.Models.Oidc.Api;
+using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
+using DeepL.ViewModels.DocumentTranslation;
+using DeepL.ViewModels.DocumentTranslation.Display.FileSize;
+using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
 using StandIn;
@@ -179,6 +183,21 @@ public sealed class DocumentTranslationTests : IDisposable
         Assert.Equal(Status.Done, document.Status.Status);
         Assert.Equal(stored.Dictionaries["en>de"].Id, document.TermbaseDictionaryId);
         Assert.Equal(stored.Id.ToString(), Service.Documents.Single().TermbaseId);
+    }
+
+    [Fact]
+    public void AFileTooLargeForAFreeUserShowsTheTooLargeDialogAndOnlyTheOthersArePending()
+    {
+        using var container = Container();
+        var pending = container.Resolve<IPendingFilesViewModel>();
+        string small = Path.Combine(root, "small.txt"), large = Path.Combine(root, "large.txt");
+        File.WriteAllText(small, "Hello.");
+        File.WriteAllBytes(large, new byte[1024 * 1024 + 1]);
+
+        container.Resolve<IEventAggregator>().Publish(new TranslateFile([small, large]));
+
+        Assert.True(container.Resolve<DisplayCalls>().Any(nameof(IDisplayFileTooLargeView.ShowGenericForFree)));
+        Assert.Equal([small], pending.PendingFiles.Select(file => file.FullFilename));
     }
 
     private sealed class ProFeatures : ICurrentUserFeatures
