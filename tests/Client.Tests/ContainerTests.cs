@@ -46,6 +46,9 @@ public class ContainerTests
         typeof(DeepL.ViewModels.DocumentTranslation.IDocTransMigrationViewModel),
         typeof(DeepL.ViewModels.DocumentTranslation.Quota.IDocumentTranslateQuotaViewModel),
         typeof(DeepL.ViewModels.DocumentTranslation.FileSize.IFileTooLargeGenericFreeViewModel),
+        typeof(DeepL.ViewModels.DocumentTranslation.IPendingFilesViewModel),
+        typeof(DeepL.ViewModels.DocumentTranslation.Glossary.IGlossariesViewModel),
+        typeof(DeepL.ViewModels.DocumentTranslation.LanguageSelection.IDocumentSourceSelectionViewModel),
     };
 
     /// <summary>The container over Core, as the program builds it, with the test's stand-ins for what the App adds.</summary>
