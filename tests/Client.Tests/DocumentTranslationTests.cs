@@ -186,6 +186,21 @@ public sealed class DocumentTranslationTests : IDisposable
     }
 
     [Fact]
+    public void AGlossaryWithoutTheLanguagePairFailsTheDocumentBeforeItIsTranslated()
+    {
+        var stored = server.Service<GlossaryService>().AddTermbase("Legal", "u", ("de>en", "Vertrag\tcontract"));
+        using var container = Container(proUser: true);
+        var document = NewDocument("The contract.");
+        document.TermbaseId = stored.Id;
+
+        container.Resolve<IDocumentScheduler>().AddDocument(document);
+        WaitFor(() => document.Status.Status is Status.Done or Status.Failed);
+
+        Assert.Equal(DocumentErrorKind.GlossaryLanguageNotSupported, document.Status.DocumentError?.Kind);
+        Assert.Equal(DocumentTranslationService.DocumentState.Uploaded, Service.Documents.Single().State);
+    }
+
+    [Fact]
     public void AFileTooLargeForAFreeUserShowsTheTooLargeDialogAndOnlyTheOthersArePending()
     {
         using var container = Container();
