@@ -26,7 +26,10 @@ using DeepL.ViewModels.Ocr;
 using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.ImageTranslation;
 using DeepL.ViewModels.Localization;
+using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.Settings;
 using MrMeeseeks.ResXToViewModelGenerator;
+using StandIn;
 using Xunit;
 
 namespace Client.Tests;
@@ -71,6 +74,31 @@ public sealed class DialogsTests : IDisposable
         // A choice made while formality is hidden is dropped and not saved.
         picker.SelectFormalityCommand.Execute(ImageTranslationFormalityViewModel.Informal);
         Assert.Equal(ImageTranslationFormality.Formal, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastFormality);
+    }
+
+    [Fact]
+    public void GlossaryPickerListsTheStandInsGlossaries()
+    {
+        using var server = new StandInServer().Start();
+        var legal = server.Service<GlossaryService>().AddTermbase("Legal", "e", ("de>en", "Vertrag\tcontract"), ("en>de", "contract\tVertrag"));
+        server.Service<GlossaryService>().AddTermbase("Aviation", "u", ("en>fr", "wing\taile"));
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<ICurrentUserFeatures>(new ProFeatures());
+            b.RegisterInstance<ISettings>(new Settings { Address = server.HttpUrl, GlossaryRoute = "glossary" });
+        });
+        var picker = container.Resolve<IImageTranslationGlossariesViewModel>();
+
+        container.Resolve<IMainWindowStateViewModel>().SelectedTab = MainWindowTab.ImageTranslation;
+        for (var waited = 0; !picker.HasGlossaries && waited < 20000; waited += 50)
+            Thread.Sleep(50);
+
+        Assert.Equal(["Aviation", "Legal"], picker.Glossaries.Select(glossary => glossary.Title));
+        // A pair and its reverse are shown once, as both ways.
+        Assert.True(Assert.Single(picker.Glossaries[1].LanguagePairs).IsBidirectional);
+        picker.SelectGlossaryCommand.Execute(picker.Glossaries[1]);
+        Assert.Equal("Legal", picker.SelectedGlossaryName);
+        Assert.Equal(legal.Id, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastGlossary);
     }
 
     [Fact]
@@ -194,11 +222,12 @@ public sealed class DialogsTests : IDisposable
         public IScheduler MainScheduler => ImmediateScheduler.Instance;
     }
 
-    /// <summary>A pro user who may choose the formality.</summary>
+    /// <summary>A pro user who may choose the formality and glossaries.</summary>
     private sealed class ProFeatures : ICurrentUserFeatures
     {
         public UserFeatures UserFeatures { get; } = new()
         {
+            Translator = new UserFeaturesTranslator { ServiceLevel = UserFeaturesServiceLevel.Pro },
             DocumentTranslation = new UserFeaturesDocumentTranslation { ServiceLevel = UserFeaturesServiceLevel.Pro, CanUseFormality = true },
         };
 
