@@ -3,7 +3,7 @@ using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
 using System.Runtime.InteropServices;
-using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Clipboard;
 
 namespace DeepL.Views.Ocr;
 

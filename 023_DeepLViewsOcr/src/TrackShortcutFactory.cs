@@ -1,4 +1,4 @@
-using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Clipboard;
 
 namespace DeepL.Views.Ocr;
 

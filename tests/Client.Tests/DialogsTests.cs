@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Globalization;
+using Unit = System.Reactive.Unit;
 using System.Reactive.Disposables;
+using System.Reactive.Subjects;
 using System.Reflection;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -18,11 +20,13 @@ using DeepL.Utilities.Logging;
 using DeepL.Utilities.Process;
 using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.Clipboard;
 using DeepL.ViewModels.Close;
 using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.Notifications;
 using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Ocr.Display;
 using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.ImageTranslation;
 using DeepL.ViewModels.Localization;
@@ -99,6 +103,29 @@ public sealed class DialogsTests : IDisposable
         picker.SelectGlossaryCommand.Execute(picker.Glossaries[1]);
         Assert.Equal("Legal", picker.SelectedGlossaryName);
         Assert.Equal(legal.Id, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastGlossary);
+    }
+
+    [Fact]
+    public void ScreenCaptureShortcutOpensTheCaptureOnlyWhileSwitchedOn()
+    {
+        var keyboard = new KeyboardShortcuts();
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<ITrackShortcutFactory>(keyboard);
+            b.RegisterInstance(new CompositeDisposable());
+        });
+        var preferences = container.Resolve<IUserPreferencesHandling>();
+        preferences.IsScreenCaptureEnabled = true;
+        container.Resolve<IScreenCaptureListener>();
+        var first = Assert.Single(keyboard.Tracked);
+        Assert.Equal(preferences.ScreenCaptureKey, first.Key);
+
+        first.Press();
+        preferences.IsScreenCaptureEnabled = false;
+        first.Press();
+
+        Assert.True(first.IsDisposed);
+        Assert.Single(container.Resolve<DisplayCalls>(), c => c.Display == typeof(IDisplayScreenCaptureView) && c.Method == nameof(IDisplayScreenCaptureView.Show));
     }
 
     [Fact]
@@ -276,6 +303,30 @@ public sealed class DialogsTests : IDisposable
             calls.Add((method!.Name, args ?? []));
             return method.ReturnType == typeof(Task) ? Task.CompletedTask : null;
         }
+    }
+
+    /// <summary>The keyboard hook of the App: each tracked key is pressed by the test.</summary>
+    private sealed class KeyboardShortcuts : ITrackShortcutFactory
+    {
+        public List<TrackedKey> Tracked { get; } = [];
+
+        public ITrackShortcut CreateSingleKeyTrackShortcut(int virtualKey)
+        {
+            var key = new TrackedKey(virtualKey);
+            Tracked.Add(key);
+            return key;
+        }
+    }
+
+    private sealed class TrackedKey(int key) : ITrackShortcut
+    {
+        private readonly Subject<Unit> presses = new();
+
+        public int Key { get; } = key;
+        public bool IsDisposed { get; private set; }
+        public IObservable<Unit> ObserveShortcutTriggering => presses;
+        public void Press() => presses.OnNext(Unit.Default);
+        public void Dispose() => IsDisposed = true;
     }
 
     /// <summary>The shell, which would open the address in the browser.</summary>

@@ -1,4 +1,4 @@
-namespace DeepL.ViewModels.Ocr;
+namespace DeepL.ViewModels.Clipboard;
 
 public interface ITrackShortcutFactory
 {

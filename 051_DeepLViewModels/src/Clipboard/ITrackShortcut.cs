@@ -1,6 +1,6 @@
 using System.Reactive;
 
-namespace DeepL.ViewModels.Ocr;
+namespace DeepL.ViewModels.Clipboard;
 
 /// <summary>
 /// A tracked shortcut; it is tracked until disposed.
