@@ -94,7 +94,8 @@ public sealed class DialogsTests : IDisposable
         var picker = container.Resolve<IImageTranslationGlossariesViewModel>();
 
         container.Resolve<IMainWindowStateViewModel>().SelectedTab = MainWindowTab.ImageTranslation;
-        for (var waited = 0; !picker.HasGlossaries && waited < 20000; waited += 50)
+        // Loading starts at once and ends with IsLoading false, after the list and the saved choice are set.
+        for (var waited = 0; (picker.IsLoading || !picker.HasGlossaries) && waited < 20000; waited += 50)
             Thread.Sleep(50);
 
         Assert.Equal(["Aviation", "Legal"], picker.Glossaries.Select(glossary => glossary.Title));
