@@ -15,6 +15,7 @@ public class ContainerTests
         typeof(DeepL.ViewModels.Close.ICloseDialogViewModel),
         typeof(DeepL.ViewModels.Dialogs.Display.IDisplayExternalSites),
         typeof(DeepL.ViewModels.Dialogs.Display.IMessageBoxButtonInfoFactory),
+        typeof(DeepL.ViewModels.ImageTranslation.IImageTranslationGlossariesViewModel),
         typeof(DeepL.Models.SavedTranslations.ISavedTranslationsHandling),
         typeof(DeepL.ViewModels.Translator.ICheckLoginStatus),
         typeof(DeepL.ViewModels.Translator.ITranslatorBridge),
