@@ -1,6 +1,8 @@
 using System.ComponentModel;
 using System.Globalization;
+using Unit = System.Reactive.Unit;
 using System.Reactive.Disposables;
+using System.Reactive.Subjects;
 using System.Reflection;
 using System.Reactive.Concurrency;
 using System.Reactive.Linq;
@@ -18,15 +20,20 @@ using DeepL.Utilities.Logging;
 using DeepL.Utilities.Process;
 using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.Clipboard;
 using DeepL.ViewModels.Close;
 using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.Notifications;
 using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Ocr.Display;
 using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.ImageTranslation;
 using DeepL.ViewModels.Localization;
+using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.Settings;
 using MrMeeseeks.ResXToViewModelGenerator;
+using StandIn;
 using Xunit;
 
 namespace Client.Tests;
@@ -71,6 +78,55 @@ public sealed class DialogsTests : IDisposable
         // A choice made while formality is hidden is dropped and not saved.
         picker.SelectFormalityCommand.Execute(ImageTranslationFormalityViewModel.Informal);
         Assert.Equal(ImageTranslationFormality.Formal, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastFormality);
+    }
+
+    [Fact]
+    public void GlossaryPickerListsTheStandInsGlossaries()
+    {
+        using var server = new StandInServer().Start();
+        var legal = server.Service<GlossaryService>().AddTermbase("Legal", "e", ("de>en", "Vertrag\tcontract"), ("en>de", "contract\tVertrag"));
+        server.Service<GlossaryService>().AddTermbase("Aviation", "u", ("en>fr", "wing\taile"));
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<ICurrentUserFeatures>(new ProFeatures());
+            b.RegisterInstance<ISettings>(new Settings { Address = server.HttpUrl, GlossaryRoute = "glossary" });
+        });
+        var picker = container.Resolve<IImageTranslationGlossariesViewModel>();
+
+        container.Resolve<IMainWindowStateViewModel>().SelectedTab = MainWindowTab.ImageTranslation;
+        // Loading starts at once and ends with IsLoading false, after the list and the saved choice are set.
+        for (var waited = 0; (picker.IsLoading || !picker.HasGlossaries) && waited < 20000; waited += 50)
+            Thread.Sleep(50);
+
+        Assert.Equal(["Aviation", "Legal"], picker.Glossaries.Select(glossary => glossary.Title));
+        // A pair and its reverse are shown once, as both ways.
+        Assert.True(Assert.Single(picker.Glossaries[1].LanguagePairs).IsBidirectional);
+        picker.SelectGlossaryCommand.Execute(picker.Glossaries[1]);
+        Assert.Equal("Legal", picker.SelectedGlossaryName);
+        Assert.Equal(legal.Id, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastGlossary);
+    }
+
+    [Fact]
+    public void ScreenCaptureShortcutOpensTheCaptureOnlyWhileSwitchedOn()
+    {
+        var keyboard = new KeyboardShortcuts();
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<ITrackShortcutFactory>(keyboard);
+            b.RegisterInstance(new CompositeDisposable());
+        });
+        var preferences = container.Resolve<IUserPreferencesHandling>();
+        preferences.IsScreenCaptureEnabled = true;
+        container.Resolve<IScreenCaptureListener>();
+        var first = Assert.Single(keyboard.Tracked);
+        Assert.Equal(preferences.ScreenCaptureKey, first.Key);
+
+        first.Press();
+        preferences.IsScreenCaptureEnabled = false;
+        first.Press();
+
+        Assert.True(first.IsDisposed);
+        Assert.Single(container.Resolve<DisplayCalls>(), c => c.Display == typeof(IDisplayScreenCaptureView) && c.Method == nameof(IDisplayScreenCaptureView.Show));
     }
 
     [Fact]
@@ -194,11 +250,12 @@ public sealed class DialogsTests : IDisposable
         public IScheduler MainScheduler => ImmediateScheduler.Instance;
     }
 
-    /// <summary>A pro user who may choose the formality.</summary>
+    /// <summary>A pro user who may choose the formality and glossaries.</summary>
     private sealed class ProFeatures : ICurrentUserFeatures
     {
         public UserFeatures UserFeatures { get; } = new()
         {
+            Translator = new UserFeaturesTranslator { ServiceLevel = UserFeaturesServiceLevel.Pro },
             DocumentTranslation = new UserFeaturesDocumentTranslation { ServiceLevel = UserFeaturesServiceLevel.Pro, CanUseFormality = true },
         };
 
@@ -247,6 +304,30 @@ public sealed class DialogsTests : IDisposable
             calls.Add((method!.Name, args ?? []));
             return method.ReturnType == typeof(Task) ? Task.CompletedTask : null;
         }
+    }
+
+    /// <summary>The keyboard hook of the App: each tracked key is pressed by the test.</summary>
+    private sealed class KeyboardShortcuts : ITrackShortcutFactory
+    {
+        public List<TrackedKey> Tracked { get; } = [];
+
+        public ITrackShortcut CreateSingleKeyTrackShortcut(int virtualKey)
+        {
+            var key = new TrackedKey(virtualKey);
+            Tracked.Add(key);
+            return key;
+        }
+    }
+
+    private sealed class TrackedKey(int key) : ITrackShortcut
+    {
+        private readonly Subject<Unit> presses = new();
+
+        public int Key { get; } = key;
+        public bool IsDisposed { get; private set; }
+        public IObservable<Unit> ObserveShortcutTriggering => presses;
+        public void Press() => presses.OnNext(Unit.Default);
+        public void Dispose() => IsDisposed = true;
     }
 
     /// <summary>The shell, which would open the address in the browser.</summary>
