@@ -8,6 +8,7 @@ using DeepL.ViewModels.Installer;
 using DeepL.Utilities.Scheduling;
 using DeepL.Utilities.Url;
 using DeepL.ViewModels.Browser;
+using DeepL.ViewModels.Dialogs;
 using DeepL.ViewModels.Helper;
 using DeepL.ViewModels.MainWindow.Display;
 using DeepL.ViewModels.Oidc.Display;

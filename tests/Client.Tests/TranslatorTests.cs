@@ -1,16 +1,22 @@
 using System.Dynamic;
+using System.Reactive.Concurrency;
 using Autofac;
 using DeepL.Models.ABExperimentation;
 using DeepL.Models.App;
+using DeepL.Models.Routing;
 using DeepL.Models.SavedTranslations;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Utilities.ABExperimentation;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Http;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.Installer;
 using DeepL.ViewModels.Browser.Cookies;
+using DeepL.ViewModels.MainWindow.Display;
 using DeepL.ViewModels.SavedTranslations.Display;
+using DeepL.ViewModels.SignUp;
 using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.Translator.Browser;
 using Xunit;
@@ -133,6 +139,61 @@ public sealed class TranslatorTests : IDisposable
         Assert.Equal("2.new_footer.1.1_7.dark_mode.2.3", cookie.Value);
         Assert.True(cookie.Expires > DateTime.Now.AddDays(29));
         Assert.Equal(AbVariant.B, sender.SendVariants["dark_mode"]);
+    }
+
+    [Fact]
+    public void SignUpEndsInSuccessOnTheSignupSuccessfulAddress()
+    {
+        using var container = Container(SignUpHost);
+        var statistics = new List<SignUpStatistic>();
+        using var subscription = container.Resolve<IEventAggregator>().Observe<SignUpStatistic>().Subscribe(statistics.Add);
+        // As the sign-up display creates it, for the campaign that led there.
+        var signUp = container.Resolve<Func<string, ISignUpViewModel>>()("quick_translate");
+        var page = new Uri(signUp.Url);
+
+        signUp.ProcessRequest(new Uri(page, "/signup"));
+        Assert.Equal(SignUpBrowserState.PageReady, signUp.SignUpBrowserState);
+        signUp.ProcessRequest(new Uri(page, "/signup#signup_successful"));
+        // After success, neither a page error nor a login address changes anything.
+        signUp.SignUpBrowserState = SignUpBrowserState.PageError;
+        signUp.ProcessRequest(new Uri(page, "/login"));
+
+        Assert.Equal(SignUpBrowserState.SignUpSuccess, signUp.SignUpBrowserState);
+        Assert.Equal([SignUpStatistic.Action.SignUpSucceeded], statistics.Select(s => s.UserAction));
+        Assert.Empty(container.Resolve<DisplayCalls>());
+        Assert.StartsWith(container.Resolve<IRouter>().Routes.SignUpPageUrl.FullPath, signUp.Url);
+    }
+
+    [Fact]
+    public void SignUpSwitchesToTheLoginOnTheLoginAddress()
+    {
+        using var container = Container(SignUpHost);
+        var signUp = container.Resolve<Func<string, ISignUpViewModel>>()("quick_translate");
+        var closed = 0;
+        using var subscription = signUp.ObserveCloseSignal.Subscribe(_ => closed++);
+
+        signUp.ProcessRequest(new Uri(new Uri(signUp.Url), "/login?redirect=app"));
+
+        Assert.Equal(1, closed);
+        var login = Assert.Single(container.Resolve<DisplayCalls>());
+        Assert.Equal(("ShowWithMainWindow", (object?)MainWindowPage.Login), (login.Method, login.Arguments[0]));
+    }
+
+    /// <summary>What the App adds for the sign-up page: its main scheduler and the restart.</summary>
+    private static void SignUpHost(ContainerBuilder builder)
+    {
+        builder.RegisterInstance(new ImmediateMainScheduler()).As<IHaveMainScheduler>();
+        builder.RegisterInstance(new RestartStandIn()).As<IRestart>();
+    }
+
+    private sealed class RestartStandIn : IRestart
+    {
+        public void Restart(RestartAdminMode restartAdminMode = RestartAdminMode.DoNotRestartAsAdmin) => throw new InvalidOperationException("The sign-up page does not restart the app.");
+    }
+
+    private sealed class ImmediateMainScheduler : IHaveMainScheduler
+    {
+        public IScheduler MainScheduler => ImmediateScheduler.Instance;
     }
 
     /// <summary>
