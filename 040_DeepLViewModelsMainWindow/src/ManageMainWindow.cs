@@ -10,7 +10,7 @@ namespace DeepL.ViewModels.MainWindow
     /// <summary>
     /// Passes the requests for the main window from the view models to the window, which follows them.
     /// </summary>
-    sealed class ManageMainWindow : ISwitchMainWindowPage, IDisplayMainWindow, IObserveMainWindowRequests, IContainerInstance, IDisposable
+    sealed class ManageMainWindow : ISwitchMainWindowPage, IDisplayMainWindow, IMinimizeMainWindow, IObserveMainWindowRequests, IContainerInstance, IDisposable
     {
         private readonly Subject<MainWindowPage> pageSwitchRequests = new Subject<MainWindowPage>();
         private readonly Subject<MainWindowPage> displayRequests = new Subject<MainWindowPage>();
@@ -34,6 +34,8 @@ namespace DeepL.ViewModels.MainWindow
         public void SwitchPage(MainWindowPage page) => pageSwitchRequests.OnNext(page);
 
         public void DisplayWindow(MainWindowPage page) => displayRequests.OnNext(page);
+
+        public void Minimize() => minimizeRequests.OnNext(Unit.Default);
 
         public void Dispose()
         {

@@ -3,6 +3,7 @@ using System.Reactive.Concurrency;
 using Autofac;
 using DeepL.Models.ABExperimentation;
 using DeepL.Models.App;
+using DeepL.Models.Translator;
 using DeepL.Models.Routing;
 using DeepL.Models.SavedTranslations;
 using DeepL.Models.Statistics.Domain;
@@ -10,6 +11,7 @@ using DeepL.Utilities.ABExperimentation;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Http;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Native;
 using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Installer;
@@ -177,6 +179,59 @@ public sealed class TranslatorTests : IDisposable
         Assert.Equal(1, closed);
         var login = Assert.Single(container.Resolve<DisplayCalls>());
         Assert.Equal(("ShowWithMainWindow", (object?)MainWindowPage.Login), (login.Method, login.Arguments[0]));
+    }
+
+    [Fact]
+    public void AppliedTranslationIsPastedWithTheFooterForSignedOutUsers()
+    {
+        var clipboard = new ClipboardStandIn();
+        using var container = Container(b =>
+        {
+            // The logging decorator wraps the text writer (a special case for the registration).
+            b.RegisterType<DeepL.Models.Translator.TextWriter>().As<ITextWriter>();
+            b.RegisterDecorator<TextWriterLoggingDecorator, ITextWriter>();
+            b.RegisterInstance(clipboard).As<IClipboardNative>();
+            b.RegisterInstance(new ForegroundWindowStandIn()).As<INativeMethods>();
+            b.RegisterInstance(new ImmediateMainScheduler()).As<IHaveMainScheduler>();
+        });
+        // The translator tab, as the main window creates it, listens to the bridge.
+        container.Resolve<IWebViewViewModel>();
+        var inserts = new List<InsertStatistic>();
+        using var subscription = container.Resolve<IEventAggregator>().Observe<InsertStatistic>().Subscribe(inserts.Add);
+        var minimized = 0;
+        using var minimizing = container.Resolve<IObserveMainWindowRequests>().ObserveMinimizeMainWindowRequest.Subscribe(_ => minimized++);
+        string translation = new('a', 2001);
+
+        Bridge(container).ApplyTranslatedText("{\"targetLang\":\"DE\",\"translatedText\":\"" + translation + "\"}");
+
+        // Signed out (the stand-in login starts signed out) and over 2000 characters: the footer is added.
+        string copied = Assert.Single(clipboard.Copied);
+        Assert.Equal(translation + Environment.NewLine + "*** Translated with the free version ***" + Environment.NewLine + Environment.NewLine, copied);
+        Assert.Equal(1, clipboard.Pastes);
+        Assert.Single(inserts);
+        // Minimized, so the focus goes back to the application the text was pasted into.
+        Assert.Equal(1, minimized);
+    }
+
+    private sealed class ClipboardStandIn : IClipboardNative
+    {
+        public List<string> Copied { get; } = [];
+        public int Pastes { get; private set; }
+
+        public void Copy(string text) => Copied.Add(text);
+
+        public void Paste() => Pastes++;
+    }
+
+    /// <summary>Windows as the text writer sees it: the window to paste into can be brought forward.</summary>
+    private sealed class ForegroundWindowStandIn : INativeMethods
+    {
+        public bool SetForegroundWindow(IntPtr windowHandle) => true;
+        public IntPtr GetFocusedWindow() => IntPtr.Zero;
+        public bool IsChildWindow(IntPtr parentWindowHandle, IntPtr windowHandle) => false;
+        public void SendWindowToBack(IntPtr windowHandle) { }
+        public void SetWindowTransitionsDisabled(IntPtr windowHandle, bool disabled) { }
+        public bool VerifyEmbeddedSignature(string filePath) => true;
     }
 
     /// <summary>What the App adds for the sign-up page: its main scheduler and the restart.</summary>
