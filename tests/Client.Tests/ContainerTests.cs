@@ -18,6 +18,8 @@ public class ContainerTests
         typeof(DeepL.Models.SavedTranslations.ISavedTranslationsHandling),
         typeof(DeepL.ViewModels.Translator.ICheckLoginStatus),
         typeof(DeepL.ViewModels.Translator.ITranslatorBridge),
+        typeof(DeepL.ViewModels.Translator.ITextTranslatorViewModel),
+        typeof(DeepL.ViewModels.Translator.Bridge.ITextTranslatorBridge),
         typeof(DeepL.ViewModels.Translator.Browser.IWebDownloadViewModel),
         typeof(DeepL.ViewModels.Oidc.IDeepLUserAgentViewModel),
         typeof(DeepL.ViewModels.OptionsHandling.ICefConfigurationHandlingProxy),
