@@ -1,14 +1,12 @@
-using System.Collections.ObjectModel;
-using System.Windows;
-
 namespace DeepL.Views.Ui.Themes;
 
 /// <summary>
-/// The app's resources (themes, styles) by name.
+/// The app's resources (brushes, styles, …) by their key.
 /// </summary>
 public interface IAppResourcesProvider
 {
-    Collection<ResourceDictionary> ResourceDictionaries { get; }
-
+    /// <summary>
+    /// Default of T when there is no resource of that key and type.
+    /// </summary>
     T FindResourceByName<T>(string resourceName);
 }
