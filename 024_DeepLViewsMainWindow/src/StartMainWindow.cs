@@ -1,57 +1,57 @@
-using System.Reactive.Disposables;
-using System.Reactive.Linq;
 using System.Windows;
 using DeepL.Utilities.DI;
-using DeepL.Utilities.Events;
-using DeepL.Utilities.Extensions;
 using DeepL.Utilities.Logging;
-using DeepL.Utilities.Scheduling;
-using DeepL.ViewModels.Messages;
+using DeepL.ViewModels.MainWindow;
 
 namespace DeepL.Views.MainWindow;
 
 /// <summary>
-/// Shows the main window at start (minimized and hidden, maximized or normal) and again whenever the
-/// app is asked to show it (ShowWindow: a second start, the tray icon). 024's MainWindow is not in the
-/// build yet (README), so the window is the plainest placeholder.
+/// Creates the main window and shows it at start: a minimized start (at login) hides it; otherwise the
+/// saved state (minimized before maximized) or a maximized start gives its state. Statistics are off
+/// while it is shown, so showing it at start is not counted as an opening.
 /// </summary>
 internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
 {
+    private readonly Lazy<MainWindow> mainWindow;
+    private readonly Lazy<IMainWindowViewModel> mainWindowViewModel;
+    private readonly Lazy<IMainWindowStateViewModel> mainWindowStateViewModel;
     private readonly ILogger logger;
 
-    public StartMainWindow(IEventObserver events, IHaveMainScheduler haveMainScheduler, ILogger logger, CompositeDisposable compositeDisposable)
+    public StartMainWindow(Lazy<MainWindow> mainWindow, Lazy<IMainWindowViewModel> mainWindowViewModel, Lazy<IMainWindowStateViewModel> mainWindowStateViewModel, ILogger logger)
     {
+        this.mainWindow = mainWindow;
+        this.mainWindowViewModel = mainWindowViewModel;
+        this.mainWindowStateViewModel = mainWindowStateViewModel;
         this.logger = logger;
-        MainWindow = new Window { Title = "DeepL", Width = 800, Height = 600 };
-        events.Observe<ShowWindow>()
-              .ObserveOn(haveMainScheduler.MainScheduler)
-              .Subscribe(_ => ShowWindow())
-              .DisposeLaterBy(compositeDisposable);
     }
 
-    public Window MainWindow { get; }
+    public Window MainWindow => mainWindow.Value;
 
+    /// <summary>
+    /// No part of this version brings the onboarding views.
+    /// </summary>
     public void ShowOnboarding() => logger.Info("No onboarding view in this build");
 
     public void Show(bool isMinimized, bool isMaximized)
     {
-        MainWindow.Show();
-        MainWindow.WindowState = isMinimized ? WindowState.Minimized : isMaximized ? WindowState.Maximized : WindowState.Normal;
-        if (isMinimized)
+        var window = mainWindow.Value;
+        var state = mainWindowStateViewModel.Value;
+        try
         {
-            // A minimized start (at login) keeps the window off the taskbar.
-            MainWindow.Visibility = Visibility.Hidden;
+            mainWindowViewModel.Value.CanPublishStatistics = false;
+            window.Show();
+            window.WindowState = isMinimized || state.WindowState == WindowStateViewModel.Minimized ? WindowState.Minimized
+                               : isMaximized || state.WindowState == WindowStateViewModel.Maximized ? WindowState.Maximized
+                               : WindowState.Normal;
+            if (isMinimized)
+            {
+                window.Visibility = Visibility.Hidden;
+            }
         }
-    }
-
-    private void ShowWindow()
-    {
-        MainWindow.Show();
-        if (MainWindow.WindowState == WindowState.Minimized)
+        finally
         {
-            MainWindow.WindowState = WindowState.Normal;
+            mainWindowViewModel.Value.CanPublishStatistics = true;
+            state.IsBootingUp = false;
         }
-
-        MainWindow.Activate();
     }
 }

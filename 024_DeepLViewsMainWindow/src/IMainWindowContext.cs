@@ -1,0 +1,17 @@
+using DeepL.ViewModels.MainWindow;
+
+namespace DeepL.Views.MainWindow;
+
+/// <summary>
+/// What the main window binds to and calls: its view models and the behaviour that closes it.
+/// </summary>
+public interface IMainWindowContext
+{
+    IMainWindowViewModel MainWindowViewModel { get; }
+
+    IMainWindowStateViewModel MainWindowStateViewModel { get; }
+
+    IMainWindowHiddenMenuViewModel MainWindowHiddenMenuViewModel { get; }
+
+    ICloseApplicationBehaviour CloseApplicationBehaviour { get; }
+}
