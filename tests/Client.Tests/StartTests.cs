@@ -65,6 +65,28 @@ public sealed class StartTests : IDisposable
         Assert.True(translated.Result.ShowMainWindow);
     }
 
+    [Fact]
+    public void RemovalRunAsksTheRunningAppToClose()
+    {
+        var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
+        using var container = ContainerTests.Build(b =>
+        {
+            b.RegisterInstance(new TestLogger()).As<ILogger>();
+            b.RegisterInstance(new InvariantCulture()).As<ICurrentCultureInfo>();
+            b.RegisterInstance(pipe);
+        });
+        var events = container.Resolve<IEventAggregator>();
+        var received = events.Observe<object>().Where(e => e is CloseApp or ShowWindow).FirstAsync().ToTask();
+        container.Resolve<IIpcListener>().StartListening();
+
+        // As AppRemovalContext sends it.
+        new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory())
+            .WriteMessage(new InterProcessCallMessage([DeepL.Utilities.Program.CliFlags.OnRemovalCliFlag]));
+
+        Assert.True(received.Wait(TimeSpan.FromSeconds(30)));
+        Assert.IsType<CloseApp>(received.Result);
+    }
+
     private sealed class InvariantCulture : ICurrentCultureInfo
     {
         public CultureInfo CurrentCulture => CultureInfo.InvariantCulture;
