@@ -75,11 +75,10 @@ public sealed class StartTests : IDisposable
             b.RegisterInstance(new InvariantCulture()).As<ICurrentCultureInfo>();
             b.RegisterInstance(pipe);
         });
-        var events = container.Resolve<IEventAggregator>();
-        var received = events.Observe<object>().Where(e => e is CloseApp or ShowWindow).FirstAsync().ToTask();
+        var received = container.Resolve<IEventAggregator>().Observe<object>().Where(e => e is CloseApp or ShowWindow).FirstAsync().ToTask();
         container.Resolve<IIpcListener>().StartListening();
 
-        // As AppRemovalContext sends it.
+        // As AppRemovalContext sends it; the app view model shuts the app down on CloseApp.
         new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory())
             .WriteMessage(new InterProcessCallMessage([DeepL.Utilities.Program.CliFlags.OnRemovalCliFlag]));
 
