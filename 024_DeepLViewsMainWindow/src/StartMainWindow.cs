@@ -51,7 +51,6 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
         finally
         {
             mainWindowViewModel.Value.CanPublishStatistics = true;
-            state.IsBootingUp = false;
         }
     }
 }
