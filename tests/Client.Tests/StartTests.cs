@@ -42,7 +42,7 @@ public sealed class StartTests : IDisposable
     }
 
     [Fact]
-    public void SecondStartForwardsItsCommandLineToTheFirst()
+    public async Task SecondStartForwardsItsCommandLineToTheFirst()
     {
         var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
         using var container = ContainerTests.Build(b =>
@@ -60,13 +60,13 @@ public sealed class StartTests : IDisposable
         var second = new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory());
         second.WriteMessage(new ProgramArguments([file, "--minimized"]).ToInterProcessCallMessage());
 
-        Assert.True(Task.WhenAll(shown, translated).Wait(TimeSpan.FromSeconds(30)));
-        Assert.Equal([file], translated.Result.Filepaths);
-        Assert.True(translated.Result.ShowMainWindow);
+        await Task.WhenAll(shown, translated).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal([file], (await translated).Filepaths);
+        Assert.True((await translated).ShowMainWindow);
     }
 
     [Fact]
-    public void RemovalRunAsksTheRunningAppToClose()
+    public async Task RemovalRunAsksTheRunningAppToClose()
     {
         var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
         using var container = ContainerTests.Build(b =>
@@ -82,8 +82,7 @@ public sealed class StartTests : IDisposable
         new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory())
             .WriteMessage(new InterProcessCallMessage([DeepL.Utilities.Program.CliFlags.OnRemovalCliFlag]));
 
-        Assert.True(received.Wait(TimeSpan.FromSeconds(30)));
-        Assert.IsType<CloseApp>(received.Result);
+        Assert.IsType<CloseApp>(await received.WaitAsync(TimeSpan.FromSeconds(30)));
     }
 
     private sealed class InvariantCulture : ICurrentCultureInfo
