@@ -7,6 +7,7 @@ using DeepL.Utilities.Events;
 using DeepL.Utilities.Ipc;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.Messages;
+using DeepL.ViewModels.Settings;
 using DeepL.Views;
 using Xunit;
 
@@ -83,6 +84,20 @@ public sealed class StartTests : IDisposable
             .WriteMessage(new InterProcessCallMessage([DeepL.Utilities.Program.CliFlags.OnRemovalCliFlag]));
 
         Assert.IsType<CloseApp>(await received.WaitAsync(TimeSpan.FromSeconds(30)));
+    }
+
+    [Fact]
+    public void SettingsWithAnAddressThatIsNoWebAddressAreShownOnce()
+    {
+        using var container = ContainerTests.Build(b =>
+            b.RegisterInstance(new Settings { Address = "127.0.0.1:8080" }).As<ISettings>());
+        var checker = container.Resolve<IRouteConfigurationErrorChecker>();
+
+        checker.CheckRouteConfigurationsAndShowDialog();
+        checker.CheckRouteConfigurationsAndShowDialog();
+
+        var shown = Assert.Single(container.Resolve<DisplayCalls>());
+        Assert.Contains(nameof(ISettings.Address), (string)shown.Arguments[1]!);
     }
 
     private sealed class InvariantCulture : ICurrentCultureInfo
