@@ -7,6 +7,7 @@ using DeepL.Utilities.Events;
 using DeepL.Utilities.Ipc;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.Messages;
+using DeepL.ViewModels.Settings;
 using DeepL.Views;
 using Xunit;
 
@@ -42,7 +43,7 @@ public sealed class StartTests : IDisposable
     }
 
     [Fact]
-    public void SecondStartForwardsItsCommandLineToTheFirst()
+    public async Task SecondStartForwardsItsCommandLineToTheFirst()
     {
         var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
         using var container = ContainerTests.Build(b =>
@@ -60,9 +61,43 @@ public sealed class StartTests : IDisposable
         var second = new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory());
         second.WriteMessage(new ProgramArguments([file, "--minimized"]).ToInterProcessCallMessage());
 
-        Assert.True(Task.WhenAll(shown, translated).Wait(TimeSpan.FromSeconds(30)));
-        Assert.Equal([file], translated.Result.Filepaths);
-        Assert.True(translated.Result.ShowMainWindow);
+        await Task.WhenAll(shown, translated).WaitAsync(TimeSpan.FromSeconds(30));
+        Assert.Equal([file], (await translated).Filepaths);
+        Assert.True((await translated).ShowMainWindow);
+    }
+
+    [Fact]
+    public async Task RemovalRunAsksTheRunningAppToClose()
+    {
+        var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
+        using var container = ContainerTests.Build(b =>
+        {
+            b.RegisterInstance(new TestLogger()).As<ILogger>();
+            b.RegisterInstance(new InvariantCulture()).As<ICurrentCultureInfo>();
+            b.RegisterInstance(pipe);
+        });
+        var received = container.Resolve<IEventAggregator>().Observe<object>().Where(e => e is CloseApp or ShowWindow).FirstAsync().ToTask();
+        container.Resolve<IIpcListener>().StartListening();
+
+        // As AppRemovalContext sends it; the app view model shuts the app down on CloseApp.
+        new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory())
+            .WriteMessage(new InterProcessCallMessage([DeepL.Utilities.Program.CliFlags.OnRemovalCliFlag]));
+
+        Assert.IsType<CloseApp>(await received.WaitAsync(TimeSpan.FromSeconds(30)));
+    }
+
+    [Fact]
+    public void SettingsWithAnAddressThatIsNoWebAddressAreShownOnce()
+    {
+        using var container = ContainerTests.Build(b =>
+            b.RegisterInstance(new Settings { Address = "127.0.0.1:8080" }).As<ISettings>());
+        var checker = container.Resolve<IRouteConfigurationErrorChecker>();
+
+        checker.CheckRouteConfigurationsAndShowDialog();
+        checker.CheckRouteConfigurationsAndShowDialog();
+
+        var shown = Assert.Single(container.Resolve<DisplayCalls>());
+        Assert.Contains(nameof(ISettings.Address), (string)shown.Arguments[1]!);
     }
 
     private sealed class InvariantCulture : ICurrentCultureInfo
