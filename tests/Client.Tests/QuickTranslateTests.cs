@@ -34,7 +34,6 @@ public sealed class QuickTranslateTests : IDisposable
             b.RegisterInstance(new TestLogger()).As<ILogger>();
             // The logging decorator wraps the text writer (a special case for the registration).
             b.RegisterType<DeepL.Models.Translator.TextWriter>().As<DeepL.Models.Translator.ITextWriter>();
-            b.RegisterDecorator<DeepL.Models.Translator.TextWriterLoggingDecorator, DeepL.Models.Translator.ITextWriter>();
             b.RegisterInstance(new UiCulture()).As<DeepL.Utilities.Culture.ICurrentCultureInfo>();
             b.RegisterInstance(new Clipboard()).As<DeepL.Models.Translator.IClipboardNative>();
             b.RegisterInstance(new Translator()).As<DeepL.ViewModels.Translator.ITextTranslatorViewModel>();

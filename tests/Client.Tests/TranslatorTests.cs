@@ -189,7 +189,6 @@ public sealed class TranslatorTests : IDisposable
         {
             // The logging decorator wraps the text writer (a special case for the registration).
             b.RegisterType<DeepL.Models.Translator.TextWriter>().As<ITextWriter>();
-            b.RegisterDecorator<TextWriterLoggingDecorator, ITextWriter>();
             b.RegisterInstance(clipboard).As<IClipboardNative>();
             b.RegisterInstance(new ForegroundWindowStandIn()).As<INativeMethods>();
             b.RegisterInstance(new ImmediateMainScheduler()).As<IHaveMainScheduler>();

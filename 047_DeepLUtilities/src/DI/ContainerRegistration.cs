@@ -14,7 +14,7 @@ namespace DeepL.Utilities.DI
     /// [Register(Singleton: true)] are single instances, <see cref="IScopeInstance"/> classes one per
     /// scope, and each <see cref="ITransientScopeRoot"/> is created in a scope of its own. Autofac gives
     /// Lazy, Func, Owned and IEnumerable; of two registrations of one service the later one wins. Generic
-    /// classes are registered open. The special cases of a part are an Autofac module in it.
+    /// classes are registered open; a class taking the interface it implements decorates it. The special cases of a part are an Autofac module in it.
     /// </summary>
     public static class ContainerRegistration
     {
@@ -50,6 +50,15 @@ namespace DeepL.Utilities.DI
                     .As(Services(root).Append(root).ToArray());
             }
 
+            // A class that takes the interface it implements wraps every other implementation of it.
+            foreach (Type decorator in types)
+            {
+                foreach (Type decorated in Decorated(decorator))
+                {
+                    builder.RegisterDecorator(decorator, decorated);
+                }
+            }
+
             // One CompositeDisposable a lifetime scope, disposed with it.
             builder.Register(_ => new CompositeDisposable()).AsSelf().InstancePerLifetimeScope();
 
@@ -63,7 +72,10 @@ namespace DeepL.Utilities.DI
         /// A class's interfaces, but for collections: those Autofac gives itself, of all registrations.
         /// </summary>
         private static IEnumerable<Type> Services(Type type) =>
-            type.GetInterfaces().Where(i => i.Namespace?.StartsWith("System.Collections") != true);
+            type.GetInterfaces().Where(i => i.Namespace?.StartsWith("System.Collections") != true).Except(Decorated(type));
+
+        private static IEnumerable<Type> Decorated(Type type) =>
+            type.GetInterfaces().Where(i => type.GetConstructors().Any(c => c.GetParameters().Any(p => p.ParameterType == i)));
 
         private static bool IsRegistrable(Type type) => IsRegistrable(type, generic: false);
 
