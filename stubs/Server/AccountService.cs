@@ -1,4 +1,5 @@
-// Stand-in for the program's account server: answers GetAccountInformation with the account it keeps.
+// Stand-in for the program's account server: answers GetAccountInformation with the account it keeps,
+// and keeps the account's PDF consent.
 using DeepL.PB.Account;
 using Grpc.Core;
 
@@ -34,6 +35,14 @@ public sealed class AccountService : DeepL.PB.Account.AccountService.AccountServ
         Account = Google.Protobuf.JsonParser.Default.Parse<GetAccountInformationResponse>(json);
     }
 
+    /// <summary>
+    /// The account's PDF translation status; without a status of its own set by a test, PDF translation
+    /// is enabled once the account has consented.
+    /// </summary>
+    public PdfFeatureStatus? PdfFeatureStatus { get; set; }
+
+    public bool PdfConsent { get; private set; }
+
     public void Register(StandInServer server)
     {
         server.AddGrpcService(DeepL.PB.Account.AccountService.BindService(this));
@@ -42,5 +51,19 @@ public sealed class AccountService : DeepL.PB.Account.AccountService.AccountServ
     public override Task<GetAccountInformationResponse> GetAccountInformation(GetAccountInformationRequest request, ServerCallContext context)
     {
         return Task.FromResult(Account.Clone());
+    }
+
+    public override Task<GetPdfFeatureStatusResponse> GetPdfFeatureStatus(GetPdfFeatureStatusRequest request, ServerCallContext context)
+    {
+        return Task.FromResult(new GetPdfFeatureStatusResponse
+        {
+            Status = PdfFeatureStatus ?? (PdfConsent ? DeepL.PB.Account.PdfFeatureStatus.FeatureEnabled : DeepL.PB.Account.PdfFeatureStatus.FeatureDisabled)
+        });
+    }
+
+    public override Task<SetPdfFeatureAccountConsentResponse> SetPdfFeatureAccountConsent(SetPdfFeatureAccountConsentRequest request, ServerCallContext context)
+    {
+        PdfConsent = request.AccountConsent;
+        return Task.FromResult(new SetPdfFeatureAccountConsentResponse());
     }
 }

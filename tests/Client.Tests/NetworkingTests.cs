@@ -222,4 +222,27 @@ public sealed class NetworkingTests : IDisposable
         public string LogDirectory { get; } = directory;
         public string[] LogFileNames => Directory.GetFiles(LogDirectory);
     }
+
+    private sealed class SavingPdfNotice : DeepL.ViewModels.DocumentTranslation.Pdf.IDisplayPdfNotice
+    {
+        public DeepL.ViewModels.DocumentTranslation.Pdf.PdfNoticeResponse ShowDataPrivacyNotice() => DeepL.ViewModels.DocumentTranslation.Pdf.PdfNoticeResponse.ConfirmSaved;
+        public DeepL.ViewModels.DocumentTranslation.Pdf.PdfSaveConfirmationResponse ShowSaveConfirmation() => DeepL.ViewModels.DocumentTranslation.Pdf.PdfSaveConfirmationResponse.Continue;
+        public void ShowPdfTeamRestrictionNotice() { }
+        public DeepL.ViewModels.DocumentTranslation.Pdf.PdfTeamAdminRestrictionResponse ShowPdfTeamAdminRestrictionNotice() => default;
+        public DeepL.ViewModels.DocumentTranslation.Pdf.PdfWrittenAuthorizationRequiredResponse ShowPdfWrittenAuthorizationRequiredNotice() => default;
+    }
+
+    [Fact]
+    public async Task APdfConsentSavedBySignedInUserIsKeptByTheAccountAndNotAskedAgain()
+    {
+        using IContainer container = Container(extra: b => b.RegisterInstance(new SavingPdfNotice()).As<DeepL.ViewModels.DocumentTranslation.Pdf.IDisplayPdfNotice>());
+        await container.Resolve<LoginFacade>().LoginAsync();
+        var pdf = container.Resolve<DeepL.ViewModels.DocumentTranslation.Pdf.PdfDocumentTranslateViewModel>();
+
+        Assert.Equal(DeepL.Models.DocumentTranslation.Pdf.AskForConfirmationResult.ConfirmedOnce, await pdf.AskUserForDataPrivacyConfirm());
+        await pdf.SavePdfFeatureAccountConsentAsync();
+
+        Assert.True(server.Service<AccountService>().PdfConsent);
+        Assert.Equal(DeepL.Models.DocumentTranslation.Pdf.AskForConfirmationResult.NoNeedToConfirm, await pdf.AskUserForDataPrivacyConfirm());
+    }
 }
