@@ -18,6 +18,7 @@ public class ContainerTests
         typeof(DeepL.ViewModels.Dialogs.Display.IDisplayExternalSites),
         typeof(DeepL.ViewModels.Dialogs.Display.IMessageBoxButtonInfoFactory),
         typeof(DeepL.ViewModels.ImageTranslation.IImageTranslationGlossariesViewModel),
+        typeof(DeepL.ViewModels.ImageTranslation.IImageTranslationFormalitiesViewModel),
         typeof(DeepL.Models.SavedTranslations.ISavedTranslationsHandling),
         typeof(DeepL.ViewModels.Translator.ICheckLoginStatus),
         typeof(DeepL.ViewModels.Translator.ITranslatorBridge),
