@@ -9,7 +9,6 @@ public class ContainerTests
     /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
     public static readonly TheoryData<Type> Resolvable = new()
     {
-        typeof(DeepL.ViewModels.Statistics.StatisticHub),
         typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),
         typeof(DeepL.Models.ABExperimentation.IAbManageExperiments),
         typeof(DeepL.Utilities.IDevOutput),

@@ -2,10 +2,12 @@ using System.Globalization;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using Autofac;
+using DeepL.Models.App;
 using DeepL.Utilities.Culture;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Ipc;
 using DeepL.Utilities.Logging;
+using DeepL.ViewModels.App;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.Settings;
 using DeepL.Views;
@@ -16,10 +18,16 @@ namespace Client.Tests;
 public sealed class StartTests : IDisposable
 {
     private readonly string file = Path.Combine(Path.GetTempPath(), "start-" + Guid.NewGuid().ToString("N") + ".docx");
+    private readonly string root = Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N"));
 
     public StartTests() => File.WriteAllText(file, "x");
 
-    public void Dispose() => File.Delete(file);
+    public void Dispose()
+    {
+        File.Delete(file);
+        if (Directory.Exists(root))
+            Directory.Delete(root, true);
+    }
 
     [Fact]
     public void CommandLineGivesTheFileAndTheFlags()
@@ -67,23 +75,35 @@ public sealed class StartTests : IDisposable
     }
 
     [Fact]
-    public async Task RemovalRunAsksTheRunningAppToClose()
+    public async Task RemovalRunClosesTheRunningApp()
     {
         var pipe = new IpcPipeConfig("client-tests-" + Guid.NewGuid().ToString("N"));
+        var app = new AppStandIn();
         using var container = ContainerTests.Build(b =>
         {
             b.RegisterInstance(new TestLogger()).As<ILogger>();
             b.RegisterInstance(new InvariantCulture()).As<ICurrentCultureInfo>();
             b.RegisterInstance(pipe);
+            b.RegisterInstance(app).As<IShutdown>();
+            b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         });
-        var received = container.Resolve<IEventAggregator>().Observe<object>().Where(e => e is CloseApp or ShowWindow).FirstAsync().ToTask();
+        container.Resolve<IAppViewModel>();
         container.Resolve<IIpcListener>().StartListening();
 
-        // As AppRemovalContext sends it; the app view model shuts the app down on CloseApp.
+        // As AppRemovalContext sends it.
         new IpcFacade(new IpcPipeFactory(pipe), new IpcReaderWriterFactory())
             .WriteMessage(new InterProcessCallMessage([DeepL.Utilities.Program.CliFlags.OnRemovalCliFlag]));
 
-        Assert.IsType<CloseApp>(await received.WaitAsync(TimeSpan.FromSeconds(30)));
+        await app.ShutDown.WaitAsync(TimeSpan.FromSeconds(30));
+    }
+
+    /// <summary>The App's shutdown (WPF does not run here).</summary>
+    private sealed class AppStandIn : IShutdown
+    {
+        private readonly TaskCompletionSource shutDown = new();
+        public Task ShutDown => shutDown.Task;
+        public bool IsShuttingDownApplication => shutDown.Task.IsCompleted;
+        public void ShutdownApplication() => shutDown.TrySetResult();
     }
 
     [Fact]
