@@ -5,10 +5,11 @@ using DeepL.ViewModels.Close;
 namespace DeepL.Views.Close;
 
 /// <summary>
-/// Shows the close dialog modally over the main window and returns its answer; closing the window
+/// Shows the close dialog modally over the main window, carries out its answer (quit the app, or
+/// keep it running in the background without the main window) and returns it; closing the window
 /// without a choice answers Cancel.
 /// </summary>
-internal class DisplayCloseDialog(Func<ICloseDialogViewModel> viewModelFactory) : IDisplayCloseDialog
+internal class DisplayCloseDialog(Func<ICloseDialogViewModel> viewModelFactory, Lazy<IShutdown> shutdown) : IDisplayCloseDialog
 {
     private readonly Func<ICloseDialogViewModel> viewModelFactory = viewModelFactory;
 
@@ -20,6 +21,15 @@ internal class DisplayCloseDialog(Func<ICloseDialogViewModel> viewModelFactory) 
             Owner = Application.Current?.MainWindow is { IsVisible: true } mainWindow ? mainWindow : null,
         };
         window.ShowDialog();
+        switch (viewModel.Result.Answer)
+        {
+            case CloseDialogAnswer.Quit:
+                shutdown.Value.ShutdownApplication();
+                break;
+            case CloseDialogAnswer.RunInBackground:
+                Application.Current?.MainWindow?.Hide();
+                break;
+        }
         return viewModel.Result;
     }
 }
