@@ -1,3 +1,5 @@
+using DeepL.ViewModels.Clipboard;
+
 namespace DeepL.Models.Translator
 {
     /// <summary>
@@ -16,6 +18,7 @@ namespace DeepL.Models.Translator
             // The window handle is kept so the translation can later be pasted back into the same
             // window.
             ActiveWindowHandle = activeWindowHandle;
+            ClipboardContent = new ClipboardContent(text, string.IsNullOrEmpty(text) ? 0 : ClipboardContentType.Text);
         }
 
         /// <summary>
@@ -32,5 +35,10 @@ namespace DeepL.Models.Translator
         /// Gets the text to be translated.
         /// </summary>
         public string Text { get; }
+
+        /// <summary>
+        /// Gets what the clipboard held; by default the text alone, none when it is empty.
+        /// </summary>
+        public ClipboardContent ClipboardContent { get; init; }
     }
 }
