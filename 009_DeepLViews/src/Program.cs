@@ -23,6 +23,9 @@ namespace DeepL.Views
         private void Run(string[] args)
         {
             var programArguments = new ProgramArguments(args);
+            // The main scheduler is taken from this thread's context when first asked for, which may be
+            // before the app runs: it is the dispatcher's of this (the UI) thread from the start.
+            SynchronizationContext.SetSynchronizationContext(new System.Windows.Threading.DispatcherSynchronizationContext());
             try
             {
                 using var containerAdapter = new ContainerAdapter(this, programArguments);

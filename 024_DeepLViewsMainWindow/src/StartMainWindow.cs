@@ -2,6 +2,7 @@ using System.Windows;
 using DeepL.Utilities.DI;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.Ocr;
 
 namespace DeepL.Views.MainWindow;
 
@@ -16,9 +17,14 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
     private readonly Lazy<IMainWindowViewModel> mainWindowViewModel;
     private readonly Lazy<IMainWindowStateViewModel> mainWindowStateViewModel;
     private readonly ILogger logger;
+    private readonly Lazy<TranslatorShortcutObserver> translatorShortcutObserver;
+    private readonly Lazy<IScreenCaptureListener> screenCaptureListener;
 
-    public StartMainWindow(Lazy<MainWindow> mainWindow, Lazy<IMainWindowViewModel> mainWindowViewModel, Lazy<IMainWindowStateViewModel> mainWindowStateViewModel, ILogger logger)
+    public StartMainWindow(Lazy<MainWindow> mainWindow, Lazy<IMainWindowViewModel> mainWindowViewModel, Lazy<IMainWindowStateViewModel> mainWindowStateViewModel, ILogger logger,
+        Lazy<TranslatorShortcutObserver> translatorShortcutObserver, Lazy<IScreenCaptureListener> screenCaptureListener)
     {
+        this.translatorShortcutObserver = translatorShortcutObserver;
+        this.screenCaptureListener = screenCaptureListener;
         this.mainWindow = mainWindow;
         this.mainWindowViewModel = mainWindowViewModel;
         this.mainWindowStateViewModel = mainWindowStateViewModel;
@@ -32,8 +38,13 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
     /// </summary>
     public void ShowOnboarding() => logger.Info("No onboarding view in this build");
 
+    /// <summary>
+    /// The translator shortcut and the screen capture shortcut are listened to from here on.
+    /// </summary>
     public void Show(bool isMinimized, bool isMaximized)
     {
+        _ = translatorShortcutObserver.Value;
+        _ = screenCaptureListener.Value;
         var window = mainWindow.Value;
         var state = mainWindowStateViewModel.Value;
         try

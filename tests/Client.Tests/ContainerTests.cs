@@ -9,6 +9,7 @@ public class ContainerTests
     /// <summary>The main view models and services of every part in the build; each part adds its own.</summary>
     public static readonly TheoryData<Type> Resolvable = new()
     {
+        typeof(DeepL.ViewModels.TranslationHistory.ITranslationHistoryViewModel),
         typeof(DeepL.ViewModels.DocumentTranslation.Pdf.PdfDocumentTranslateViewModel),
         typeof(DeepL.ViewModels.Statistics.StatisticHub),
         typeof(DeepL.ViewModels.HiddenMenu.HiddenMenuViewModel),

@@ -44,8 +44,6 @@ public sealed class ShortcutTests : IDisposable
             b.RegisterInstance(logger).As<ILogger>();
             b.RegisterInstance(new Listener(shortcuts)).As<ITranslatorShortcutListener>();
             b.RegisterInstance(popup).As<IContextualPopup>();
-            // No translation history tab is in the build yet; the observers take it without calling it.
-            b.RegisterInstance(new TranslationHistory()).As<ITranslationHistoryViewModel>();
         });
         container.Resolve<IInstancePreferencesHandling>().UseQuickTranslateOnShortcut = popupPreferred;
         container.Resolve<IObserveMainWindowRequests>().ObserveDisplayMainWindowRequest.Subscribe(windowRequests.Add);
@@ -91,11 +89,6 @@ public sealed class ShortcutTests : IDisposable
     private sealed class Listener(IObservable<ClipboardShortcutText> texts) : ITranslatorShortcutListener
     {
         public IObservable<ClipboardShortcutText> ObserveClipboardTexts => texts;
-    }
-
-    private sealed class TranslationHistory : ITranslationHistoryViewModel
-    {
-        public void PublishTranslationHistoryAmountStatistic() { }
     }
 
     private sealed class Popup : IContextualPopup
