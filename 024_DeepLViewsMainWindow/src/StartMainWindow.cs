@@ -19,10 +19,13 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
     private readonly ILogger logger;
     private readonly Lazy<TranslatorShortcutObserver> translatorShortcutObserver;
     private readonly Lazy<IScreenCaptureListener> screenCaptureListener;
+    private readonly Lazy<MainWindowTabSwitchObserver> tabSwitchObserver;
 
     public StartMainWindow(Lazy<MainWindow> mainWindow, Lazy<IMainWindowViewModel> mainWindowViewModel, Lazy<IMainWindowStateViewModel> mainWindowStateViewModel, ILogger logger,
-        Lazy<TranslatorShortcutObserver> translatorShortcutObserver, Lazy<IScreenCaptureListener> screenCaptureListener)
+        Lazy<TranslatorShortcutObserver> translatorShortcutObserver, Lazy<IScreenCaptureListener> screenCaptureListener,
+        Lazy<MainWindowTabSwitchObserver> tabSwitchObserver)
     {
+        this.tabSwitchObserver = tabSwitchObserver;
         this.translatorShortcutObserver = translatorShortcutObserver;
         this.screenCaptureListener = screenCaptureListener;
         this.mainWindow = mainWindow;
@@ -39,12 +42,13 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
     public void ShowOnboarding() => logger.Info("No onboarding view in this build");
 
     /// <summary>
-    /// The translator shortcut and the screen capture shortcut are listened to from here on.
+    /// The translator shortcut, the screen capture shortcut and the tab switches are followed from here on.
     /// </summary>
     public void Show(bool isMinimized, bool isMaximized)
     {
         _ = translatorShortcutObserver.Value;
         _ = screenCaptureListener.Value;
+        _ = tabSwitchObserver.Value;
         var window = mainWindow.Value;
         var state = mainWindowStateViewModel.Value;
         try

@@ -94,6 +94,23 @@ public sealed class MainWindowTests : IDisposable
     }
 
     [Fact]
+    public void OpeningTheHistoryTabRecordsTheAmountOfSavedTranslations()
+    {
+        using var container = Container();
+        var amounts = new List<TranslationHistoryAmountStatistic>();
+        using var _ = container.Resolve<IEventObserver>().Observe<TranslationHistoryAmountStatistic>().Subscribe(amounts.Add);
+        container.Resolve<DeepL.Models.SavedTranslations.ISavedTranslationsHandling>()
+            .Save(new DeepL.Models.SavedTranslations.SavedTranslation(Guid.NewGuid(), "en", "Hello", "de", "Hallo", ""));
+        container.Resolve<MainWindowTabSwitchObserver>();
+        var state = container.Resolve<IMainWindowStateViewModel>();
+        state.IsVisible = true;
+
+        state.SelectedTab = MainWindowTab.History;
+
+        Assert.Equal((1, 5), (Assert.Single(amounts).HistoryItemCount, amounts[0].HistoryCharacterCount));
+    }
+
+    [Fact]
     public void AboutInTheMenuBarSwitchesTheMainWindowToTheAboutPageAndRecordsTheClick()
     {
         using var container = Container();
