@@ -66,6 +66,8 @@ public sealed class StatisticsTests : IDisposable
         using var container = Container();
         container.Resolve<StatisticHub>();
         var history = container.Resolve<ISentStatisticPublisher>();
+        container.Resolve<DeepL.Models.ABExperimentation.IAbFlagSystemOverwriteContainer>()
+            .Overwrite("DNA-2260", 2260, DeepL.Utilities.ABExperimentation.AbVariant.B);
 
         container.Resolve<IEventAggregator>().Publish(new DocumentTranslationStatistic(
             DocumentTranslationStatisticKind.TranslationFailed,
@@ -80,6 +82,7 @@ public sealed class StatisticsTests : IDisposable
         Assert.Equal("fileSizeTooBig", received.DocumentTranslationData.Error);
         Assert.Equal(container.Resolve<ISessionManager>().SessionId.ToString(), received.SessionId);
         Assert.Equal("fr-FR", received.ClientInfos.InterfaceLanguage);
+        Assert.Contains(received.ClientExperiments, e => e.Id == 2260 && e.Variant == 2);
         Assert.Equal(ISentStatistic.SendResponse.Ok, Assert.Single(history.SentStatistics).Response);
         Assert.Empty(logger.Errors);
     }
