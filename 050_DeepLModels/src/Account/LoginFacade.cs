@@ -13,7 +13,7 @@ namespace DeepL.Models.Account;
 /// session of its own and takes the account the account service gives for it. The app starts
 /// signed out.
 /// </summary>
-public sealed class LoginFacade : ILoginFacade, ICheckLoginStatus, IOidcBusyIndicator, IContainerInstance
+public sealed class LoginFacade : ILoginFacade, IOidcBusyIndicator, IContainerInstance
 {
     private readonly CurrentUser currentUser;
     private readonly CurrentIdentity currentIdentity;
@@ -84,15 +84,6 @@ public sealed class LoginFacade : ILoginFacade, ICheckLoginStatus, IOidcBusyIndi
     public void LogoutAndShowLogin()
     {
         Logout(null);
-    }
-
-    public void CheckLoginStatus(bool isLoggedIn, string logoutReasonText)
-    {
-        if (!isLoggedIn && CurrentUser.IsLoggedIn)
-        {
-            logger.Warning("The web page is signed out; signing out the app too");
-            Logout(logoutReasonText);
-        }
     }
 
     private void Logout(string? involuntaryLogoutReason)
