@@ -14,15 +14,16 @@ namespace StandIn;
 public sealed class StandInServer : IDisposable
 {
     private readonly Grpc.Core.Server grpcServer;
-    private readonly HttpListener httpListener = new();
+    private HttpListener httpListener = new();
+    private readonly bool httpPortChosen;
     private readonly Dictionary<Type, IStandInService> services = new();
     private readonly CancellationTokenSource stopping = new();
 
     public StandInServer(int grpcPort = 0, int httpPort = 0)
     {
         grpcServer = new Grpc.Core.Server { Ports = { new ServerPort("127.0.0.1", grpcPort, ServerCredentials.Insecure) } };
-        HttpPort = httpPort == 0 ? FreePort() : httpPort;
-        httpListener.Prefixes.Add($"http://127.0.0.1:{HttpPort}/");
+        httpPortChosen = httpPort == 0;
+        HttpPort = httpPortChosen ? FreePort() : httpPort;
         foreach (Type type in typeof(StandInServer).Assembly.GetTypes()
                      .Where(t => typeof(IStandInService).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract))
         {
@@ -33,7 +34,7 @@ public sealed class StandInServer : IDisposable
     }
 
     public int GrpcPort => grpcServer.Ports.First().BoundPort;
-    public int HttpPort { get; }
+    public int HttpPort { get; private set; }
     public string HttpUrl => $"http://127.0.0.1:{HttpPort}/";
 
     /// <summary>JSON-RPC methods by name: params in, result out; a thrown <see cref="JsonRpcException"/> becomes the error.</summary>
@@ -49,7 +50,21 @@ public sealed class StandInServer : IDisposable
     public StandInServer Start()
     {
         grpcServer.Start();
-        httpListener.Start();
+        // A free port found may be taken by another server before it is bound: then another is chosen.
+        for (int attempt = 1; ; attempt++)
+        {
+            httpListener.Prefixes.Add($"http://127.0.0.1:{HttpPort}/");
+            try
+            {
+                httpListener.Start();
+                break;
+            }
+            catch (HttpListenerException) when (httpPortChosen && attempt < 10)
+            {
+                httpListener = new HttpListener();
+                HttpPort = FreePort();
+            }
+        }
         _ = Task.Run(ServeHttpAsync);
         return this;
     }

@@ -66,10 +66,26 @@ public class ContainerTests
     {
         var builder = new ContainerBuilder();
         builder.RegisterAssemblies(typeof(ContainerRegistration).Assembly);
+        // Each container keeps its files (options, databases) in a folder of its own, so that tests
+        // running at once share none; a test may give its own folder.
+        builder.RegisterInstance(new DeepL.ViewModels.App.AppSpecificPaths(
+            Path.Combine(Path.GetTempPath(), "client-tests-" + Guid.NewGuid().ToString("N")))).As<DeepL.Models.App.IAppSpecificPaths>();
+        // The UI thread the App gives: here a thread of the container's own, ended with it.
+        builder.Register(_ => new MainThread()).As<DeepL.Utilities.Scheduling.IHaveMainScheduler>().SingleInstance();
         builder.RegisterInstance(new DisplayCalls());
         builder.RegisterSource(new DisplayStandInSource());
         extra?.Invoke(builder);
         return builder.Build();
+    }
+
+    /// <summary>Work still queued when the container is disposed meets disposed objects: it is dropped.</summary>
+    private sealed class MainThread : DeepL.Utilities.Scheduling.IHaveMainScheduler, IDisposable
+    {
+        private readonly System.Reactive.Concurrency.EventLoopScheduler scheduler = new();
+        private volatile bool disposed;
+        public MainThread() => MainScheduler = System.Reactive.Concurrency.Scheduler.Catch<ObjectDisposedException>(scheduler, _ => disposed);
+        public System.Reactive.Concurrency.IScheduler MainScheduler { get; }
+        public void Dispose() => disposed = true;
     }
 
     [Theory]
