@@ -16,11 +16,16 @@ namespace DeepL.Persistence.Option.Handling;
 internal sealed class UserPreferencesHandling : IUserPreferencesHandling, IContainerInstance, IDisposable
 {
     private readonly IRepository<Options> repository;
+    private readonly IInstancePreferencesHandling instancePreferences;
     private readonly Subject<Unit> screenCaptureChanges = new();
 
     private Options Options => repository.Entity;
 
-    public UserPreferencesHandling(IRepository<Options> repository) => this.repository = repository;
+    public UserPreferencesHandling(IRepository<Options> repository, IInstancePreferencesHandling instancePreferences)
+    {
+        this.repository = repository;
+        this.instancePreferences = instancePreferences;
+    }
 
     public IObservable<Unit> ObserveScreenCaptureChanges => screenCaptureChanges.AsObservable();
 
@@ -76,25 +81,14 @@ internal sealed class UserPreferencesHandling : IUserPreferencesHandling, IConta
 
     public string DocTransLastTargetLanguage
     {
-        get => Options.DocTransLastTargetLanguage;
-        set
-        {
-            if (Options.DocTransLastTargetLanguage != value)
-            {
-                Options.DocTransLastTargetLanguage = value;
-                repository.Save();
-            }
-        }
+        get => instancePreferences.DocTransLastTargetLanguage;
+        set => instancePreferences.DocTransLastTargetLanguage = value;
     }
 
     public string[] RecentlyUsedDocTransTargetLanguages
     {
-        get => Options.RecentlyUsedDocTransTargetLanguages;
-        set
-        {
-            Options.RecentlyUsedDocTransTargetLanguages = value;
-            repository.Save();
-        }
+        get => instancePreferences.RecentlyUsedDocTransTargetLanguages;
+        set => instancePreferences.RecentlyUsedDocTransTargetLanguages = value;
     }
 
     public void Dispose() => screenCaptureChanges.Dispose();
