@@ -109,11 +109,38 @@ public class ContainerTests
         Assert.NotSame(root.Scoped, container.Resolve<Root>().Scoped);
     }
 
-    [Singleton] public class SingleMarked;
+    [Fact]
+    public void AScopeRootGetsItsFactorysArgumentsAndDisposesOnlyItsOwnScope()
+    {
+        using IContainer container = Build(b => b.RegisterAssemblies(typeof(ContainerTests).Assembly));
+        var request = new DeepL.ViewModels.ContextualPopup.Display.ContextualPopupRequest { SourceText = "Hallo" };
+        var popup = container.Resolve<Func<DeepL.ViewModels.ContextualPopup.Display.ContextualPopupRequest, Popup>>()(request);
+        Assert.Same(request, popup.Request);
+        popup.ScopeDisposable.Dispose();
+        Assert.True(popup.Scoped.Disposed);
+        Assert.False(popup.Single.Disposed);
+    }
+
+    [Singleton] public class SingleMarked : IDisposable
+    {
+        public bool Disposed { get; private set; }
+        public void Dispose() => Disposed = true;
+    }
     public class Plain;
-    public class PerScope : IScopeInstance;
+    public class PerScope : IScopeInstance, IDisposable
+    {
+        public bool Disposed { get; private set; }
+        public void Dispose() => Disposed = true;
+    }
     public class Root(PerScope scoped) : ITransientScopeRoot
     {
         public PerScope Scoped { get; } = scoped;
+    }
+    public class Popup(DeepL.ViewModels.ContextualPopup.Display.ContextualPopupRequest request, PerScope scoped, SingleMarked single, IDisposable scopeDisposable) : ITransientScopeRoot
+    {
+        public DeepL.ViewModels.ContextualPopup.Display.ContextualPopupRequest Request { get; } = request;
+        public PerScope Scoped { get; } = scoped;
+        public SingleMarked Single { get; } = single;
+        public IDisposable ScopeDisposable { get; } = scopeDisposable;
     }
 }

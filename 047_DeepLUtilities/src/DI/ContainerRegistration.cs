@@ -12,7 +12,7 @@ namespace DeepL.Utilities.DI
     /// Registers the program's classes on Autofac: every class of the given assemblies as itself and as
     /// its interfaces. Classes marked <see cref="IContainerInstance"/>, [Singleton], [Instance] or
     /// [Register(Singleton: true)] are single instances, <see cref="IScopeInstance"/> classes one per
-    /// scope, and each <see cref="ITransientScopeRoot"/> is created in a scope of its own. Autofac gives
+    /// scope, and each <see cref="ITransientScopeRoot"/> is created in a scope of its own (its IDisposable). Autofac gives
     /// Lazy, Func, Owned and IEnumerable; of two registrations of one service the later one wins. Generic
     /// classes are registered open; a class taking the interface it implements decorates it. The special cases of a part are an Autofac module in it.
     /// </summary>
@@ -46,7 +46,10 @@ namespace DeepL.Utilities.DI
             foreach (Type root in types.Where(IsScopeRoot))
             {
                 builder.RegisterType(root).Keyed(scopeRootKey, root);
-                builder.Register(c => c.Resolve<ILifetimeScope>().BeginLifetimeScope().ResolveKeyed(scopeRootKey, root))
+                // The factory's arguments are passed on; inside the root's scope, IDisposable is that scope.
+                builder.Register((c, p) => c.Resolve<ILifetimeScope>()
+                        .BeginLifetimeScope(s => s.Register(x => x.Resolve<ILifetimeScope>()).As<IDisposable>().ExternallyOwned())
+                        .ResolveKeyed(scopeRootKey, root, p))
                     .As(Services(root).Append(root).ToArray());
             }
 
@@ -69,10 +72,10 @@ namespace DeepL.Utilities.DI
         }
 
         /// <summary>
-        /// A class's interfaces, but for collections: those Autofac gives itself, of all registrations.
+        /// A class's interfaces, but for collections (those Autofac gives itself, of all registrations) and IDisposable.
         /// </summary>
         private static IEnumerable<Type> Services(Type type) =>
-            type.GetInterfaces().Where(i => i.Namespace?.StartsWith("System.Collections") != true).Except(Decorated(type));
+            type.GetInterfaces().Where(i => i.Namespace?.StartsWith("System.Collections") != true && i != typeof(IDisposable)).Except(Decorated(type));
 
         private static IEnumerable<Type> Decorated(Type type) =>
             type.GetInterfaces().Where(i => type.GetConstructors().Any(c => c.GetParameters().Any(p => p.ParameterType == i)));
