@@ -10,6 +10,8 @@ public interface ICultures
 {
     CultureInfo[] SupportedQuickTranslateLanguages { get; }
 
+    CultureInfo[] SupportedImageTranslationTargetLanguages { get; }
+
     CultureInfo[] FormalitySupportedLanguages { get; }
 
     /// <summary>Source languages keyed to the target languages they cannot take formality with.</summary>

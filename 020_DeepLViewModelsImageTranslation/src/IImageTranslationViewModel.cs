@@ -8,5 +8,8 @@ namespace DeepL.ViewModels.ImageTranslation;
 /// </summary>
 public interface IImageTranslationViewModel : INotifyPropertyChanged
 {
-    CultureViewModel SelectedTargetLanguage { get; }
+    /// <summary>The languages of the target picker.</summary>
+    CultureViewModel[] TargetLanguages { get; }
+
+    CultureViewModel SelectedTargetLanguage { get; set; }
 }

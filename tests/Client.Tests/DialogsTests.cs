@@ -23,6 +23,7 @@ using DeepL.ViewModels.App;
 using DeepL.ViewModels.Clipboard;
 using DeepL.ViewModels.Close;
 using DeepL.ViewModels.Dialogs.Display;
+using DeepL.ViewModels.DocumentTranslation.LanguageSelection;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.Notifications;
 using DeepL.ViewModels.Ocr;
@@ -78,6 +79,19 @@ public sealed class DialogsTests : IDisposable
         // A choice made while formality is hidden is dropped and not saved.
         picker.SelectFormalityCommand.Execute(ImageTranslationFormalityViewModel.Informal);
         Assert.Equal(ImageTranslationFormality.Formal, container.Resolve<IInstancePreferencesHandling>().ImageTranslationLastFormality);
+    }
+
+    [Fact]
+    public void ImageTargetLanguageStartsAsTheDocumentTargetLanguageAndShowsItsFormality()
+    {
+        using var container = Build(b => b.RegisterInstance<ICurrentUserFeatures>(new ProFeatures()));
+        container.Resolve<IInstancePreferencesHandling>().DocTransLastTargetLanguage = "de";
+        var picker = container.Resolve<IImageTranslationFormalitiesViewModel>();
+        var page = container.Resolve<IImageTranslationViewModel>();
+
+        Assert.Same(container.Resolve<ISelectedTargetLanguageViewModel>().SelectedLanguage, page.SelectedTargetLanguage);
+        Assert.Contains(page.SelectedTargetLanguage, page.TargetLanguages);
+        Assert.True(picker.ShowFormality);
     }
 
     [Fact]
@@ -268,6 +282,8 @@ public sealed class DialogsTests : IDisposable
         private CultureViewModel selectedTargetLanguage = null!;
 
         public event PropertyChangedEventHandler? PropertyChanged;
+
+        public CultureViewModel[] TargetLanguages => [];
 
         public CultureViewModel SelectedTargetLanguage
         {
