@@ -67,14 +67,14 @@ public class ClickoutStatistic : ViewTrackingStatistic
         AccountUpgrade,
         Account,
         Other,
-        OwningPlan,
         SignUp,
-        TextContextMenuTopBanner,
         AppReinstall,
         AppUpdated,
         AppUpdatedReleaseNotes,
         TranslatorProPlanClicked,
         WritePlanClicked,
+        OwningPlan = TranslatorProPlanClicked,
+        TextContextMenuTopBanner = WritePlanClicked,
     }
 
     #endregion

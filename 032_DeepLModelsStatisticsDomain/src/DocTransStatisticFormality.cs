@@ -12,6 +12,6 @@ public enum DocTransStatisticFormality
     Kindly,
     Default,
     PreferredConsistent,
-    PreferredFormal,
-    PreferredInformal,
+    PreferredFormal = Formal,
+    PreferredInformal = Informal,
 }

@@ -11,7 +11,7 @@ public enum DocumentTranslationGlossaryChoice
     GlossaryApplied,
     NoGlossaryApplied,
     NoGlossariesExisted,
-    GlossaryUsed,
-    NoGlossariesAvailable,
     NoGlossaryCreated,
+    GlossaryUsed = GlossaryApplied,
+    NoGlossariesAvailable = NoGlossariesExisted,
 }

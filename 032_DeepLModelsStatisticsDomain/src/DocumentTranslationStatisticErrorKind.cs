@@ -43,5 +43,5 @@ public enum DocumentTranslationStatisticErrorKind
     MoveFailed,
     GrpcPermissionDenied,
     DocumentExceedsMaximumSize,
-    FileTooBig,
+    FileTooBig = FileSizeTooBig,
 }

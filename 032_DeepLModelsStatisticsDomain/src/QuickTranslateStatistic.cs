@@ -52,9 +52,6 @@ public class QuickTranslateStatistic : Statistic
         QuickTranslateNotificationClosed,
         OpeningClosingClicked,
         Close,
-        Copy,
-        DeepLOpened,
-        FormClosed,
         FormOpened,
         HardBlocked,
         NudgeDisplayed,
@@ -64,23 +61,22 @@ public class QuickTranslateStatistic : Statistic
         ReplaceRequested,
         TargetLanguageChanged,
         TargetLanguageDropDownPressed,
-        TextCopied,
         TooLongTextErrorAnonymousUser,
         TooLongTextErrorFreeUser,
         TooLongTextErrorProUser,
-        TranslationCanceled,
-        TranslationError,
-        TranslationFinished,
-        TranslationRequested,
+        Copy = CopiedResult,
+        TextCopied = CopiedResult,
+        FormClosed = Close,
+        DeepLOpened = OpenInMainWindow,
+        TranslationRequested = Started,
+        TranslationFinished = Succeeded,
+        TranslationError = Failed,
+        TranslationCanceled = Cancelled,
     }
 
     public enum CloseType
     {
         Unspecified,
-        DeepLAppOpened,
-        TextCopied,
-        TextReplaced,
-        WindowLostFocus,
         UserPressedCloseShortcut,
         UserClickedXButton,
         UserClickedCloseButton,
@@ -106,9 +102,13 @@ public class QuickTranslateStatistic : Statistic
         Sent,
         BySelect,
         ActivationButtonToggled,
-        ActivationShortcut,
         OpenSettings,
-        XButtonClosed,
+        DeepLAppOpened = ViewMoreClicked,
+        TextCopied = CopyButtonClicked,
+        TextReplaced = Sent,
+        WindowLostFocus = ByFocusLost,
+        ActivationShortcut = ByShortcut,
+        XButtonClosed = ByCrossButton,
     }
 
     /// <summary>
@@ -120,12 +120,12 @@ public class QuickTranslateStatistic : Statistic
         Generic,
         TextTooLong,
         InvoluntaryLogout,
-        UsageLimitReached,
         ConnectionError,
         TranslationLimitReached,
         NoTextSelected,
         UserCancelled,
         None,
+        UsageLimitReached = TranslationLimitReached,
     }
     public enum Trigger
     {
@@ -134,8 +134,8 @@ public class QuickTranslateStatistic : Statistic
         MouseClick,
         Shortcut,
         ContextMenu,
-        Keyboard,
         Mouse,
+        Keyboard = Shortcut,
     }
 
     public QuickTranslateStatistic(Action userAction, CultureInfo targetLanguage, int sourceTextLength)

@@ -7,7 +7,6 @@ public class SignUpStatistic : ViewTrackingStatistic
 {
     public enum Action
     {
-        SignUpStarted,
         SignUpSuccessful,
         LoginClicked,
         ClickedSignUpCombinedButton,
@@ -17,6 +16,7 @@ public class SignUpStatistic : ViewTrackingStatistic
         ClickedImageTranslationUpgradePlanButton,
         GoToLogin,
         SignUpSucceeded,
+        SignUpStarted = ClickedSignUpForStartButton,
     }
 
     public SignUpStatistic(Action userAction)

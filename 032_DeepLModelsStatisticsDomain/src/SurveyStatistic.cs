@@ -17,9 +17,9 @@ public class SurveyStatistic : ViewOpenedStatistic
         Report,
         Open,
         Report15SecondsPopup,
-        Clicked,
         Closed,
         Shown,
+        Clicked = Open,
     }
 
     public SurveyStatistic(SurveyStatisticType type)

@@ -7,17 +7,17 @@ public class TabSwitchStatistic : Statistic
 {
     public enum Tab
     {
-        Translator,
-        DocumentTranslator,
         HistoryAndSaved,
         Write,
-        ImageTranslator,
         TextTranslation,
         DocumentTranslation,
         Assistant,
         ImageTranslation,
         History,
         Voice,
+        Translator = TextTranslation,
+        DocumentTranslator = DocumentTranslation,
+        ImageTranslator = ImageTranslation,
     }
 
     public TabSwitchStatistic(Tab tab)

@@ -1,6 +1,9 @@
 using System.Globalization;
 using Autofac;
+using DeepL.Models.Account;
 using DeepL.Models.App;
+using DeepL.Models.DocumentTranslation;
+using DeepL.Models.DocumentTranslation.Formality;
 using DeepL.Models.Session;
 using DeepL.Models.Statistics;
 using DeepL.Models.Statistics.Domain;
@@ -10,8 +13,15 @@ using DeepL.Utilities.Culture;
 using DeepL.Utilities.Environment;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Shell;
 using DeepL.Utilities.UiTest;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.ContextualPopup.Display;
+using DeepL.ViewModels.Dialogs.Display;
+using DeepL.ViewModels.DocumentTranslation;
+using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.QuickTranslate;
+using DeepL.ViewModels.QuickTranslate.Statistics;
 using DeepL.ViewModels.Settings;
 using DeepL.ViewModels.Statistics;
 using Grpc.Core;
@@ -39,15 +49,17 @@ public sealed class StatisticsTests : IDisposable
     /// The container as the program builds it, the statistics route pointing at the stand-in; a UI test
     /// when <paramref name="uiTestDirectory"/> is given. Retries wait no time.
     /// </summary>
-    private IContainer Container(string? uiTestDirectory = null) => ContainerTests.Build(b =>
+    private IContainer Container(string? uiTestDirectory = null, Action<ContainerBuilder>? extra = null) => ContainerTests.Build(b =>
     {
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         b.RegisterInstance(logger).As<ILogger>();
-        b.RegisterInstance(new Settings { Address = server.HttpUrl, StatisticsRoute = $"http://127.0.0.1:{server.GrpcPort}/" }).As<ISettings>();
+        var grpc = $"http://127.0.0.1:{server.GrpcPort}/";
+        b.RegisterInstance(new Settings { Address = server.HttpUrl, StatisticsRoute = grpc, AccountServiceRoute = grpc, DocTransRoute = grpc }).As<ISettings>();
         // What the App adds: the culture of the UI language.
         b.RegisterInstance(new UiCulture()).As<ICurrentCultureInfo>();
         b.RegisterInstance(new UiTestManager(new UiTestEnvironment(uiTestDirectory))).As<IUiTestManager>();
         b.RegisterInstance(new PushStatisticRetryPolicy(logger) { RetrySleepDurationProvider = _ => TimeSpan.Zero }).As<IPushStatisticRetryPolicy>();
+        extra?.Invoke(b);
     });
 
     private static void WaitUntil(Func<bool> condition)
@@ -137,9 +149,66 @@ public sealed class StatisticsTests : IDisposable
         Assert.Contains("Unknown Statistic {Statistic}", logger.Errors);
     }
 
+    [Fact]
+    public async Task WhatTheProgramPublishesArrivesWithTheEventReasonAndUserValuesItsMapperReads()
+    {
+        using var container = Container(extra: b =>
+        {
+            b.RegisterInstance(new Administrator()).As<ICurrentAdminStatus>();
+            b.RegisterInstance(new NoFolderPicker()).As<IFolderDialogFactory>();
+        });
+        container.Resolve<StatisticHub>();
+        await container.Resolve<LoginFacade>().LoginAsync();
+
+        // A document translated, as the document tab reports it.
+        container.Resolve<IDocumentTranslateViewModel>();
+        Directory.CreateDirectory(root);
+        File.WriteAllText(Path.Combine(root, "report.txt"), "Hello world.");
+        var document = new Document(Guid.NewGuid(), Path.Combine(root, "report.txt"), CultureInfo.GetCultureInfo("en"), CultureInfo.GetCultureInfo("de"),
+                                    DateTimeOffset.Now, Path.Combine(root, "report DE.txt"), DocTransFormality.Formal, null);
+        Assert.True(container.Resolve<IDocumentScheduler>().AddDocument(document));
+        WaitUntil(() => Analytics.Received.Count == 1);
+
+        // A quick translation finished and closed with the X button, as the popup records them.
+        var tracker = container.Resolve<IQuickTranslateTrackerFactory>().Create(new ContextualPopupRequest { SourceText = "Hallo" });
+        tracker.RecordStatistic(QuickTranslateStatistic.Action.TranslationFinished, CultureInfo.GetCultureInfo("en"), QuickTranslationState.TranslationFinished);
+        tracker.RecordStatistic(QuickTranslateStatistic.Action.FormClosed, CultureInfo.GetCultureInfo("en"), QuickTranslationState.TranslationFinished,
+                                closeReason: QuickTranslateCloseReason.UserClickedXButton);
+
+        // The translator tab opened in the shown main window.
+        var mainWindow = container.Resolve<IMainWindowStateViewModel>();
+        mainWindow.SelectedTab = MainWindowTab.Translator;
+        mainWindow.IsVisible = true;
+
+        WaitUntil(() => Analytics.Received.Count == 4);
+        var received = Analytics.Received.ToList();
+        Assert.Equal(["WinDocumentTranslationSucceeded", "WinQuickTranslateSucceeded", "WinQuickTranslateClosed", "EventShowsScreenId"],
+                     received.Select(r => r.EventId.ToString()));
+        Assert.Equal("Formal", received[0].DocumentTranslationData.TranslatorFormalityMode.ToString());
+        Assert.Equal("PageDocumentTranslationUpsell", received[0].PageId.ToString());
+        Assert.Equal("ByCrossButton", received[2].QuickTranslateData.CloseType.ToString());
+        Assert.Equal("PageTranslator", received[3].PageId.ToString());
+        Assert.All(received, r => Assert.Equal("UserToken Premium Premium Present",
+            $"{r.UserInfos.LoginState} {r.UserInfos.ServiceLevelTranslator} {r.UserInfos.ServiceLevelWrite} {r.ClientInfos.AdminStatus}"));
+        Assert.Empty(logger.Errors);
+    }
+
     private sealed class UiCulture : ICurrentCultureInfo
     {
         public CultureInfo CurrentCulture => CultureInfo.GetCultureInfo("fr-FR");
+    }
+
+    /// <summary>The App's folder picker, which the document tab takes; no folder is asked for here.</summary>
+    private sealed class NoFolderPicker : IFolderDialogFactory
+    {
+        public IFolderDialog Create() => throw new InvalidOperationException();
+    }
+
+    /// <summary>The host's answer for a process run by an administrator.</summary>
+    private sealed class Administrator : ICurrentAdminStatus
+    {
+        public AdminStatus AdminStatus => AdminStatus.IsAdmin;
+        public IObservable<AdminStatus> ObserveAdminStatusChanges => System.Reactive.Linq.Observable.Never<AdminStatus>();
     }
 
     /// <summary>The environment of a UI test run, naming its data directory.</summary>

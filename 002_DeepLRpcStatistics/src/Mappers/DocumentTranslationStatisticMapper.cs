@@ -111,6 +111,18 @@ internal class DocumentTranslationStatisticMapper
                 => EventID.WinDocumentTranslationInvalidInputFile,
             DocumentTranslationStatisticKind.TranslationCancelled
                 => EventID.WinDocumentTranslationCancelled,
+            DocumentTranslationStatisticKind.TranslationRequested
+                => EventID.WinDocumentTranslationRequested,
+            DocumentTranslationStatisticKind.TranslationRetried
+                => EventID.WinDocumentTranslationRetried,
+            DocumentTranslationStatisticKind.DocumentRemoved
+                => EventID.WinDocumentTranslationDocumentRemoved,
+            DocumentTranslationStatisticKind.TranslatedDocumentOpened
+                => EventID.WinDocumentTranslationTranslatedDocumentOpened,
+            DocumentTranslationStatisticKind.FileDropped
+                => EventID.WinDocumentTranslationFileDropped,
+            DocumentTranslationStatisticKind.ButtonOpenFile
+                => EventID.WinDocumentTranslationButtonOpenFile,
             _ => throw new ArgumentOutOfRangeException(nameof(kind)),
         };
     }

@@ -26,6 +26,8 @@ internal class QuickTranslateStatisticMapper : IStatisticMapper<QuickTranslateSt
                 => EventID.WinQuickTranslateCancelled,
             QuickTranslateStatistic.Action.ClosedByCrossButton
                 => EventID.WinQuickTranslateClosed,
+            QuickTranslateStatistic.Action.Close
+                => EventID.WinQuickTranslateClosed,
             QuickTranslateStatistic.Action.ClosedByShortcut
                 => EventID.WinQuickTranslateEscapeClicked,
             QuickTranslateStatistic.Action.CopiedResult

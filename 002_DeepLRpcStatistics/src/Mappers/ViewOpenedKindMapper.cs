@@ -20,6 +20,10 @@ namespace DeepL.Rpc.Statistics.Mappers
             // arm here.
             return kind switch
             {
+                ViewOpenedKind.Translator => PageID.PageTranslator,
+                ViewOpenedKind.DocumentTranslator => PageID.PageDocumentTranslationUpsell,
+                ViewOpenedKind.ImageTranslator => PageID.PageImageTranslation,
+                ViewOpenedKind.Write => PageID.PageWrite,
                 ViewOpenedKind.TranslatedDocumentExportDialog => PageID.PageTranslatedDocumentExportDialog,
                 ViewOpenedKind.OriginalDocumentPreview => PageID.PageOriginalDocumentPreview,
                 ViewOpenedKind.TranslatedDocumentPreview => PageID.PageTranslatedDocumentPreview,

@@ -42,9 +42,9 @@ public sealed class ClientInformation
     public enum AdminState
     {
         Unknown,
-        Yes,
         No,
         Present,
         Accessible,
+        Yes = Present,
     }
 }

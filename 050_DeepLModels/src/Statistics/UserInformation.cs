@@ -17,21 +17,21 @@ public sealed class UserInformation
     public enum LoginState
     {
         Unknown,
-        Anonymous,
-        Free,
-        Pro,
         LoggedOut,
         UserToken,
         SsoToken,
         SignatureUserToken,
+        Anonymous = LoggedOut,
+        Free = UserToken,
+        Pro = UserToken,
     }
 
     public enum UserServiceLevel
     {
         Unknown,
         Free,
-        Pro,
         Business,
         Premium,
+        Pro = Premium,
     }
 }
