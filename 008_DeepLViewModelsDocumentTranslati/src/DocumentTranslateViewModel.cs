@@ -470,10 +470,9 @@ internal sealed class DocumentTranslateViewModel : ViewModelBase, IDisposable, I
 
                 return targetFolder;
             }
-            // Any other strategy falls back to the source folder, again using the empty-string
-            // convention.
+            // A value that names no strategy gives the empty string, which the caller takes as a
+            // cancel.
             default:
-                // The file will be saved in the source folder.
                 return string.Empty;
         }
     }

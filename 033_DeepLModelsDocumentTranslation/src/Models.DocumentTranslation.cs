@@ -78,12 +78,12 @@ namespace DeepL.Models.DocumentTranslation {
     }
 
     public enum DocTransSaveFolderStrategy {
-        SameAsSource,
-        SelectedOnce,
-        AlwaysAsk,
         SourceFolder,
+        AlwaysSaveInChosenFolder,
         AskAtEachTranslation,
-        AlwaysSaveInChosenFolder
+        SameAsSource = SourceFolder,
+        SelectedOnce = AlwaysSaveInChosenFolder,
+        AlwaysAsk = AskAtEachTranslation
     }
 
     /// <summary>

@@ -24,6 +24,9 @@ public sealed class DocumentTranslationService : PbV2.DocumentTranslationService
 
     public int DocumentLimit { get; set; } = 10;
 
+    /// <summary>The document limit of the account's team; unset, the account has no team of its own and its own limit is sent.</summary>
+    public int? TeamDocumentLimit { get; set; }
+
     public int NonDownloadedLimit { get; set; } = 10;
 
     /// <summary>How many status queries report a started translation as still translating.</summary>
@@ -43,7 +46,7 @@ public sealed class DocumentTranslationService : PbV2.DocumentTranslationService
         {
             BillingPeriodStart = Timestamp.FromDateTime(start),
             BillingPeriodEnd = Timestamp.FromDateTime(start.AddMonths(1)),
-            DocumentQuota = new DocumentQuota { AccountDocumentCount = TranslatedDocumentCount, AccountDocumentLimit = DocumentLimit },
+            DocumentQuota = new DocumentQuota { AccountDocumentCount = TranslatedDocumentCount, AccountDocumentLimit = DocumentLimit, TeamDocumentLimit = TeamDocumentLimit ?? DocumentLimit },
         });
     }
 

@@ -1,5 +1,7 @@
 using System.Globalization;
+using System.Reactive.Concurrency;
 using Autofac;
+using DeepL.Models.Account;
 using DeepL.Models.App;
 using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Formality;
@@ -7,8 +9,12 @@ using DeepL.Models.Glossary;
 using DeepL.Models.Oidc.Api;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Scheduling;
+using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.DocumentTranslation;
 using DeepL.ViewModels.DocumentTranslation.Display.FileSize;
+using DeepL.ViewModels.DocumentTranslation.Display.Quota;
+using DeepL.ViewModels.DocumentTranslation.Quota;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
@@ -41,11 +47,13 @@ public sealed class DocumentTranslationTests : IDisposable
             b.RegisterInstance(new ProFeatures()).As<ICurrentUserFeatures>();
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
         b.RegisterInstance(logger).As<ILogger>();
+        b.RegisterInstance(new ClosedFolderDialog()).As<IFolderDialogFactory>();
         b.RegisterInstance(new Settings
         {
             Address = server.HttpUrl,
             DocTransRoute = $"http://127.0.0.1:{server.GrpcPort}/",
             GlossaryRoute = "glossary",
+            AccountServiceRoute = $"http://127.0.0.1:{server.GrpcPort}/",
         }).As<ISettings>();
     });
 
@@ -79,6 +87,46 @@ public sealed class DocumentTranslationTests : IDisposable
         Assert.Equal("[De] Hello world.", File.ReadAllText(document.TargetFileName));
         Assert.Equal("Hello world.".Length, document.Status.TranslatedCharacterCount);
         Assert.Same(document, Assert.Single(scheduler.Documents));
+    }
+
+    [Fact]
+    public void WithFreshOptionsATranslatedTextIsWrittenNextToItsSource()
+    {
+        using var container = Container();
+        string source = Path.Combine(root, "notes.txt");
+        File.WriteAllText(source, "Hello world.");
+        container.Resolve<IPendingFilesViewModel>().AddPendingFile(source);
+        var translate = container.Resolve<IDocumentTranslateViewModel>().TranslateCommand;
+        var scheduler = container.Resolve<IDocumentScheduler>();
+
+        // On the UI thread, as a button runs it.
+        container.Resolve<IHaveMainScheduler>().MainScheduler.Schedule(() => translate.Execute(null));
+
+        WaitFor(() => scheduler.Documents.Any(document => document.Status.Status is Status.Done or Status.Failed));
+        var document = Assert.Single(scheduler.Documents);
+        Assert.Equal(Status.Done, document.Status.Status);
+        Assert.Equal(root, Path.GetDirectoryName(document.TargetFileName));
+        Assert.EndsWith("Hello world.", File.ReadAllText(document.TargetFileName));
+    }
+
+    [Fact]
+    public async Task ASignedInUserWhoseQuotaIsUsedUpGetsTheQuotaReachedDialogInsteadOfAnUpload()
+    {
+        Service.DocumentLimit = 1;
+        using var container = Container();
+        var used = NewDocument("Hello world.");
+        container.Resolve<IDocumentScheduler>().AddDocument(used);
+        WaitFor(() => used.Status.Status is Status.Done or Status.Failed);
+        var pending = container.Resolve<IPendingFilesViewModel>();
+        var quota = container.Resolve<IDocumentTranslateQuotaViewModel>();
+
+        await container.Resolve<LoginFacade>().LoginAsync();
+        WaitFor(() => quota.IsDocumentQuotaReached);
+        container.Resolve<IEventAggregator>().Publish(new TranslateFile([used.FileName]));
+
+        Assert.True(container.Resolve<DisplayCalls>().Any(nameof(IDisplayDocumentQuotaReachedView.Show)));
+        Assert.Empty(pending.PendingFiles);
+        Assert.Single(Service.Documents);
     }
 
     [Fact]
@@ -213,6 +261,14 @@ public sealed class DocumentTranslationTests : IDisposable
 
         Assert.True(container.Resolve<DisplayCalls>().Any(nameof(IDisplayFileTooLargeView.ShowGenericForFree)));
         Assert.Equal([small], pending.PendingFiles.Select(file => file.FullFilename));
+    }
+
+    /// <summary>The system's folder picker, closed without a choice whenever it is shown.</summary>
+    private sealed class ClosedFolderDialog : IFolderDialogFactory, IFolderDialog
+    {
+        public IFolderDialog Create() => this;
+
+        public string Show(string description, string? directory) => "";
     }
 
     private sealed class ProFeatures : ICurrentUserFeatures
