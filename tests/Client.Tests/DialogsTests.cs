@@ -341,7 +341,7 @@ public sealed class DialogsTests : IDisposable
     }
 
     /// <summary>The system's folder picker, answered with the given folders in turn.</summary>
-    private sealed class ScriptedFolderDialog(params string[] answers) : IFolderDialogFactory, IFolderDialog
+    internal sealed class ScriptedFolderDialog(params string[] answers) : IFolderDialogFactory, IFolderDialog
     {
         private readonly Queue<string> answers = new(answers);
 

@@ -1,14 +1,19 @@
 using System.Globalization;
 using Autofac;
+using DeepL.Models.Account;
 using DeepL.Models.App;
 using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Formality;
 using DeepL.Models.Glossary;
 using DeepL.Models.Oidc.Api;
+using DeepL.Models.OptionsHandling;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
+using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.DocumentTranslation;
 using DeepL.ViewModels.DocumentTranslation.Display.FileSize;
+using DeepL.ViewModels.DocumentTranslation.LanguageSelection;
+using DeepL.ViewModels.Localization;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
@@ -40,12 +45,14 @@ public sealed class DocumentTranslationTests : IDisposable
         if (proUser)
             b.RegisterInstance(new ProFeatures()).As<ICurrentUserFeatures>();
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
+        b.RegisterInstance(new DialogsTests.ScriptedFolderDialog()).As<IFolderDialogFactory>();
         b.RegisterInstance(logger).As<ILogger>();
         b.RegisterInstance(new Settings
         {
             Address = server.HttpUrl,
             DocTransRoute = $"http://127.0.0.1:{server.GrpcPort}/",
             GlossaryRoute = "glossary",
+            AccountServiceRoute = $"http://127.0.0.1:{server.GrpcPort}/",
         }).As<ISettings>();
     });
 
@@ -182,6 +189,31 @@ public sealed class DocumentTranslationTests : IDisposable
 
         Assert.Equal(Status.Done, document.Status.Status);
         Assert.Equal(stored.Dictionaries["en>de"].Id, document.TermbaseDictionaryId);
+        Assert.Equal(stored.Id.ToString(), Service.Documents.Single().TermbaseId);
+    }
+
+    [Fact]
+    public async Task TheGlossaryChosenOnTheDocumentPageIsTheTermbaseOfTheUpload()
+    {
+        var stored = server.Service<GlossaryService>().AddTermbase("Legal", "u", ("en>de", "contract\tVertrag"));
+        using var container = Container(proUser: true);
+        await container.Resolve<LoginFacade>().LoginAsync();
+        container.Resolve<IInstancePreferencesHandling>().DocTransSaveFolderStrategy = DocTransSaveFolderStrategy.SourceFolder;
+        var page = container.Resolve<IDocumentMenuBarViewModel>();
+        var cultures = container.Resolve<ICulturesViewModel>();
+        container.Resolve<ISelectedSourceLanguageViewModel>().SelectLanguageCommand.Execute(cultures.Find(CultureInfo.GetCultureInfo("en")));
+        container.Resolve<ISelectedTargetLanguageViewModel>().SelectLanguageCommand.Execute(cultures.Find(CultureInfo.GetCultureInfo("de")));
+        WaitFor(() => page.GlossariesViewModel.HasGlossaries && !page.GlossariesViewModel.IsLoadingGlossaries);
+
+        // As the page's glossary selection sets it.
+        ((DeepL.ViewModels.DocumentTranslation.Glossary.GlossariesViewModel)page.GlossariesViewModel).SelectedGlossary =
+            page.GlossariesViewModel.PossibleGlossaries.Single();
+        string source = Path.Combine(root, "report.txt");
+        File.WriteAllText(source, "The contract.");
+        container.Resolve<IPendingFilesViewModel>().AddPendingFile(source);
+        page.DocumentTranslateViewModel.TranslateCommand.Execute(null);
+
+        WaitFor(() => Service.Documents.SingleOrDefault()?.State is DocumentTranslationService.DocumentState.Done);
         Assert.Equal(stored.Id.ToString(), Service.Documents.Single().TermbaseId);
     }
 

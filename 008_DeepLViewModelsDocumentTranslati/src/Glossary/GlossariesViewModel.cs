@@ -8,6 +8,7 @@ using DeepL.Models.Oidc.Api;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Utilities;
 using DeepL.Utilities.Constants;
+using DeepL.Utilities.DI;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Extensions;
 using DeepL.Utilities.Logging;
@@ -20,7 +21,7 @@ using ILogger = DeepL.Utilities.Logging.ILogger;
 
 namespace DeepL.ViewModels.DocumentTranslation.Glossary;
 
-internal sealed class GlossariesViewModel : ViewModelBase, IDisposable, IGlossariesViewModel
+internal sealed class GlossariesViewModel : ViewModelBase, IDisposable, IGlossariesViewModel, IContainerInstance
 {
     private readonly CompositeDisposable compositeDisposable = new();
     private readonly ILogger logger;
