@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Windows;
@@ -12,6 +13,7 @@ using DeepL.ViewModels.DocumentTranslation.Formality;
 using DeepL.ViewModels.DocumentTranslation.Glossary;
 using DeepL.ViewModels.DocumentTranslation.LanguageSelection;
 using DeepL.ViewModels.Helper;
+using DeepL.ViewModels.MainWindow;
 using DeepL.Views.Helper;
 using MrMeeseeks.ResXToViewModelGenerator;
 
@@ -20,10 +22,12 @@ namespace DeepL.Views.DocumentTranslation;
 public partial class DocumentDropArea
 {
     private readonly ICurrentTextsViewModel currentTextsViewModel;
+    private readonly IFileDropAcceptor fileDropAcceptor;
 
-    public DocumentDropArea(IDocumentDropAreaContext context, IHaveMainScheduler haveMainScheduler)
+    public DocumentDropArea(IDocumentDropAreaContext context, IHaveMainScheduler haveMainScheduler, IFileDropAcceptor fileDropAcceptor)
     {
         currentTextsViewModel = context.CurrentTextsViewModel;
+        this.fileDropAcceptor = fileDropAcceptor;
         DataContext = context;
         InitializeComponent();
         // The subscription is set up only on the first Loaded event, so reloading the control does
@@ -71,6 +75,17 @@ public partial class DocumentDropArea
             new Run { Text = currentTextsViewModel.CurrentTexts.doctrans_drag_area_text_generic_bold1, FontWeight = FontWeights.SemiBold },
             new Run { Text = currentTextsViewModel.CurrentTexts.doctrans_drag_area_text_generic_bold2, FontWeight = FontWeights.SemiBold });
     }
+
+    /// <summary>
+    /// Dropped files go where the file drop acceptor sends every dropped document.
+    /// </summary>
+    private void DocumentDropArea_OnDrop(object sender, DragEventArgs e)
+    {
+        if (e.Data.GetData(DataFormats.FileDrop) is string[] files)
+        {
+            fileDropAcceptor.AcceptDrop(fileDropAcceptor.SelectFilesToAccept(files).ToArray());
+        }
+    }
 }
 
 /// <summary>
@@ -82,6 +97,7 @@ internal class DocumentDropAreaContext(
     IDocumentTranslateViewModel documentTranslateViewModel,
     IFormalitiesViewModel formalitiesViewModel,
     ISelectedTargetLanguageViewModel selectedTargetLanguageViewModel,
+    ISelectedSourceLanguageViewModel selectedSourceLanguageViewModel,
     ICurrentTextsViewModel currentTextsViewModel,
     IPendingFilesViewModel pendingFilesViewModel,
     IFileSizesViewModel fileSizesViewModel,
@@ -92,6 +108,7 @@ internal class DocumentDropAreaContext(
     public IDocumentTranslateViewModel DocumentTranslateViewModel { get; } = documentTranslateViewModel;
     public IFormalitiesViewModel FormalitiesViewModel { get; } = formalitiesViewModel;
     public ISelectedTargetLanguageViewModel SelectedTargetLanguageViewModel { get; } = selectedTargetLanguageViewModel;
+    public ISelectedSourceLanguageViewModel SelectedSourceLanguageViewModel { get; } = selectedSourceLanguageViewModel;
     public ICurrentTextsViewModel CurrentTextsViewModel { get; } = currentTextsViewModel;
     public IPendingFilesViewModel PendingFilesViewModel { get; } = pendingFilesViewModel;
     public IFileSizesViewModel FileSizesViewModel { get; } = fileSizesViewModel;

@@ -13,5 +13,7 @@ public interface IMainWindowContext
 
     IMainWindowHiddenMenuViewModel MainWindowHiddenMenuViewModel { get; }
 
+    IMainWindowTitleViewModel MainWindowTitleViewModel { get; }
+
     ICloseApplicationBehaviour CloseApplicationBehaviour { get; }
 }

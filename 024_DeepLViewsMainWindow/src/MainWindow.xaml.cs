@@ -614,6 +614,13 @@ public sealed partial class MainWindow : Window, IDisposable, IOverlayContainer,
         ShowMainWindowPage(MainWindowPage.VoicePage);
     }
     
+    private void HistoryTabButton_OnChecked(object sender, RoutedEventArgs e)
+    {
+        if (isRefreshingTabs) return;
+        mainWindowStateViewModel.PublishTabSwitchAsStatistic(MainWindowTab.TranslationHistory);
+        ShowMainWindowPage(MainWindowPage.TranslationHistory);
+    }
+    
     private void MainWindow_OnActivated(object? sender, EventArgs e)
     {
         mainWindowStateViewModel.IsActive = true;

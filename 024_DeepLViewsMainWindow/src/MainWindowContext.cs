@@ -11,11 +11,13 @@ internal sealed class MainWindowContext : IMainWindowContext
         IMainWindowViewModel mainWindowViewModel,
         IMainWindowStateViewModel mainWindowStateViewModel,
         IMainWindowHiddenMenuViewModel mainWindowHiddenMenuViewModel,
+        IMainWindowTitleViewModel mainWindowTitleViewModel,
         ICloseApplicationBehaviour closeApplicationBehaviour)
     {
         MainWindowViewModel = mainWindowViewModel;
         MainWindowStateViewModel = mainWindowStateViewModel;
         MainWindowHiddenMenuViewModel = mainWindowHiddenMenuViewModel;
+        MainWindowTitleViewModel = mainWindowTitleViewModel;
         CloseApplicationBehaviour = closeApplicationBehaviour;
     }
 
@@ -24,6 +26,8 @@ internal sealed class MainWindowContext : IMainWindowContext
     public IMainWindowStateViewModel MainWindowStateViewModel { get; }
 
     public IMainWindowHiddenMenuViewModel MainWindowHiddenMenuViewModel { get; }
+
+    public IMainWindowTitleViewModel MainWindowTitleViewModel { get; }
 
     public ICloseApplicationBehaviour CloseApplicationBehaviour { get; }
 }

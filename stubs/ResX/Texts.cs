@@ -38,6 +38,7 @@ public sealed class Texts
     public string dialog_password => GetTextByKey(nameof(dialog_password));
     public string dialog_username => GetTextByKey(nameof(dialog_username));
     public string doctrans_billing_current => GetTextByKey(nameof(doctrans_billing_current));
+    public string doctrans_detect_language => GetTextByKey(nameof(doctrans_detect_language));
     public string doctrans_document_not_found => GetTextByKey(nameof(doctrans_document_not_found));
     public string doctrans_drag_area_text_generic => GetTextByKey(nameof(doctrans_drag_area_text_generic));
     public string doctrans_drag_area_text_generic_bold1 => GetTextByKey(nameof(doctrans_drag_area_text_generic_bold1));
@@ -55,9 +56,12 @@ public sealed class Texts
     public string doctrans_error_selectFewerDocuments => GetTextByKey(nameof(doctrans_error_selectFewerDocuments));
     public string doctrans_error_too_many_nonDownloaded_documents => GetTextByKey(nameof(doctrans_error_too_many_nonDownloaded_documents));
     public string doctrans_error_too_many_translations_at_once => GetTextByKey(nameof(doctrans_error_too_many_translations_at_once));
+    public string doctrans_extract_text => GetTextByKey(nameof(doctrans_extract_text));
     public string doctrans_formality_for_free_info_text => GetTextByKey(nameof(doctrans_formality_for_free_info_text));
     public string doctrans_formality_for_free_info_text_proUser => GetTextByKey(nameof(doctrans_formality_for_free_info_text_proUser));
     public string doctrans_glossary => GetTextByKey(nameof(doctrans_glossary));
+    public string doctrans_glossary_none => GetTextByKey(nameof(doctrans_glossary_none));
+    public string doctrans_learn_more => GetTextByKey(nameof(doctrans_learn_more));
     public string doctrans_pdf_saved_fail => GetTextByKey(nameof(doctrans_pdf_saved_fail));
     public string doctrans_pro_upgrade => GetTextByKey(nameof(doctrans_pro_upgrade));
     public string doctrans_select_target_folder => GetTextByKey(nameof(doctrans_select_target_folder));
@@ -82,6 +86,9 @@ public sealed class Texts
     public string documents_error_translation_tooManyErrorsInDocument => GetTextByKey(nameof(documents_error_translation_tooManyErrorsInDocument));
     public string documents_error_translation_unsupportedEncoding => GetTextByKey(nameof(documents_error_translation_unsupportedEncoding));
     public string documents_error_translation_xliffIssue => GetTextByKey(nameof(documents_error_translation_xliffIssue));
+    public string documents_open_button => GetTextByKey(nameof(documents_open_button));
+    public string documents_remove_button => GetTextByKey(nameof(documents_remove_button));
+    public string documents_retry_button => GetTextByKey(nameof(documents_retry_button));
     public string documents_startTranslation_button => GetTextByKey(nameof(documents_startTranslation_button));
     public string download_failed => GetTextByKey(nameof(download_failed));
     public string download_finished => GetTextByKey(nameof(download_finished));

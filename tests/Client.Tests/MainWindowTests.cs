@@ -1,4 +1,5 @@
 using Autofac;
+using DeepL.Models.Account;
 using DeepL.Models.App;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Utilities.Environment;
@@ -10,6 +11,8 @@ using DeepL.Utilities.Logging;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.MainWindow;
 using DeepL.ViewModels.MainWindow.Display;
+using DeepL.ViewModels.Settings;
+using StandIn;
 using Xunit;
 
 namespace Client.Tests;
@@ -139,6 +142,31 @@ public sealed class MainWindowTests : IDisposable
         Assert.EndsWith("/pro", site.AbsolutePath);
         Assert.Contains("titlebar", site.Query);
         Assert.Equal(MenuBarClickStatistic.MenuBarItem.UpgradeToProSite, Assert.Single(clicks).Item);
+    }
+
+    [Fact]
+    public async Task TheMenuBarOffersLogOutWhileAUserIsSignedInAndLogInAfterwards()
+    {
+        using var server = new StandInServer().Start();
+        using var container = Container(b => b.RegisterInstance<ISettings>(
+            new Settings { Address = server.HttpUrl, AccountServiceRoute = $"http://127.0.0.1:{server.GrpcPort}/" }));
+        var login = container.Resolve<MenuBarViewModel>().LoginViewModel;
+        var shown = new List<bool>();
+        login.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(login.IsLoggedIn)) lock (shown) shown.Add(login.IsLoggedIn); };
+        Assert.False(login.IsLoggedIn);
+
+        await container.Resolve<LoginFacade>().LoginAsync();
+        WaitFor(() => shown.Count == 1);
+        await login.LogoutAsync();
+        WaitFor(() => shown.Count == 2);
+
+        Assert.Equal([true, false], shown);
+    }
+
+    private static void WaitFor(Func<bool> condition)
+    {
+        for (var waited = 0; !condition() && waited < 5000; waited += 50)
+            Thread.Sleep(50);
     }
 
     [Fact]

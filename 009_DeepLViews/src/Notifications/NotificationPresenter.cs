@@ -4,13 +4,14 @@ using System.Windows.Controls;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.Notifications;
+using DeepL.Views.Ui.Controls;
 
 namespace DeepL.Views.Notifications;
 
 /// <summary>
 /// Shows the notifications published while it is loaded, newest last and at most
-/// MaxVisibleNotificationsCount of them (the oldest goes first). Each leaves after its lifetime or
-/// when its close button is clicked.
+/// MaxVisibleNotificationsCount of them (the oldest goes first), each in a notification bar. Each
+/// leaves after its lifetime or when its bar is closed.
 /// </summary>
 public class NotificationPresenter : ItemsControl
 {
@@ -35,10 +36,6 @@ public class NotificationPresenter : ItemsControl
     private void Show(Notification notification)
     {
         var panel = new DockPanel();
-        var closeButton = new Button { Content = "✕" };
-        DockPanel.SetDock(closeButton, Dock.Right);
-        closeButton.Click += (_, _) => Items.Remove(panel);
-        panel.Children.Add(closeButton);
         if (notification.ActionText is not null)
         {
             var actionButton = new Button { Content = notification.ActionText, Command = notification.Action };
@@ -47,7 +44,18 @@ public class NotificationPresenter : ItemsControl
         }
         panel.Children.Add(new TextBlock { Text = notification.Message, TextWrapping = TextWrapping.Wrap });
 
-        Items.Add(panel);
+        // Each notification is a notification bar; its close button collapses it, and it leaves the list.
+        var bar = new NotificationBar { Visibility = Visibility.Collapsed };
+        bar.Show(panel, canUserDismiss: true);
+        bar.IsVisibleChanged += (_, _) =>
+        {
+            if (bar.Visibility != Visibility.Visible)
+            {
+                Items.Remove(bar);
+            }
+        };
+
+        Items.Add(bar);
         while (Items.Count > MaxVisibleNotificationsCount)
         {
             Items.RemoveAt(0);
@@ -55,7 +63,7 @@ public class NotificationPresenter : ItemsControl
 
         if (notification.Lifetime is { } lifetime)
         {
-            Observable.Timer(lifetime, haveMainScheduler.MainScheduler).Subscribe(_ => Items.Remove(panel));
+            Observable.Timer(lifetime, haveMainScheduler.MainScheduler).Subscribe(_ => Items.Remove(bar));
         }
     }
 }
