@@ -7,14 +7,17 @@ using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Formality;
 using DeepL.Models.Glossary;
 using DeepL.Models.Oidc.Api;
+using DeepL.Models.OptionsHandling;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
 using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.Dialogs.Display;
-using DeepL.ViewModels.DocumentTranslation;
 using DeepL.ViewModels.DocumentTranslation.Display.FileSize;
 using DeepL.ViewModels.DocumentTranslation.Display.Quota;
+using DeepL.ViewModels.DocumentTranslation.LanguageSelection;
 using DeepL.ViewModels.DocumentTranslation.Quota;
+using DeepL.ViewModels.DocumentTranslation;
+using DeepL.ViewModels.Localization;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
@@ -46,8 +49,8 @@ public sealed class DocumentTranslationTests : IDisposable
         if (proUser)
             b.RegisterInstance(new ProFeatures()).As<ICurrentUserFeatures>();
         b.RegisterInstance(new AppSpecificPaths(root)).As<IAppSpecificPaths>();
+        b.RegisterInstance(new DialogsTests.ScriptedFolderDialog()).As<IFolderDialogFactory>();
         b.RegisterInstance(logger).As<ILogger>();
-        b.RegisterInstance(new ClosedFolderDialog()).As<IFolderDialogFactory>();
         b.RegisterInstance(new Settings
         {
             Address = server.HttpUrl,
@@ -234,6 +237,31 @@ public sealed class DocumentTranslationTests : IDisposable
     }
 
     [Fact]
+    public async Task TheGlossaryChosenOnTheDocumentPageIsTheTermbaseOfTheUpload()
+    {
+        var stored = server.Service<GlossaryService>().AddTermbase("Legal", "u", ("en>de", "contract\tVertrag"));
+        using var container = Container(proUser: true);
+        await container.Resolve<LoginFacade>().LoginAsync();
+        container.Resolve<IInstancePreferencesHandling>().DocTransSaveFolderStrategy = DocTransSaveFolderStrategy.SourceFolder;
+        var page = container.Resolve<IDocumentMenuBarViewModel>();
+        var cultures = container.Resolve<ICulturesViewModel>();
+        container.Resolve<ISelectedSourceLanguageViewModel>().SelectLanguageCommand.Execute(cultures.Find(CultureInfo.GetCultureInfo("en")));
+        container.Resolve<ISelectedTargetLanguageViewModel>().SelectLanguageCommand.Execute(cultures.Find(CultureInfo.GetCultureInfo("de")));
+        WaitFor(() => page.GlossariesViewModel.HasGlossaries && !page.GlossariesViewModel.IsLoadingGlossaries);
+
+        // As the page's glossary selection sets it.
+        ((DeepL.ViewModels.DocumentTranslation.Glossary.GlossariesViewModel)page.GlossariesViewModel).SelectedGlossary =
+            page.GlossariesViewModel.PossibleGlossaries.Single();
+        string source = Path.Combine(root, "report.txt");
+        File.WriteAllText(source, "The contract.");
+        container.Resolve<IPendingFilesViewModel>().AddPendingFile(source);
+        page.DocumentTranslateViewModel.TranslateCommand.Execute(null);
+
+        WaitFor(() => Service.Documents.SingleOrDefault()?.State is DocumentTranslationService.DocumentState.Done);
+        Assert.Equal(stored.Id.ToString(), Service.Documents.Single().TermbaseId);
+    }
+
+    [Fact]
     public void AGlossaryWithoutTheLanguagePairFailsTheDocumentBeforeItIsTranslated()
     {
         var stored = server.Service<GlossaryService>().AddTermbase("Legal", "u", ("de>en", "Vertrag\tcontract"));
@@ -264,13 +292,6 @@ public sealed class DocumentTranslationTests : IDisposable
     }
 
     /// <summary>The system's folder picker, closed without a choice whenever it is shown.</summary>
-    private sealed class ClosedFolderDialog : IFolderDialogFactory, IFolderDialog
-    {
-        public IFolderDialog Create() => this;
-
-        public string Show(string description, string? directory) => "";
-    }
-
     private sealed class ProFeatures : ICurrentUserFeatures
     {
         public UserFeatures UserFeatures { get; } = new()
