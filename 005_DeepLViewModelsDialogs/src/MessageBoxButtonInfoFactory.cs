@@ -15,4 +15,9 @@ internal class MessageBoxButtonInfoFactory(ICurrentTextsViewModel currentTextsVi
         new(currentTextsViewModel.CurrentTexts.dialog_ok, MessageBoxButtonStyle.Primary, false, true, MessageBoxAnswer.Ok, "MessageBox_Ok"),
         new(currentTextsViewModel.CurrentTexts.dialog_cancel, MessageBoxButtonStyle.Secondary, true, false, MessageBoxAnswer.Cancel, "MessageBox_Cancel"),
     ];
+
+    public IReadOnlyList<MessageBoxButtonInfo> CreateOk() =>
+    [
+        new(currentTextsViewModel.CurrentTexts.dialog_ok, MessageBoxButtonStyle.Primary, true, true, MessageBoxAnswer.Ok, "MessageBox_Ok"),
+    ];
 }

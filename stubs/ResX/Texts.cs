@@ -27,6 +27,7 @@ public sealed class Texts
     public string app_cefError_signUp => GetTextByKey(nameof(app_cefError_signUp));
     public string app_new_version_restart => GetTextByKey(nameof(app_new_version_restart));
     public string app_upgradeToPro => GetTextByKey(nameof(app_upgradeToPro));
+    public string blockUsage_text => GetTextByKey(nameof(blockUsage_text));
     public string closeDialog_quit => GetTextByKey(nameof(closeDialog_quit));
     public string closeDialog_runInBackground => GetTextByKey(nameof(closeDialog_runInBackground));
     public string closeDialog_saveChoice => GetTextByKey(nameof(closeDialog_saveChoice));
@@ -58,7 +59,19 @@ public sealed class Texts
     public string doctrans_formality_for_free_info_text => GetTextByKey(nameof(doctrans_formality_for_free_info_text));
     public string doctrans_formality_for_free_info_text_proUser => GetTextByKey(nameof(doctrans_formality_for_free_info_text_proUser));
     public string doctrans_glossary => GetTextByKey(nameof(doctrans_glossary));
+    public string doctrans_pdf_privacy => GetTextByKey(nameof(doctrans_pdf_privacy));
+    public string doctrans_pdf_saved => GetTextByKey(nameof(doctrans_pdf_saved));
     public string doctrans_pdf_saved_fail => GetTextByKey(nameof(doctrans_pdf_saved_fail));
+    public string doctrans_pdf_saved_undo => GetTextByKey(nameof(doctrans_pdf_saved_undo));
+    public string doctrans_pdf_strategy => GetTextByKey(nameof(doctrans_pdf_strategy));
+    public string doctrans_pdf_strategy_documentTranslate => GetTextByKey(nameof(doctrans_pdf_strategy_documentTranslate));
+    public string doctrans_pdf_strategy_ocr => GetTextByKey(nameof(doctrans_pdf_strategy_ocr));
+    public string doctrans_pdf_strategy_savePreference => GetTextByKey(nameof(doctrans_pdf_strategy_savePreference));
+    public string doctrans_pdf_teamAdminRestriction => GetTextByKey(nameof(doctrans_pdf_teamAdminRestriction));
+    public string doctrans_pdf_teamAdminRestriction_settings => GetTextByKey(nameof(doctrans_pdf_teamAdminRestriction_settings));
+    public string doctrans_pdf_teamRestriction => GetTextByKey(nameof(doctrans_pdf_teamRestriction));
+    public string doctrans_pdf_writtenAuthorization => GetTextByKey(nameof(doctrans_pdf_writtenAuthorization));
+    public string doctrans_pdf_writtenAuthorization_sales => GetTextByKey(nameof(doctrans_pdf_writtenAuthorization_sales));
     public string doctrans_pro_upgrade => GetTextByKey(nameof(doctrans_pro_upgrade));
     public string doctrans_select_target_folder => GetTextByKey(nameof(doctrans_select_target_folder));
     public string doctrans_select_target_folder_error => GetTextByKey(nameof(doctrans_select_target_folder_error));
@@ -96,6 +109,7 @@ public sealed class Texts
     public string formality_polite => GetTextByKey(nameof(formality_polite));
     public string formality_politePlain => GetTextByKey(nameof(formality_politePlain));
     public string free_version_footer_text => GetTextByKey(nameof(free_version_footer_text));
+    public string inactiveSubscription_text => GetTextByKey(nameof(inactiveSubscription_text));
     public string insert_not_possible_description => GetTextByKey(nameof(insert_not_possible_description));
     public string insert_not_possible_title => GetTextByKey(nameof(insert_not_possible_title));
     public string logoutBanner_loggedOut => GetTextByKey(nameof(logoutBanner_loggedOut));

@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Autofac;
 using Autofac.Builder;
 using Autofac.Core;
@@ -7,8 +8,9 @@ using Autofac.Core;
 namespace Client.Tests;
 
 /// <summary>
-/// The test's stand-ins for the displays (views) the App adds: any IDisplay… interface that Core does
-/// not implement resolves to a proxy that keeps each call in the container's <see cref="DisplayCalls"/>.
+/// The test's stand-ins for the displays (views) the App adds: an IDisplay… interface that Core does
+/// not implement and a class of the App does resolves to a proxy that keeps each call in the container's
+/// <see cref="DisplayCalls"/>; any other is not registered.
 /// </summary>
 public sealed class DisplayCalls : ConcurrentQueue<(Type Display, string Method, object?[] Arguments)>
 {
@@ -39,7 +41,8 @@ internal sealed class DisplayStandInSource : IRegistrationSource
 
     public IEnumerable<IComponentRegistration> RegistrationsFor(Service service, Func<Service, IEnumerable<ServiceRegistration>> registrationAccessor)
     {
-        if (service is not TypedService { ServiceType: { IsInterface: true } type } || !type.Name.StartsWith("IDisplay") || registrationAccessor(service).Any())
+        if (service is not TypedService { ServiceType: { IsInterface: true } type } || !type.Name.StartsWith("IDisplay") || registrationAccessor(service).Any()
+            || !AppMetadata.ImplementedInterfaces.Value.Contains(type.FullName!))
             return [];
         return [RegistrationBuilder.ForDelegate(type, (c, _) =>
             {
@@ -50,4 +53,23 @@ internal sealed class DisplayStandInSource : IRegistrationSource
             })
             .As(service).SingleInstance().CreateRegistration()];
     }
+}
+
+/// <summary>
+/// The classes of the built App (Client.App.dll, net10.0-windows), read as metadata: beside it its own
+/// references, the runtime's and the Windows Desktop reference pack's.
+/// </summary>
+internal static class AppMetadata
+{
+    public static readonly Lazy<Type[]> Classes = new(() =>
+    {
+        string Metadata(string key) => typeof(AppMetadata).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().Single(a => a.Key == key).Value!;
+        string app = Metadata("AppAssembly");
+        var paths = Directory.GetFiles(Path.GetDirectoryName(app)!, "*.dll")
+            .Concat(Directory.GetFiles(RuntimeEnvironment.GetRuntimeDirectory(), "*.dll"))
+            .Concat(Directory.GetFiles(Path.Combine(Metadata("NuGetPackageRoot"), "microsoft.windowsdesktop.app.ref"), "*.dll", SearchOption.AllDirectories));
+        return new MetadataLoadContext(new PathAssemblyResolver(paths)).LoadFromAssemblyPath(app).GetTypes().Where(t => t.IsClass && !t.IsAbstract).ToArray();
+    });
+
+    public static readonly Lazy<HashSet<string>> ImplementedInterfaces = new(() => Classes.Value.SelectMany(c => c.GetInterfaces()).Select(i => i.FullName!).ToHashSet());
 }

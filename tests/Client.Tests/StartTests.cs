@@ -2,11 +2,14 @@ using System.Globalization;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
 using Autofac;
+using Autofac.Core;
 using DeepL.Models.App;
 using DeepL.Utilities.Culture;
+using DeepL.Utilities.DI;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Ipc;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Program;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.Settings;
@@ -118,6 +121,45 @@ public sealed class StartTests : IDisposable
 
         var shown = Assert.Single(container.Resolve<DisplayCalls>());
         Assert.Contains(nameof(ISettings.Address), (string)shown.Arguments[1]!);
+    }
+
+    /// <summary>
+    /// From the App on, each interface a constructor takes (also through Func, Lazy, Owned) has a class of Core
+    /// (as its registrations give it) or of the App; the App's classes are read from its metadata.
+    /// </summary>
+    [Fact]
+    public void EveryInterfaceTheAppTakesOnItsWayHasAClass()
+    {
+        string[] wrappers = ["Func`", "Lazy`1", "Owned`1", "IEnumerable`1"];
+        // What ContainerAdapter gives the container as instances.
+        HashSet<string?> seen = [typeof(IProgram).FullName, typeof(IProgramArguments).FullName, typeof(IDisposeOnAppExit).FullName];
+        using var core = new ContainerBuilder().RegisterAssemblies(typeof(ContainerRegistration).Assembly).Build();
+        var classes = new Queue<Type>(AppMetadata.Classes.Value.Where(c => c.FullName == "DeepL.Views.App"));
+        var missing = new List<string>();
+        while (classes.TryDequeue(out var type))
+            foreach (var parameter in type.GetConstructors().SelectMany(c => c.GetParameters()))
+            {
+                var taken = parameter.ParameterType;
+                var many = false;
+                while (taken.IsGenericType && wrappers.Any(taken.GetGenericTypeDefinition().Name.StartsWith))
+                {
+                    many |= taken.GetGenericTypeDefinition().Name == "IEnumerable`1";
+                    taken = taken.GenericTypeArguments[^1];
+                }
+
+                if (taken.Namespace?.StartsWith("System") != false || taken.Namespace.StartsWith("Autofac") || !seen.Add(taken.FullName))
+                    continue;
+                var coreType = Type.GetType(taken.AssemblyQualifiedName!);
+                var found = AppMetadata.Classes.Value.Where(c => c.FullName == taken.FullName || c.GetInterfaces().Any(i => i.FullName == taken.FullName))
+                    .Concat(coreType is null ? [] : core.ComponentRegistry.RegistrationsFor(new TypedService(coreType)).Select(r => r.Activator.LimitType))
+                    .ToList();
+                // A collection may be empty: Autofac gives an empty one.
+                if (found.Count == 0 && taken.IsInterface && !many)
+                    missing.Add($"{taken.FullName} ({type.Name})");
+                found.ForEach(classes.Enqueue);
+            }
+
+        Assert.True(missing.Count == 0, string.Join(Environment.NewLine, missing));
     }
 
     private sealed class InvariantCulture : ICurrentCultureInfo
