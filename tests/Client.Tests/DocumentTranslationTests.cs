@@ -291,7 +291,6 @@ public sealed class DocumentTranslationTests : IDisposable
         Assert.Equal([small], pending.PendingFiles.Select(file => file.FullFilename));
     }
 
-    /// <summary>The system's folder picker, closed without a choice whenever it is shown.</summary>
     private sealed class ProFeatures : ICurrentUserFeatures
     {
         public UserFeatures UserFeatures { get; } = new()
