@@ -1,8 +1,10 @@
 using System.Windows;
+using DeepL.Models.ABExperimentation;
 using DeepL.Utilities.DI;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.MainWindow;
 using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Translator.Browser;
 
 namespace DeepL.Views.MainWindow;
 
@@ -20,11 +22,18 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
     private readonly Lazy<TranslatorShortcutObserver> translatorShortcutObserver;
     private readonly Lazy<IScreenCaptureListener> screenCaptureListener;
     private readonly Lazy<MainWindowTabSwitchObserver> tabSwitchObserver;
+    private readonly Lazy<LoginObserver> loginObserver;
+    private readonly Lazy<LogoutBrowserReloadWorkaround> logoutBrowserReloadWorkaround;
+    private readonly Lazy<IAbWebExperimentsUpdater> abWebExperimentsUpdater;
 
     public StartMainWindow(Lazy<MainWindow> mainWindow, Lazy<IMainWindowViewModel> mainWindowViewModel, Lazy<IMainWindowStateViewModel> mainWindowStateViewModel, ILogger logger,
         Lazy<TranslatorShortcutObserver> translatorShortcutObserver, Lazy<IScreenCaptureListener> screenCaptureListener,
-        Lazy<MainWindowTabSwitchObserver> tabSwitchObserver)
+        Lazy<MainWindowTabSwitchObserver> tabSwitchObserver, Lazy<LoginObserver> loginObserver,
+        Lazy<LogoutBrowserReloadWorkaround> logoutBrowserReloadWorkaround, Lazy<IAbWebExperimentsUpdater> abWebExperimentsUpdater)
     {
+        this.loginObserver = loginObserver;
+        this.logoutBrowserReloadWorkaround = logoutBrowserReloadWorkaround;
+        this.abWebExperimentsUpdater = abWebExperimentsUpdater;
         this.tabSwitchObserver = tabSwitchObserver;
         this.translatorShortcutObserver = translatorShortcutObserver;
         this.screenCaptureListener = screenCaptureListener;
@@ -42,13 +51,17 @@ internal sealed class StartMainWindow : IStartMainWindow, IContainerInstance
     public void ShowOnboarding() => logger.Info("No onboarding view in this build");
 
     /// <summary>
-    /// The translator shortcut, the screen capture shortcut and the tab switches are followed from here on.
+    /// The translator shortcut, the screen capture shortcut, the tab switches and the user changes (the
+    /// translator page's session) are followed from here on; the A/B web experiments are sent to the page.
     /// </summary>
     public void Show(bool isMinimized, bool isMaximized)
     {
         _ = translatorShortcutObserver.Value;
         _ = screenCaptureListener.Value;
         _ = tabSwitchObserver.Value;
+        _ = loginObserver.Value;
+        _ = logoutBrowserReloadWorkaround.Value;
+        _ = abWebExperimentsUpdater.Value;
         var window = mainWindow.Value;
         var state = mainWindowStateViewModel.Value;
         try

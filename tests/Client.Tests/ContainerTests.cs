@@ -26,6 +26,7 @@ public class ContainerTests
         typeof(DeepL.ViewModels.Translator.ITextTranslatorViewModel),
         typeof(DeepL.ViewModels.Translator.Bridge.ITextTranslatorBridge),
         typeof(DeepL.ViewModels.Translator.Browser.IWebDownloadViewModel),
+        typeof(DeepL.ViewModels.Translator.Browser.IWebSurveyBaloonViewModel),
         typeof(DeepL.ViewModels.Oidc.IDeepLUserAgentViewModel),
         typeof(DeepL.ViewModels.OptionsHandling.ICefConfigurationHandlingProxy),
         typeof(DeepL.Models.App.IAppSpecificPaths),

@@ -1,12 +1,16 @@
+using System.Reactive.Linq;
 using Autofac;
 using DeepL.Models.ABExperimentation;
 using DeepL.Models.App;
 using DeepL.Utilities.ABExperimentation;
+using DeepL.Utilities.Http;
 using DeepL.Utilities.Logging;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.Browser.Cookies;
 using DeepL.ViewModels.Experiments;
 using DeepL.ViewModels.HiddenMenu;
 using DeepL.ViewModels.Settings;
+using DeepL.ViewModels.Translator.Browser;
 using StandIn;
 using Xunit;
 
@@ -91,5 +95,24 @@ public sealed class ExperimentsTests : IDisposable
 
         Assert.Equal(AbVariant.B, experiments.TryGetOriginalVariant("DNA-2578"));
         Assert.Equal(AbVariant.B, container.Resolve<IAbFlagSystem>().ChooseReasonablyAVariantFor("DNA-2578").Choice);
+    }
+
+    [Fact]
+    public async Task AtStartTheWebExperimentsOfTheServiceBecomeThePagesCookie()
+    {
+        server.Service<ExperimentsService>().Experiments.Add(new { id = 7, name = "web_footer", variant = "B", breakout = 3, type = "Web" });
+        server.Service<ExperimentsService>().Experiments.Add(new { id = 2260, name = "DNA-2260", variant = "B", breakout = 50, type = "App" });
+        using var container = Container(Route);
+        var cookieFactory = container.Resolve<IABWebExperimentsCookieFactory>();
+
+        // Started with the program; the translator browser writes each change of the sent experiments as the cookie.
+        container.Resolve<IAbWebExperimentsUpdater>();
+        ICookie cookie = await container.Resolve<IAbWebExperimentSenderViewModel>().ObserveAbWebExperimentsChange
+            .Where(experiments => experiments.Any())
+            .Select(cookieFactory.CreateAbWebExperimentsCookie)
+            .FirstAsync()
+            .Timeout(TimeSpan.FromSeconds(30));
+
+        Assert.Equal(("releaseGroups", "7.web_footer.2.3"), (cookie.Name, cookie.Value));
     }
 }

@@ -2,6 +2,7 @@ using System.Dynamic;
 using System.Reactive.Concurrency;
 using Autofac;
 using DeepL.Models.ABExperimentation;
+using DeepL.Models.Account;
 using DeepL.Models.App;
 using DeepL.Models.Translator;
 using DeepL.Models.Routing;
@@ -18,9 +19,11 @@ using DeepL.ViewModels.Installer;
 using DeepL.ViewModels.Browser.Cookies;
 using DeepL.ViewModels.MainWindow.Display;
 using DeepL.ViewModels.SavedTranslations.Display;
+using DeepL.ViewModels.Settings;
 using DeepL.ViewModels.SignUp;
 using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.Translator.Browser;
+using StandIn;
 using Xunit;
 
 namespace Client.Tests;
@@ -141,6 +144,65 @@ public sealed class TranslatorTests : IDisposable
         Assert.Equal("2.new_footer.1.1_7.dark_mode.2.3", cookie.Value);
         Assert.True(cookie.Expires > DateTime.Now.AddDays(29));
         Assert.Equal(AbVariant.B, sender.SendVariants["dark_mode"]);
+    }
+
+    [Fact]
+    public async Task ThePageGetsTheSessionCookieOnSignInAndLosesItOnSignOutWithAReload()
+    {
+        using var server = new StandInServer().Start();
+        using var container = Container(b =>
+        {
+            b.RegisterInstance(new Settings { Address = server.HttpUrl, AccountServiceRoute = $"http://127.0.0.1:{server.GrpcPort}/" }).As<ISettings>();
+            b.RegisterInstance(new ImmediateMainScheduler()).As<IHaveMainScheduler>();
+            b.RegisterType<CookieStoreBrowser>().AsSelf().As<ISetSessionCookie>().SingleInstance();
+        });
+        // Created with the main window at start.
+        container.Resolve<LoginObserver>();
+        container.Resolve<LogoutBrowserReloadWorkaround>();
+        var reloads = 0;
+        using var subscription = container.Resolve<IWebViewRefresh>().ObserveRefreshRequest.Subscribe(_ => reloads++);
+        var login = container.Resolve<LoginFacade>();
+        var cookies = container.Resolve<CookieStoreBrowser>().Cookies;
+
+        await login.LoginAsync();
+        Assert.NotEmpty(cookies["dl_session"]);
+        Assert.Equal(0, reloads);
+
+        login.LogoutAndShowLogin();
+        Assert.Empty(cookies["dl_session"]);
+        Assert.Equal(1, reloads);
+    }
+
+    [Fact]
+    public void TheSurveyBalloonShowsAfterATranslationWhereItsExperimentAsksAndOpensTheSurvey()
+    {
+        using var container = Container(b => b.RegisterInstance(new ImmediateMainScheduler()).As<IHaveMainScheduler>());
+        container.Resolve<IAbFlagSystemOverwriteContainer>().Overwrite("DNA-2754", 2754, AbVariant.B);
+        var statistics = new List<SurveyStatistic>();
+        using var subscription = container.Resolve<IEventAggregator>().Observe<SurveyStatistic>().Subscribe(statistics.Add);
+        // The translator view shows it.
+        var balloon = container.Resolve<IWebSurveyBaloonViewModel>();
+
+        Bridge(container).OnTranslationReady("Guten Morgen");
+        for (var waited = 0; !balloon.IsSurveyBaloonVisible && waited < 20000; waited += 50)
+            Thread.Sleep(50);
+        Assert.True(balloon.IsSurveyBaloonVisible);
+        balloon.ShowSurveyCommand.Execute(null);
+
+        Assert.False(balloon.IsSurveyBaloonVisible);
+        Assert.Equal([SurveyStatistic.SurveyStatisticType.Shown, SurveyStatistic.SurveyStatisticType.Clicked], statistics.Select(s => s.Type));
+    }
+
+    /// <summary>The translator browser's cookie store (the browser is App only), written as the browser writes the session cookie.</summary>
+    private sealed class CookieStoreBrowser(ISessionCookieFactory sessionCookieFactory) : ISetSessionCookie
+    {
+        public Dictionary<string, string> Cookies { get; } = [];
+
+        public void SetSessionCookie()
+        {
+            ICookie cookie = sessionCookieFactory.CreateSessionCookie();
+            Cookies[cookie.Name] = cookie.Value;
+        }
     }
 
     [Fact]
