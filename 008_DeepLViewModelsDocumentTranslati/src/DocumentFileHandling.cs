@@ -1,15 +1,18 @@
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using DeepL.Models.DocumentTranslation;
+using DeepL.Models.DocumentTranslation.Pdf;
 using DeepL.Models.DocumentTranslation.Plans;
 using DeepL.Models.Messages;
 using DeepL.Models.Oidc.Api;
+using DeepL.Models.OptionsHandling;
 using DeepL.Models.Statistics.Domain;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Extensions;
 using DeepL.Utilities.FileSystem;
 using DeepL.Utilities.Scheduling;
 using DeepL.ViewModels.DocumentTranslation.Display.FileSize;
+using DeepL.ViewModels.DocumentTranslation.Pdf;
 using DeepL.ViewModels.MainWindow;
 using DeepL.ViewModels.MainWindow.Display;
 using DeepL.ViewModels.Messages;
@@ -26,14 +29,21 @@ public sealed partial class DocumentFileHandling : IDisposable
     private readonly ICurrentUser currentUser;
     private readonly IDisplayFileTooLargeView displayFileTooLargeView;
     private readonly IFileSystem fileSystem;
+    private readonly IUserPreferencesHandling userPreferencesHandling;
+    private readonly IDisplayPdfTranslateStrategyChoice displayPdfTranslateStrategyChoice;
+    private readonly IPrivacyPolicyConfirm privacyPolicyConfirm;
 
     public DocumentFileHandling(IEventAggregator events, IMainWindowStateViewModel mainWindowStateViewModel,
         IDocumentTranslationPlanManager documentTranslationPlanManager,
         ICurrentDocumentTranslationPlan currentDocumentTranslationPlan,
         IHaveMainScheduler haveMainScheduler,
         ISwitchMainWindowPage switchMainWindowPage, ICurrentUser currentUser, IDisplayFileTooLargeView displayFileTooLargeView,
-        IFileSystem fileSystem)
+        IFileSystem fileSystem, IUserPreferencesHandling userPreferencesHandling,
+        IDisplayPdfTranslateStrategyChoice displayPdfTranslateStrategyChoice, IPrivacyPolicyConfirm privacyPolicyConfirm)
     {
+        this.userPreferencesHandling = userPreferencesHandling;
+        this.displayPdfTranslateStrategyChoice = displayPdfTranslateStrategyChoice;
+        this.privacyPolicyConfirm = privacyPolicyConfirm;
         this.mainWindowStateViewModel = mainWindowStateViewModel;
         this.events = events;
         this.documentTranslationPlanManager = documentTranslationPlanManager;
@@ -42,13 +52,16 @@ public sealed partial class DocumentFileHandling : IDisposable
         this.displayFileTooLargeView = displayFileTooLargeView;
         this.fileSystem = fileSystem;
 
-        // Dropped files and files sent for translation share one path into ReactToNewFiles; unlike
-        // the page switches below, this subscription is not moved to the main scheduler.
+        // Dropped files and files sent for translation share one path into ReactToNewFilesAsync, one
+        // batch after the other; unlike the page switches below, this subscription is not moved to
+        // the main scheduler.
         events.Observe<DocumentFileDropped>()
             .Select(drop => drop.Filepaths)
             .Merge(events.Observe<TranslateFile>()
                 .Select(translate => translate.Filepaths))
-            .Subscribe(ReactToNewFiles)
+            .Select(filepaths => Observable.FromAsync(() => ReactToNewFilesAsync(filepaths)))
+            .Concat()
+            .Subscribe()
             .DisposeLaterBy(compositeDisposable);
 
         events.Observe<DocumentTranslateFile>()

@@ -1,9 +1,10 @@
 using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.Ocr;
 
 namespace DeepL.Views.MainWindow;
 
 /// <summary>
-/// The main window's data context.
+/// The main window's data context. The PDF text detection is created with it and not exposed.
 /// </summary>
 internal sealed class MainWindowContext : IMainWindowContext
 {
@@ -11,7 +12,8 @@ internal sealed class MainWindowContext : IMainWindowContext
         IMainWindowViewModel mainWindowViewModel,
         IMainWindowStateViewModel mainWindowStateViewModel,
         IMainWindowHiddenMenuViewModel mainWindowHiddenMenuViewModel,
-        ICloseApplicationBehaviour closeApplicationBehaviour)
+        ICloseApplicationBehaviour closeApplicationBehaviour,
+        IPdfTextDetectionViewModel pdfTextDetectionViewModel)
     {
         MainWindowViewModel = mainWindowViewModel;
         MainWindowStateViewModel = mainWindowStateViewModel;

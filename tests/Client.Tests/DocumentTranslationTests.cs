@@ -1,15 +1,23 @@
 using System.Globalization;
+using System.Reactive.Concurrency;
 using Autofac;
 using DeepL.Models.App;
 using DeepL.Models.DocumentTranslation;
 using DeepL.Models.DocumentTranslation.Formality;
+using DeepL.Models.DocumentTranslation.Pdf;
 using DeepL.Models.Glossary;
 using DeepL.Models.Oidc.Api;
+using DeepL.Models.OptionsHandling;
 using DeepL.Utilities.Events;
 using DeepL.Utilities.Logging;
+using DeepL.Utilities.Scheduling;
+using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.DocumentTranslation;
 using DeepL.ViewModels.DocumentTranslation.Display.FileSize;
+using DeepL.ViewModels.DocumentTranslation.Pdf;
 using DeepL.ViewModels.Messages;
+using DeepL.ViewModels.Ocr;
+using DeepL.ViewModels.Translator;
 using DeepL.ViewModels.App;
 using DeepL.ViewModels.Settings;
 using StandIn;
@@ -35,7 +43,7 @@ public sealed class DocumentTranslationTests : IDisposable
     private DocumentTranslationService Service => server.Service<DocumentTranslationService>();
 
     /// <summary>The container as the program builds it, its files under the test's folder and its routes on the stand-in.</summary>
-    private IContainer Container(bool proUser = false) => ContainerTests.Build(b =>
+    private IContainer Container(bool proUser = false, Action<ContainerBuilder>? extra = null) => ContainerTests.Build(b =>
     {
         if (proUser)
             b.RegisterInstance(new ProFeatures()).As<ICurrentUserFeatures>();
@@ -47,6 +55,7 @@ public sealed class DocumentTranslationTests : IDisposable
             DocTransRoute = $"http://127.0.0.1:{server.GrpcPort}/",
             GlossaryRoute = "glossary",
         }).As<ISettings>();
+        extra?.Invoke(b);
     });
 
     private Document NewDocument(string text, string sourceLanguage = "en", string extension = ".txt")
@@ -213,6 +222,87 @@ public sealed class DocumentTranslationTests : IDisposable
 
         Assert.True(container.Resolve<DisplayCalls>().Any(nameof(IDisplayFileTooLargeView.ShowGenericForFree)));
         Assert.Equal([small], pending.PendingFiles.Select(file => file.FullFilename));
+    }
+
+    [Fact]
+    public void APdfDroppedForTextRecognitionEndsInTheTranslatorsSourceText()
+    {
+        var bridge = DialogsTests.Recording<ITranslatorBridge>.Create(out var bridgeCalls);
+        var detector = new PdfPagesDetector();
+        using var container = Container(extra: b =>
+        {
+            b.RegisterInstance(bridge);
+            b.RegisterInstance<IPdfTextDetector>(detector);
+        });
+        container.Resolve<IUserPreferencesHandling>().PdfTranslateStrategy = PdfTranslateStrategy.Ocr;
+        // Created with the main window's context and its document page.
+        container.Resolve<IPdfTextDetectionViewModel>();
+        var pending = container.Resolve<IPendingFilesViewModel>();
+        string pdf = Path.Combine(root, "scan.pdf");
+        File.WriteAllText(pdf, "%PDF-1.4");
+
+        container.Resolve<IEventAggregator>().Publish(new DocumentFileDropped([pdf]));
+
+        WaitFor(() => bridgeCalls.Count > 0);
+        Assert.Equal((nameof(ITranslatorBridge.SetSourceTextAsync), "Text of scan.pdf"), (bridgeCalls[0].Method, bridgeCalls[0].Arguments[0]));
+        // Read in the user's UI language, the options' default.
+        Assert.Equal([CultureInfo.CurrentUICulture], detector.Languages);
+        Assert.Empty(pending.PendingFiles);
+        Assert.Empty(Service.Documents);
+    }
+
+    [Fact]
+    public void APdfForDocumentTranslationIsUploadedOnlyAfterTheUsersConsent()
+    {
+        var notice = new PdfNotice(PdfNoticeResponse.Cancel, PdfNoticeResponse.ConfirmOnce);
+        using var container = Container(extra: b =>
+        {
+            b.RegisterInstance<IDisplayPdfNotice>(notice);
+            // The App's folder picker; the documents are saved beside their source.
+            b.RegisterInstance(DialogsTests.Recording<IFolderDialogFactory>.Create(out _));
+        });
+        container.Resolve<IUserPreferencesHandling>().PdfTranslateStrategy = PdfTranslateStrategy.DocumentTranslation;
+        container.Resolve<IInstancePreferencesHandling>().DocTransSaveFolderStrategy = DocTransSaveFolderStrategy.SourceFolder;
+        var page = container.Resolve<IDocumentTranslateViewModel>();
+        var pending = container.Resolve<IPendingFilesViewModel>();
+        var events = container.Resolve<IEventAggregator>();
+        string pdf = Path.Combine(root, "contract.pdf");
+        File.WriteAllText(pdf, "%PDF-1.4");
+
+        events.Publish(new DocumentFileDropped([pdf]));
+        Assert.Empty(pending.PendingFiles);
+
+        events.Publish(new DocumentFileDropped([pdf]));
+        Assert.Equal([pdf], pending.PendingFiles.Select(file => file.FullFilename));
+        // Clicked on the UI thread.
+        container.Resolve<IHaveMainScheduler>().MainScheduler.Schedule(() => page.TranslateCommand.Execute(null));
+
+        WaitFor(() => Service.Documents.Count == 1);
+        Assert.Empty(notice.Answers);
+        Assert.False(container.Resolve<DisplayCalls>().Any(nameof(IDisplayPdfTranslateStrategyChoice.Show)));
+    }
+
+    /// <summary>The privacy notice the user answers, one answer a time it is shown.</summary>
+    private sealed class PdfNotice(params PdfNoticeResponse[] answers) : IDisplayPdfNotice
+    {
+        public Queue<PdfNoticeResponse> Answers { get; } = new(answers);
+        public PdfNoticeResponse ShowDataPrivacyNotice() => Answers.Dequeue();
+        public PdfSaveConfirmationResponse ShowSaveConfirmation() => PdfSaveConfirmationResponse.Continue;
+        public void ShowPdfTeamRestrictionNotice() { }
+        public PdfTeamAdminRestrictionResponse ShowPdfTeamAdminRestrictionNotice() => PdfTeamAdminRestrictionResponse.Cancel;
+        public PdfWrittenAuthorizationRequiredResponse ShowPdfWrittenAuthorizationRequiredNotice() => PdfWrittenAuthorizationRequiredResponse.Cancel;
+    }
+
+    /// <summary>The App's text recognition (Windows' OCR): it reads one page from the file and keeps the languages it was given.</summary>
+    private sealed class PdfPagesDetector : IPdfTextDetector
+    {
+        public List<CultureInfo> Languages { get; } = [];
+
+        public Task<PdfTextDetectionResult> DetectTextFromPdfAsync(string pdfFilename, IEnumerable<CultureInfo> detectionLanguages, CancellationToken token = default)
+        {
+            Languages.AddRange(detectionLanguages);
+            return Task.FromResult(PdfTextDetectionResult.Success(["Text of " + Path.GetFileName(pdfFilename)], 1, Languages, pdfFilename));
+        }
     }
 
     private sealed class ProFeatures : ICurrentUserFeatures

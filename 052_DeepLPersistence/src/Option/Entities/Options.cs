@@ -40,7 +40,10 @@ public sealed class Options
     /// Print Screen.
     /// </summary>
     public int ScreenCaptureKey { get; set; } = 0x2C;
-    public string[] ScreenCaptureLanguages { get; set; } = [];
+    /// <summary>
+    /// The user's UI language until other languages are chosen.
+    /// </summary>
+    public string[] ScreenCaptureLanguages { get; set; } = [System.Globalization.CultureInfo.CurrentUICulture.Name];
     public PdfTranslateStrategy PdfTranslateStrategy { get; set; }
 
     // Shortcut preferences
