@@ -1,9 +1,10 @@
 using DeepL.ViewModels.MainWindow;
+using DeepL.ViewModels.Ocr;
 
 namespace DeepL.Views.MainWindow;
 
 /// <summary>
-/// The main window's data context.
+/// The main window's data context. The PDF text detection is created with it and not exposed.
 /// </summary>
 internal sealed class MainWindowContext : IMainWindowContext
 {
@@ -12,7 +13,8 @@ internal sealed class MainWindowContext : IMainWindowContext
         IMainWindowStateViewModel mainWindowStateViewModel,
         IMainWindowHiddenMenuViewModel mainWindowHiddenMenuViewModel,
         IMainWindowTitleViewModel mainWindowTitleViewModel,
-        ICloseApplicationBehaviour closeApplicationBehaviour)
+        ICloseApplicationBehaviour closeApplicationBehaviour,
+        IPdfTextDetectionViewModel pdfTextDetectionViewModel)
     {
         MainWindowViewModel = mainWindowViewModel;
         MainWindowStateViewModel = mainWindowStateViewModel;
