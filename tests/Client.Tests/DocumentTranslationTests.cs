@@ -354,6 +354,40 @@ public sealed class DocumentTranslationTests : IDisposable
         Assert.False(container.Resolve<DisplayCalls>().Any(nameof(IDisplayPdfTranslateStrategyChoice.Show)));
     }
 
+    [Fact]
+    public void ATooLargePdfGoesOnWhenTheUserChoosesToExtractItsText()
+    {
+        using var container = Container(extra: b =>
+        {
+            b.RegisterInstance<IDisplayPdfNotice>(new PdfNotice(PdfNoticeResponse.ConfirmOnce));
+            b.RegisterType<TextExtractingTooLargeView>().As<IDisplayFileTooLargeView>();
+        });
+        container.Resolve<IUserPreferencesHandling>().PdfTranslateStrategy = PdfTranslateStrategy.DocumentTranslation;
+        var pending = container.Resolve<IPendingFilesViewModel>();
+        string pdf = Path.Combine(root, "scan.pdf");
+        using (var file = File.Create(pdf))
+            file.SetLength(10 * 1024 * 1024 + 1);
+
+        container.Resolve<IEventAggregator>().Publish(new DocumentFileDropped([pdf]));
+
+        Assert.Equal([pdf], pending.PendingFiles.Select(file => file.FullFilename));
+    }
+
+    /// <summary>The PDF's file-too-large dialog, answered with its text extraction button.</summary>
+    private sealed class TextExtractingTooLargeView(Func<DeepL.ViewModels.DocumentTranslation.FileSize.IFileTooLargePdfFreeViewModel> pdfForFree) : IDisplayFileTooLargeView
+    {
+        public FileTooLargeAnswer ShowPdfForFree()
+        {
+            var viewModel = pdfForFree();
+            viewModel.ExtractTextCommand.Execute(null);
+            return viewModel.Answer;
+        }
+        public FileTooLargeAnswer ShowPdfForPro() => FileTooLargeAnswer.Cancel;
+        public FileTooLargeAnswer ShowGenericForFree() => FileTooLargeAnswer.Cancel;
+        public FileTooLargeAnswer ShowGenericForPro() => FileTooLargeAnswer.Cancel;
+        public FileTooLargeAnswer ShowUpgrade() => FileTooLargeAnswer.Cancel;
+    }
+
     /// <summary>The privacy notice the user answers, one answer a time it is shown.</summary>
     private sealed class PdfNotice(params PdfNoticeResponse[] answers) : IDisplayPdfNotice
     {
