@@ -327,12 +327,7 @@ public sealed class DocumentTranslationTests : IDisposable
     public void APdfForDocumentTranslationIsUploadedOnlyAfterTheUsersConsent()
     {
         var notice = new PdfNotice(PdfNoticeResponse.Cancel, PdfNoticeResponse.ConfirmOnce);
-        using var container = Container(extra: b =>
-        {
-            b.RegisterInstance<IDisplayPdfNotice>(notice);
-            // The App's folder picker; the documents are saved beside their source.
-            b.RegisterInstance(DialogsTests.Recording<IFolderDialogFactory>.Create(out _));
-        });
+        using var container = Container(extra: b => b.RegisterInstance<IDisplayPdfNotice>(notice));
         container.Resolve<IUserPreferencesHandling>().PdfTranslateStrategy = PdfTranslateStrategy.DocumentTranslation;
         container.Resolve<IInstancePreferencesHandling>().DocTransSaveFolderStrategy = DocTransSaveFolderStrategy.SourceFolder;
         var page = container.Resolve<IDocumentTranslateViewModel>();
