@@ -11,7 +11,7 @@ public class ShortcutTriggeredStatistic : Statistic
         ScreenTranslate,
         InputTranslate,
         ClipboardTranslateOnOff,
-        Translator,
+        Translator = SelectionTranslate,
     }
 
     /// <summary>

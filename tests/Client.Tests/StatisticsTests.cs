@@ -7,6 +7,7 @@ using DeepL.Models.DocumentTranslation.Formality;
 using DeepL.Models.Session;
 using DeepL.Models.Statistics;
 using DeepL.Models.Statistics.Domain;
+using DeepL.Models.Translator;
 using DeepL.Rpc.Statistics;
 using DeepL.Rpc.Statistics.Resilience;
 using DeepL.Utilities.Culture;
@@ -16,6 +17,7 @@ using DeepL.Utilities.Logging;
 using DeepL.Utilities.Shell;
 using DeepL.Utilities.UiTest;
 using DeepL.ViewModels.App;
+using DeepL.ViewModels.Clipboard;
 using DeepL.ViewModels.ContextualPopup.Display;
 using DeepL.ViewModels.Dialogs.Display;
 using DeepL.ViewModels.DocumentTranslation;
@@ -191,6 +193,33 @@ public sealed class StatisticsTests : IDisposable
         Assert.All(received, r => Assert.Equal("UserToken Premium Premium Present",
             $"{r.UserInfos.LoginState} {r.UserInfos.ServiceLevelTranslator} {r.UserInfos.ServiceLevelWrite} {r.ClientInfos.AdminStatus}"));
         Assert.Empty(logger.Errors);
+    }
+
+    [Fact]
+    public void MenuBarClicksAndTheTranslatorShortcutArriveWithTheirEvents()
+    {
+        var shortcuts = new System.Reactive.Subjects.Subject<ClipboardShortcutText>();
+        using var source = System.Diagnostics.Process.Start("sleep", "30");
+        using var container = Container(extra: b => b.RegisterInstance(new ShortcutListener(shortcuts)).As<ITranslatorShortcutListener>());
+        container.Resolve<StatisticHub>();
+        container.Resolve<TranslatorShortcutObserver>();
+
+        var menuBar = container.Resolve<MenuBarViewModel>();
+        menuBar.ShowAboutCommand.Execute(null);
+        menuBar.ShowFeedbackCommand.Execute(null);
+        shortcuts.OnNext(new ClipboardShortcutText(source.Id, 0, 1, "Der Hund"));
+        source.Kill();
+
+        // The shortcut's text opens the main window after it.
+        WaitUntil(() => Analytics.Received.Count == 4);
+        Assert.Equal(["BurgerMenuOpenedAboutLegal", "BurgerMenuOpenedFeedback", "ShortcutSelectionTranslate", "WdOpenedEvent"],
+                     Analytics.Received.Select(r => r.EventId.ToString()));
+        Assert.Empty(logger.Errors);
+    }
+
+    private sealed class ShortcutListener(IObservable<ClipboardShortcutText> texts) : ITranslatorShortcutListener
+    {
+        public IObservable<ClipboardShortcutText> ObserveClipboardTexts => texts;
     }
 
     private sealed class UiCulture : ICurrentCultureInfo
