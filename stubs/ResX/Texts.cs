@@ -58,6 +58,10 @@ public sealed class Texts
     public string doctrans_error_too_many_nonDownloaded_documents => GetTextByKey(nameof(doctrans_error_too_many_nonDownloaded_documents));
     public string doctrans_error_too_many_translations_at_once => GetTextByKey(nameof(doctrans_error_too_many_translations_at_once));
     public string doctrans_extract_text => GetTextByKey(nameof(doctrans_extract_text));
+    public string doctrans_file_too_large_generic => GetTextByKey(nameof(doctrans_file_too_large_generic));
+    public string doctrans_file_too_large_generic_free => GetTextByKey(nameof(doctrans_file_too_large_generic_free));
+    public string doctrans_file_too_large_pdf_free => GetTextByKey(nameof(doctrans_file_too_large_pdf_free));
+    public string doctrans_file_too_large_upgrade => GetTextByKey(nameof(doctrans_file_too_large_upgrade));
     public string doctrans_formality_for_free_info_text => GetTextByKey(nameof(doctrans_formality_for_free_info_text));
     public string doctrans_formality_for_free_info_text_proUser => GetTextByKey(nameof(doctrans_formality_for_free_info_text_proUser));
     public string doctrans_glossary => GetTextByKey(nameof(doctrans_glossary));
