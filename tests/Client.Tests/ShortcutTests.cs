@@ -86,7 +86,8 @@ public sealed class ShortcutTests : IDisposable
         Assert.Contains(MainWindowPage.Translator, windowRequests);
     }
 
-    private sealed class Listener(IObservable<ClipboardShortcutText> texts) : ITranslatorShortcutListener
+    /// <summary>The App's keyboard hook, giving the texts the test sends.</summary>
+    internal sealed class Listener(IObservable<ClipboardShortcutText> texts) : ITranslatorShortcutListener
     {
         public IObservable<ClipboardShortcutText> ObserveClipboardTexts => texts;
     }

@@ -200,7 +200,7 @@ public sealed class StatisticsTests : IDisposable
     {
         var shortcuts = new System.Reactive.Subjects.Subject<ClipboardShortcutText>();
         using var source = System.Diagnostics.Process.Start("sleep", "30");
-        using var container = Container(extra: b => b.RegisterInstance(new ShortcutListener(shortcuts)).As<ITranslatorShortcutListener>());
+        using var container = Container(extra: b => b.RegisterInstance(new ShortcutTests.Listener(shortcuts)).As<ITranslatorShortcutListener>());
         container.Resolve<StatisticHub>();
         container.Resolve<TranslatorShortcutObserver>();
 
@@ -215,11 +215,6 @@ public sealed class StatisticsTests : IDisposable
         Assert.Equal(["BurgerMenuOpenedAboutLegal", "BurgerMenuOpenedFeedback", "ShortcutSelectionTranslate", "WdOpenedEvent"],
                      Analytics.Received.Select(r => r.EventId.ToString()));
         Assert.Empty(logger.Errors);
-    }
-
-    private sealed class ShortcutListener(IObservable<ClipboardShortcutText> texts) : ITranslatorShortcutListener
-    {
-        public IObservable<ClipboardShortcutText> ObserveClipboardTexts => texts;
     }
 
     private sealed class UiCulture : ICurrentCultureInfo
