@@ -17,7 +17,16 @@ internal class SentStatisticManager : ISentStatisticPublisher, ISentStatisticLis
 
     public IObservable<ISentStatistic> ObserveSentStatistics => sentStatisticSubject.AsObservable();
 
-    public IEnumerable<ISentStatistic> SentStatistics => sentStatistics;
+    public IEnumerable<ISentStatistic> SentStatistics
+    {
+        get
+        {
+            lock (sentLock)
+            {
+                return new List<ISentStatistic>(sentStatistics);
+            }
+        }
+    }
 
     public int MaxSentStatistics => 100;
 

@@ -66,7 +66,13 @@ internal class SentStatisticManager(
     : ISentStatisticPublisher, ISentStatisticListener, IContainerInstance {
     public IObservable<ISentStatistic> ObserveSentStatistics => sentStatisticSubject.AsObservable();
 
-    public IEnumerable<ISentStatistic> SentStatistics => sentStatistics;
+    public IEnumerable<ISentStatistic> SentStatistics {
+        get {
+            lock ( sentLock ) {
+                return new List<ISentStatistic>( sentStatistics );
+            }
+        }
+    }
 
     /// <summary>
     /// The limit applies per destination because retention groups entries by Destination. With the
