@@ -14,10 +14,5 @@ namespace DeepL.Rpc.Statistics
         /// Sent by a webview inside an application
         /// </summary>
         Webview,
-
-        /// <summary>
-        /// Handed in from outside as an external payload
-        /// </summary>
-        External,
     }
 }

@@ -38,9 +38,9 @@ internal sealed class StatisticPreparer(
                 return null;
             }
 
-            // Only ExternalStatistic instances are marked External.
+            // Only ExternalStatistic instances are marked Webview.
             var origin = statistic is ExternalStatistic
-                             ? StatisticOrigin.External
+                             ? StatisticOrigin.Webview
                              : StatisticOrigin.Native;
 
             return new PreparedStatistic( windowsStatistic, statistic.Time, origin );
