@@ -23,6 +23,7 @@ using DeepL.ViewModels.App;
 using DeepL.ViewModels.Clipboard;
 using DeepL.ViewModels.Close;
 using DeepL.ViewModels.Dialogs.Display;
+using DeepL.ViewModels.DocumentTranslation.Banners;
 using DeepL.ViewModels.DocumentTranslation.LanguageSelection;
 using DeepL.ViewModels.Messages;
 using DeepL.ViewModels.Notifications;
@@ -257,6 +258,19 @@ public sealed class DialogsTests : IDisposable
 
         Assert.Empty(bridgeCalls);
         Assert.Equal(container.Resolve<ICurrentTextsViewModel>().CurrentTexts.ocr_pdf_failed, Assert.Single(notifications).Message);
+    }
+
+    [Fact]
+    public void TheDocumentPromotionBannerShowsForAnAnonymousUserAndHidesWhenClosed()
+    {
+        using var container = Build();
+        var banner = container.Resolve<IDocumentTranslatePromotionBannerViewModel>();
+        Assert.True(banner.IsPromotionBannerVisible);
+
+        banner.OnCloseCommand.Execute(null);
+
+        Assert.False(banner.IsPromotionBannerVisible);
+        Assert.NotEqual(DateTimeOffset.MinValue, container.Resolve<IDialogConfigurationHandling>().DocumentTranslationTabPromotionBannerCloseTimestamp);
     }
 
     private sealed class ImmediateMainScheduler : IHaveMainScheduler

@@ -73,11 +73,13 @@ internal sealed class DocumentTranslatePromotionBannerViewModel : ViewModelBase,
         this.dateTimeOffsetSource = dateTimeOffsetSource;
         this.eventPublisher = eventPublisher;
 
-        // Only stores the close time and sends the statistic; the banner hides on the next
-        // recompute in UpdatePromotionBanner, not inside this command.
+        // Stores the close time, hides the banner and sends the statistic; later recomputes in
+        // UpdatePromotionBanner keep it hidden until the dismiss time span has passed.
         OnCloseCommand = new SimpleCommand(()=>
         {
             dialogConfigurationHandling.DocumentTranslationTabPromotionBannerCloseTimestamp = dateTimeOffsetSource.UtcNow;
+            IsPromotionBannerVisible = false;
+            PromotionHyperlinkText = string.Empty;
             eventPublisher.Publish(new TabPromotionBannerStatistic(
                 TabPromotionBannerStatistic.BannerTab.DocumentTranslation,
                 TabPromotionBannerStatistic.Action.Close));
