@@ -101,12 +101,12 @@ internal sealed class GlossaryRequester : IGlossaryRequester, IContainerInstance
     }
 
     /// <summary>
-    /// Each line holds one "term&lt;TAB&gt;translation" pair. A line without a tab throws when
-    /// index 1 is read, and a repeated term throws in ToDictionary. For example
+    /// Each line holds one "term&lt;TAB&gt;translation" pair. Empty lines are skipped. A non-empty
+    /// line without a tab throws when index 1 is read, and a repeated term throws in ToDictionary. For example
     /// "Haus\thouse\nAuto\tcar" gives two entries.
     /// </summary>
     private static IDictionary<string, string> ParseTermDictionaryEntries( string entries ) =>
-        entries.Split( '\n' )
+        entries.Split( '\n', StringSplitOptions.RemoveEmptyEntries )
                .Select( entryLine => entryLine.Split( '\t' ) )
                .ToDictionary( splittedLine => splittedLine[0], splittedLine => splittedLine[1] );
 
