@@ -98,14 +98,14 @@ public partial class DocumentsOverview
     }
 
     /// <summary>
-    /// Each grid registers itself when it loads, so one created after a mode change keeps its
-    /// template position until the next change.
+    /// Each grid registers itself when it loads and takes the placement of the current mode.
     /// </summary>
     private void SmallGlossaryButton_OnLoaded(object sender, RoutedEventArgs e)
     {
         if (sender is Grid grid)
         {
             glossaryButtons.Add(grid);
+            UpdateButtonPlacements();
         }
     }
 
@@ -126,6 +126,7 @@ public partial class DocumentsOverview
         if (sender is Grid grid)
         {
             buttonGrids.Add(grid);
+            UpdateButtonPlacements();
         }
     }
 
@@ -142,6 +143,7 @@ public partial class DocumentsOverview
         if (sender is Grid grid)
         {
             textGrids.Add(grid);
+            UpdateButtonPlacements();
         }
     }
 
