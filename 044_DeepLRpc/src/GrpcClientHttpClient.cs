@@ -184,6 +184,12 @@ namespace DeepL.Rpc
                 new BehaviorSubject<HttpClient>(Create())
             ).DisposeLaterBy(compositeDisposable);
 
+            // Assigned once the client has been emitted, so the new client is already current
+            // when the replaced one is disposed.
+            this.observeHttpClient
+                .Subscribe(httpClient => serialHttpClientDisposal.Disposable = httpClient)
+                .DisposeLaterBy(compositeDisposable);
+
             (
                 Observable.Merge(
                         loginFacade.ObserveUserChanges
@@ -230,10 +236,6 @@ namespace DeepL.Rpc
                 HttpClient client = configuration.UsePerformanceTracking
                     ? new HttpClient(performanceTransactionManager.DelegateHandler(clientHandler))
                     : new HttpClient(clientHandler);
-
-                // Assigned right away, so the client that was replaced is disposed during this
-                // Create call, before the new client has been emitted.
-                serialHttpClientDisposal.Disposable = client;
 
                 HttpRequestHeaders headers = client.DefaultRequestHeaders;
                 headers.Add(RequestHeaderNames.UserAgent, deepLUserAgentWithOs.WithOS);
