@@ -88,7 +88,18 @@ namespace DeepL.Rpc
                     response.ResponseHeadersAsync,
                     () => response.GetStatus(),
                     () => response.GetTrailers(),
-                    () => transaction.Finish(Map(response.GetStatus().StatusCode)));
+                    () =>
+                    {
+                        response.Dispose();
+                        try
+                        {
+                            transaction.Finish(Map(response.GetStatus().StatusCode));
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            transaction.Finish(PerformanceTransactionStatusCode.Cancelled);
+                        }
+                    });
             }
             catch (Exception e)
             {
@@ -115,7 +126,18 @@ namespace DeepL.Rpc
                     response.ResponseHeadersAsync,
                     () => response.GetStatus(),
                     () => response.GetTrailers(),
-                    () => transaction.Finish(Map(response.GetStatus().StatusCode)));
+                    () =>
+                    {
+                        response.Dispose();
+                        try
+                        {
+                            transaction.Finish(Map(response.GetStatus().StatusCode));
+                        }
+                        catch (InvalidOperationException)
+                        {
+                            transaction.Finish(PerformanceTransactionStatusCode.Cancelled);
+                        }
+                    });
             }
             catch (Exception e)
             {
