@@ -42,6 +42,8 @@ internal class SavedDocumentTranslationDatabaseMigrator : ISavedDocumentTranslat
                 source.Entity.Translations.Remove(originalEntry);
         }
 
+        source.Save();
+
         return !source.Entity.Translations.Any();
     }
 
