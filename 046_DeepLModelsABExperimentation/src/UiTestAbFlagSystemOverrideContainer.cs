@@ -39,7 +39,7 @@ internal sealed class UiTestAbFlagSystemOverrideContainer : IAbFlagSystemOverwri
 
     public AbVariant? TryGetOverwriteVariantFor(string name)
     {
-        return currentOverwrites.FirstOrDefault(o => o.Name == name)?.Variant ?? 0;
+        return currentOverwrites.FirstOrDefault(o => o.Name == name)?.Variant;
     }
 
     /// <summary>
