@@ -23,6 +23,7 @@ public class UtilitiesTests
         Task<Message> received = facade.GetExternalMessagesAs<Message>(NewThreadScheduler.Default)
             .FirstAsync().Timeout(TimeSpan.FromSeconds(10)).ToTask();
 
+        facade.WriteMessage("not a message");
         facade.WriteMessage(new Message("C:\\file.docx"));
 
         Assert.Equal("C:\\file.docx", (await received).Text);

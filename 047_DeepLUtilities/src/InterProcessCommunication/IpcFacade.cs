@@ -73,7 +73,18 @@ namespace DeepL.Utilities.Ipc
                                     readerWriterFactory.CreateReader(
                                         namedPipeServerStream))
                                 {
-                                    T input = ipcReader.Read<T>();
+                                    T input;
+                                    try
+                                    {
+                                        input = ipcReader.Read<T>();
+                                    }
+                                    catch (Exception)
+                                    {
+                                        // A bad message from one client must not end the listener;
+                                        // drop this connection and wait for the next client.
+                                        namedPipeServerStream.Disconnect();
+                                        continue;
+                                    }
 
                                     // Disconnects before publishing so the next sender is not held
                                     // up by subscriber work.
