@@ -3,7 +3,7 @@
 namespace DeepL.Utilities
 {
     /// <summary>
-    /// Observable collection whose AddRange raises one Add notice carrying every appended item,
+    /// Observable collection whose AddRange raises one Reset notice after appending every item,
     /// rather than one notice per item.
     /// </summary>
     public class RangeObservableCollection<T> : System.Collections.ObjectModel.ObservableCollection<T>
@@ -41,10 +41,10 @@ namespace DeepL.Utilities
             // If enumerating the input throws, this reset is skipped and all later change notices
             // stay suppressed.
             suppressNotification = false;
-            // The event carries no starting index; an empty input still raises an Add notice with
-            // an empty item list.
+            // The event is a Reset, which bound views accept for any number of items; an empty
+            // input still raises it.
             System.Collections.Specialized.NotifyCollectionChangedEventArgs e = new(
-              System.Collections.Specialized.NotifyCollectionChangedAction.Add, added);
+              System.Collections.Specialized.NotifyCollectionChangedAction.Reset);
             OnCollectionChanged(e);
         }
     }

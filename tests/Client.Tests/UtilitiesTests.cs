@@ -47,7 +47,7 @@ public class UtilitiesTests
         collection.AddRange(new[] { 1, 2, 3 });
 
         Assert.Single(changes);
-        Assert.Equal(new[] { 1, 2, 3 }, changes[0].NewItems!.Cast<int>());
+        Assert.Equal(NotifyCollectionChangedAction.Reset, changes[0].Action);
         Assert.Equal(3, collection.Count);
     }
 
