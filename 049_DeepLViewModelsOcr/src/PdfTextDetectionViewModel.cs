@@ -80,7 +80,8 @@ internal class PdfTextDetectionViewModel : IPdfTextDetectionViewModel
             pdfProcessingCancellationTokenSource.Cancel();
             pdfProcessingCancellationTokenSource.Dispose();
         }
-        pdfProcessingCancellationTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        pdfProcessingCancellationTokenSource = cts;
         try
         {
             currentlyProcessingPdfFile = pdfFile;
@@ -109,10 +110,13 @@ internal class PdfTextDetectionViewModel : IPdfTextDetectionViewModel
         }
         finally
         {
-            // This clears the state even when a newer run has already set it, so the newer file's
-            // dialog closes and a repeat request for it is no longer filtered.
-            currentlyProcessingPdfFile = null;
-            HidePdfProgress();
+            // Only the run that is still current clears the state, so a newer file's dialog stays
+            // open and a repeat request for it is still filtered.
+            if (pdfProcessingCancellationTokenSource == cts)
+            {
+                currentlyProcessingPdfFile = null;
+                HidePdfProgress();
+            }
         }
     }
 

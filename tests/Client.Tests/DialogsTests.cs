@@ -261,6 +261,27 @@ public sealed class DialogsTests : IDisposable
     }
 
     [Fact]
+    public void APdfDroppedAgainWhileItIsReadAfterCancellingAnotherIsNotReadTwice()
+    {
+        var detector = new WaitingDetector();
+        using var container = Build(b =>
+        {
+            b.RegisterInstance<IPdfTextDetector>(detector);
+            b.RegisterInstance(Recording<ITranslatorBridge>.Create(out _));
+            b.RegisterInstance(new CompositeDisposable());
+        });
+        var events = container.Resolve<IEventAggregator>();
+        container.Resolve<IPdfTextDetectionViewModel>();
+
+        events.Publish(new OcrPdfFile("a.pdf"));
+        events.Publish(new OcrPdfFile("b.pdf"));
+        Thread.Sleep(300);
+        events.Publish(new OcrPdfFile("b.pdf"));
+
+        Assert.Equal(["a.pdf", "b.pdf"], detector.Files);
+    }
+
+    [Fact]
     public void TheDocumentPromotionBannerShowsForAnAnonymousUserAndHidesWhenClosed()
     {
         using var container = Build();
@@ -315,6 +336,21 @@ public sealed class DialogsTests : IDisposable
     {
         public Task<PdfTextDetectionResult> DetectTextFromPdfAsync(string pdfFilename, IEnumerable<CultureInfo> detectionLanguages, CancellationToken token = default)
             => Task.FromResult(result);
+    }
+
+    /// <summary>The text detection of the App, still reading each file until its run is cancelled, then answering later.</summary>
+    private sealed class WaitingDetector : IPdfTextDetector
+    {
+        public List<string> Files { get; } = [];
+
+        public async Task<PdfTextDetectionResult> DetectTextFromPdfAsync(string pdfFilename, IEnumerable<CultureInfo> detectionLanguages, CancellationToken token = default)
+        {
+            Files.Add(pdfFilename);
+            var cancelled = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+            using (token.Register(() => cancelled.SetResult()))
+                await cancelled.Task;
+            return PdfTextDetectionResult.Cancelled(pdfFilename);
+        }
     }
 
     /// <summary>A stand-in for an interface that keeps the calls made on it (the translator bridge talks to the web page).</summary>
