@@ -8,7 +8,7 @@ using BrowserExtensionStatisticState = DeepL.Models.Statistics.BrowserExtensionS
 using ClientInformation = DeepL.Models.Statistics.ClientInformation;
 using GeometrySize = DeepL.Utilities.Geometry.Size;
 using Installer = DeepL.Pb.Analytics.Windows.Installer;
-using OsTheme = DeepL.Pb.Analytics.Windows.UiTheme;
+using PbUiTheme = DeepL.Pb.Analytics.Windows.UiTheme;
 using PbSize = DeepL.Pb.Analytics.Windows.Size;
 using ResolutionInformation = DeepL.Models.Statistics.ResolutionInformation;
 using VersionInformation = DeepL.Models.Statistics.VersionInformation;
@@ -128,14 +128,14 @@ internal sealed class WindowsStatisticConverter : IWindowsStatisticConverter, IC
         return clientInfos;
     }
 
-    private static OsTheme MapUiTheme(ClientInformation.StatisticUiTheme statisticUiTheme)
+    private static PbUiTheme MapUiTheme(ClientInformation.StatisticUiTheme statisticUiTheme)
     {
         var platformTheme = statisticUiTheme switch
         {
-            ClientInformation.StatisticUiTheme.Light => OsTheme.Light,
-            ClientInformation.StatisticUiTheme.Dark => OsTheme.Dark,
-            ClientInformation.StatisticUiTheme.HighContrast => OsTheme.HighContrast,
-            _ => OsTheme.NotSet
+            ClientInformation.StatisticUiTheme.Light => PbUiTheme.Light,
+            ClientInformation.StatisticUiTheme.Dark => PbUiTheme.Dark,
+            ClientInformation.StatisticUiTheme.HighContrast => PbUiTheme.HighContrast,
+            _ => PbUiTheme.NotSet
         };
         return platformTheme;
     }
