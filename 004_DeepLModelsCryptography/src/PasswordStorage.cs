@@ -21,14 +21,14 @@ internal class PasswordStorage : IPasswordStorage
     {
         try
         {
-            SecureCredential msPrevious = new SecureCredential
+            SecureCredential msCredential = new SecureCredential
             {
                 SecurePassword = password,
                 Target = key,
                 Type = CredentialType.Generic,
                 PersistanceType = PersistanceType.LocalComputer
             };
-            msPrevious.Save();
+            msCredential.Save();
         } catch (NullReferenceException)
         {
         } catch (Exception e)
