@@ -258,10 +258,10 @@ public partial class QuickTranslateView
             currentTextsViewModel.CurrentTexts.quicktranslate_error_promotion_anonymous_bold);
 
         // Puts the trial day count into the {0} placeholder of the bold promotion text.
-        string tryProMaxCharactersTemporary = currentTextsViewModel.CurrentTexts.quicktranslate_error_promotion_free_bold.Replace("{0}", AppConstants.TryDeepLProDays.ToString());
+        string tryProFreeDaysText = currentTextsViewModel.CurrentTexts.quicktranslate_error_promotion_free_bold.Replace("{0}", AppConstants.TryDeepLProDays.ToString());
 
         this.TextTooLongPromotionFreeTextBlock.ReplacePlaceholderWithBoldText(
             currentTextsViewModel.CurrentTexts.quicktranslate_error_promotion_free,
-            tryProMaxCharactersTemporary);
+            tryProFreeDaysText);
     }
 }
