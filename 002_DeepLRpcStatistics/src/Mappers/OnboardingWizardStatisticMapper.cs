@@ -1,7 +1,7 @@
 using DeepL.Models.Statistics.Domain;
 using DeepL.Pb.Analytics.Windows;
 using ActionType = DeepL.Models.Statistics.Domain.OnboardingWizardStatistic.Action;
-using CloseReasonRType = DeepL.Models.Statistics.Domain.OnboardingWizardStatistic.QuickTranslateCloseReason;
+using CloseReasonType = DeepL.Models.Statistics.Domain.OnboardingWizardStatistic.QuickTranslateCloseReason;
 using EventIDType = DeepL.Pb.Analytics.Windows.EventID;
 using Step = DeepL.Models.Statistics.Domain.OnboardingWizardStatistic.Step;
 
@@ -42,10 +42,10 @@ public class OnboardingWizardStatisticMapper : IStatisticMapper<OnboardingWizard
             {
                 OnboardingWizardQuickTranslateCloseReason = statisticToMap.QuickTranslateClosingReason switch
                 {
-                    CloseReasonRType.Close => OnboardingWizardQuickTranslateCloseReason.Close,
-                    CloseReasonRType.Hide => OnboardingWizardQuickTranslateCloseReason.Hide,
-                    CloseReasonRType.Expire => OnboardingWizardQuickTranslateCloseReason.Expire,
-                    CloseReasonRType.Error => OnboardingWizardQuickTranslateCloseReason.Error,
+                    CloseReasonType.Close => OnboardingWizardQuickTranslateCloseReason.Close,
+                    CloseReasonType.Hide => OnboardingWizardQuickTranslateCloseReason.Hide,
+                    CloseReasonType.Expire => OnboardingWizardQuickTranslateCloseReason.Expire,
+                    CloseReasonType.Error => OnboardingWizardQuickTranslateCloseReason.Error,
                     _ => OnboardingWizardQuickTranslateCloseReason.None,
                 }
             };
