@@ -84,8 +84,7 @@ internal sealed class WindowsStatisticConverter : IWindowsStatisticConverter, IC
     /// </summary>
     public WindowsStatistic? ConvertContext(Models.Statistics.Statistic statistic)
     {
-        var windowsStatistic = CreateBaseWindowsStatistic(statistic);
-        return windowsStatistic;
+        return CreateBaseWindowsStatistic(statistic);
     }
 
     private ClientInfos CreateClientInfos(
@@ -130,21 +129,18 @@ internal sealed class WindowsStatisticConverter : IWindowsStatisticConverter, IC
 
     private static PbUiTheme MapUiTheme(ClientInformation.StatisticUiTheme statisticUiTheme)
     {
-        var platformTheme = statisticUiTheme switch
+        return statisticUiTheme switch
         {
             ClientInformation.StatisticUiTheme.Light => PbUiTheme.Light,
             ClientInformation.StatisticUiTheme.Dark => PbUiTheme.Dark,
             ClientInformation.StatisticUiTheme.HighContrast => PbUiTheme.HighContrast,
             _ => PbUiTheme.NotSet
         };
-        return platformTheme;
     }
 
     private static void SetResolutionInformation(ClientInformation clientInformation, ClientInfos infos)
     {
-        var resolutionInformation = clientInformation.ResolutionInformation;
-
-        infos.ResolutionInfos = MapSizeInformation(resolutionInformation);
+        infos.ResolutionInfos = MapSizeInformation(clientInformation.ResolutionInformation);
     }
 
     private static ResolutionInfos MapSizeInformation(ResolutionInformation resolutionInformation) =>

@@ -65,7 +65,7 @@ internal class QuickTranslateStatisticMapper : IStatisticMapper<QuickTranslateSt
 
         // Error, trigger and close reason are sent for every action; an unset or unlisted value
         // becomes NoError, Unspecified or ReasonUnspecified.
-        var quickTranslateData = new QuickTranslateData
+        statisticToSend.QuickTranslateData = new QuickTranslateData
         {
             Error = statisticToMap.TranslationError switch
             {
@@ -131,7 +131,5 @@ internal class QuickTranslateStatisticMapper : IStatisticMapper<QuickTranslateSt
             TargetTextCharacterCount 
                 = (uint)statisticToMap.TargetTextLength.GetValueOrDefault(),
         };
-
-        statisticToSend.QuickTranslateData = quickTranslateData;
     }
 }
