@@ -118,9 +118,9 @@ namespace DeepL.Views.Version
 
                 if (currentSubKey != null)
                 {
-                    if (currentSubKey.GetValue(Version) is string releaseKey)
+                    if (currentSubKey.GetValue(Version) is string versionText)
                     {
-                        var versionValues = releaseKey.Split('.');
+                        var versionValues = versionText.Split('.');
 
                         // Anything but three all-digit parts, such as "8.0.1-preview", becomes
                         // 0.0.0. Digit-only parts can still overflow int.Parse, which lands in the
