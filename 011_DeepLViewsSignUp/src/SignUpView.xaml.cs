@@ -34,7 +34,7 @@ public partial class SignUpView : Window
                 // The browser joins the disposables only after Loaded; if the window unloads
                 // before that, Unloaded disposes the set without it.
                 disposables.Add(signUpDeepLBrowser);
-                MrMeeseeks.ResXToViewModelGenerator.ICurrentTextsViewModel currentTextsViewModel = ((DeepL.ViewModels.Browser.IBrowserViewModel)signUpViewModel).CurrentTextsViewModel;
+                MrMeeseeks.ResXToViewModelGenerator.ICurrentTextsViewModel currentTextsViewModel = signUpViewModel.CurrentTextsViewModel;
                 SignUpSuccessDescriptionTextBlock.ReplacePlaceholderWithInline(currentTextsViewModel.CurrentTexts.signUp_successPage_description, new System.Windows.Documents.Run(currentTextsViewModel.CurrentTexts.signUp_successPage_description_bold1)
                 {
                     FontWeight = FontWeights.SemiBold
@@ -50,7 +50,7 @@ public partial class SignUpView : Window
             signUpViewModel.SignUpBrowserState = SignUpBrowserState.CefError;
             Observable.FromEventPattern(this, "Loaded").Take(1).Subscribe(delegate
             {
-                MrMeeseeks.ResXToViewModelGenerator.ICurrentTextsViewModel currentTextsViewModel = ((DeepL.ViewModels.Browser.IBrowserViewModel)signUpViewModel).CurrentTextsViewModel;
+                MrMeeseeks.ResXToViewModelGenerator.ICurrentTextsViewModel currentTextsViewModel = signUpViewModel.CurrentTextsViewModel;
                 TextBlockExtensions.ReplacePlaceholderWithBoldText(CefErrorMessage, currentTextsViewModel.CurrentTexts.app_cefError_signUp, currentTextsViewModel.CurrentTexts.app_cefError_bold);
             });
         }

@@ -21,7 +21,7 @@ public sealed class SignUpDeepLBrowser : AbstractDeepLBrowser, ITransient
     private readonly ILogger logger;
 
     public SignUpDeepLBrowser(ISignUpViewModel signUpViewModel, IAppResourcesProvider appResourcesProvider, IHaveMainScheduler haveMainScheduler, ILogger logger, ICefWrapper cefWrapper, IInstanceProxyHandlingViewModel instanceProxyHandlingViewModel, ISignUpRequestHandler requestHandler, IDeepLDialogHandler dialogHandler, Func<IDeepLBrowser, DeepLKeyboardHandler> keyboardHandlerFactory, EmptyAppBridge emptyAppBridge)
-        : base(signUpViewModel, cefWrapper, instanceProxyHandlingViewModel, logger, haveMainScheduler, requestHandler, dialogHandler, keyboardHandlerFactory, emptyAppBridge, (IDeepLPermissionHandler)null, (IDeepLDownloadHandler)null)
+        : base(signUpViewModel, cefWrapper, instanceProxyHandlingViewModel, logger, haveMainScheduler, requestHandler, dialogHandler, keyboardHandlerFactory, emptyAppBridge, null, null)
     {
         this.signUpViewModel = signUpViewModel;
         this.logger = logger;
@@ -46,7 +46,7 @@ public sealed class SignUpDeepLBrowser : AbstractDeepLBrowser, ITransient
     /// </summary>
     protected override void OnBrowserInitialized()
     {
-        ((IChromiumWebBrowserBase)this).GetCookieManager().DeleteCookies(null, null, null);
+        this.GetCookieManager().DeleteCookies(null, null, null);
     }
 
     protected override void OnBrowserLoadStart(FrameLoadStartEventArgs e)
@@ -79,7 +79,7 @@ public sealed class SignUpDeepLBrowser : AbstractDeepLBrowser, ITransient
     {
         signUpViewModel.IsPageReady = true;
         signUpViewModel.SignUpBrowserState = SignUpBrowserState.LoadError;
-        ((IBrowserViewModel)signUpViewModel).LoadErrorMessage = e.ErrorText;
+        signUpViewModel.LoadErrorMessage = e.ErrorText;
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ public sealed class SignUpDeepLBrowser : AbstractDeepLBrowser, ITransient
             // run.
             if (!base.IsDisposed)
             {
-                IFrame mainFrame = ((IWebBrowser)this).GetMainFrame();
+                IFrame mainFrame = this.GetMainFrame();
                 if (mainFrame != null && mainFrame.IsValid)
                 {
                     mainFrame.ExecuteJavaScriptAsync("document.body.style.overflowY = 'auto'; \r\n                    document.body.style.overflowX = 'hidden';\r\n                    document.getElementsByTagName('main')[0].style.paddingTop = '80px'");
