@@ -815,8 +815,7 @@ public partial class App : Application, IApp, IShutdown, IRestart, IAppResources
     private Window OnMainWindowStarting()
     {
         var result = this.startMainWindow.Value.MainWindow;
-        Window windowResult = result;
         this.MainWindow = result;
-        return windowResult;
+        return result;
     }
 }
