@@ -125,13 +125,11 @@ internal sealed class SelectedTargetLanguageViewModel : ViewModelBase, ISelected
         if (currentUiCulture != null)
         {
             // A UI culture such as de-AT, if not supported, falls back to its parent de.
-            var found = culturesViewModel.Find(currentUiCulture) ??
+            return culturesViewModel.Find(currentUiCulture) ??
                    culturesViewModel.Find(currentUiCulture.Parent) ??
                    // should already be covered via currentUiCulture.Parent, but whatever
                    culturesViewModel.Find(CultureInfos.EnglishGb) ??
                    culturesViewModel.SupportedDocumentTranslationTargetLanguages[0];
-
-            return found;
         }
 
         return culturesViewModel.Find(CultureInfos.EnglishGb) ?? culturesViewModel.SupportedDocumentTranslationTargetLanguages[0];
