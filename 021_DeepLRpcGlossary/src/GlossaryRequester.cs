@@ -33,17 +33,17 @@ internal sealed class GlossaryRequester : IGlossaryRequester, IContainerInstance
     private readonly ICultures cultures;
 
     private readonly Func<IUrl, JsonRpcRequestDto, IToolingJsonRpcRequest> requestFactory;
-    private readonly IToolingApiClientRules rulez;
+    private readonly IToolingApiClientRules toolingApiClientRules;
     private readonly ICurrentUserFeatures currentUserFeatures;
     private readonly IRouteConfiguration routeConfiguration;
     private readonly ILogger logger;
     private readonly IHttpClientBuild httpClientBuild;
 
-    public GlossaryRequester(Func<IHttpClientBuilder> httpClientBuilderFactory, IToolingApiClientRules rulez,
+    public GlossaryRequester(Func<IHttpClientBuilder> httpClientBuilderFactory, IToolingApiClientRules toolingApiClientRules,
         ICurrentUserFeatures currentUserFeatures, IRouteConfiguration routeConfiguration,
         Func<IUrl, JsonRpcRequestDto, IToolingJsonRpcRequest> requestFactory, ICultures cultures, ILogger logger )
     {
-        this.rulez = rulez;
+        this.toolingApiClientRules = toolingApiClientRules;
         this.currentUserFeatures = currentUserFeatures;
         this.routeConfiguration = routeConfiguration;
         this.logger = logger;
@@ -53,7 +53,7 @@ internal sealed class GlossaryRequester : IGlossaryRequester, IContainerInstance
         // configured by the tooling rules.
         httpClientBuild = httpClientBuilderFactory()
                           .WithoutCommonRequestHeader()
-                          .WithHttpClient( rulez.SetupHttpClient )
+                          .WithHttpClient( toolingApiClientRules.SetupHttpClient )
                           .Create();
     }
 
@@ -256,11 +256,11 @@ internal sealed class GlossaryRequester : IGlossaryRequester, IContainerInstance
         {
             Method = functionName,
             Params = param ?? new object(),
-            Id = rulez.CreateId()
+            Id = toolingApiClientRules.CreateId()
         } );
         var contentString = new StringContent( request.JsonContent, Encoding.UTF8, "application/json" );
         return await httpClientBuild.CurrentHttpClient
-                                    .PostAsync( rulez.CheckUrl( request.Url.FullPathWithQuery ), contentString,
+                                    .PostAsync( toolingApiClientRules.CheckUrl( request.Url.FullPathWithQuery ), contentString,
                                                 cancellationToken )
                                     .ConfigureAwait( false );
     }
