@@ -133,11 +133,11 @@ namespace DeepL.Views.Translator.Browser
             {
                 // Window position and size are in device-independent units while the mouse
                 // position is in device pixels, so both are converted before comparing.
-                var inverseTransform = compositionTarget.TransformToDevice;
+                var toDeviceTransform = compositionTarget.TransformToDevice;
 
                 // DesiredSize is used as the window's extent, and the edges count as inside.
-                var size = (System.Windows.Size)inverseTransform.Transform((System.Windows.Vector)window.DesiredSize);
-                var position = inverseTransform.Transform(new System.Windows.Point(window.Left, window.Top));
+                var size = (System.Windows.Size)toDeviceTransform.Transform((System.Windows.Vector)window.DesiredSize);
+                var position = toDeviceTransform.Transform(new System.Windows.Point(window.Left, window.Top));
                 var x = position.X;
                 var y = position.Y;
 
