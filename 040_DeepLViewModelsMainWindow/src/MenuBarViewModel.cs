@@ -1,7 +1,6 @@
 namespace DeepL.ViewModels.MainWindow
 {
     using System;
-    using System.ComponentModel;
     using System.Reactive.Disposables;
     using System.Reactive.Linq;
     using System.Windows.Input;
@@ -361,7 +360,7 @@ namespace DeepL.ViewModels.MainWindow
 
             this.UpdateShowUpgradeMenuItem();
 
-            ((INotifyPropertyChanged)this.currentTextsViewModel).ObserveProperty(nameof(ICurrentTextsViewModel.CurrentTexts))
+            this.currentTextsViewModel.ObserveProperty(nameof(ICurrentTextsViewModel.CurrentTexts))
                 .Subscribe(_ => { this.RaisePropertyChanged(nameof(this.UpgradeBannerText)); })
                 .DisposeLaterBy(compositeDisposable);
         }
