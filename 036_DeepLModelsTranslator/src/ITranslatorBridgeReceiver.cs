@@ -11,7 +11,7 @@ namespace DeepL.Models.Translator
         void CopyTranslatedText(string targetTextAndLangInfo);
         void LogoutUser();
         void OnLoginStatusChecked(bool isLoggedIn, string logoutReasonText);
-        void OnTranslationReady(string type);
+        void OnTranslationReady(string newTargetText);
         void OnTranslationRequested();
         void OpenProPage(object parameters);
         string RequestVersionNumber();
