@@ -125,9 +125,9 @@ namespace DeepL.Models.Translator
         /// <summary>
         /// Comparison ignores case with the invariant culture, so "WINWORD" matches "winword".
         /// </summary>
-        private bool AreProcessNamesEqual(string sourceProcessName, string processNameToCompareTo)
+        private bool AreProcessNamesEqual(string processNameToCompareTo, string sourceProcessName)
         {
-            return processNameToCompareTo.Equals(sourceProcessName, System.StringComparison.InvariantCultureIgnoreCase);
+            return sourceProcessName.Equals(processNameToCompareTo, System.StringComparison.InvariantCultureIgnoreCase);
         }
 
         private bool ShouldAddFreeVersionFooter(string text, string sourceProcessName)
