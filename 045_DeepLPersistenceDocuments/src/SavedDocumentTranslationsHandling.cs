@@ -40,8 +40,7 @@ internal class SavedDocumentTranslationsHandling : ISavedDocumentTranslationsHan
         foreach (var savedDocumentTranslation in savedDocumentTranslationsDatabaseRepository.SelectAll())
             try
             {
-                var document = savedDocumentTranslation.ToDocument(cultures);
-                documents.Add(document);
+                documents.Add(savedDocumentTranslation.ToDocument(cultures));
             }
             catch (Exception exception)
             {

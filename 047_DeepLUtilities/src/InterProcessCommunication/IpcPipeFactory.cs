@@ -21,15 +21,13 @@ namespace DeepL.Utilities.Ipc
         /// </summary>
         public NamedPipeServerStream CreateServer()
         {
-            var pipeStream = new NamedPipeServerStream(pipeName, PipeDirection.In);
-            return pipeStream;
+            return new NamedPipeServerStream(pipeName, PipeDirection.In);
         }
 
         public NamedPipeClientStream CreateClient()
         {
             // Outbound-only client, matching the server's In direction.
-            var pipeStream = new NamedPipeClientStream(localComputer, pipeName, PipeDirection.Out);
-            return pipeStream;
+            return new NamedPipeClientStream(localComputer, pipeName, PipeDirection.Out);
         }
     }
 }

@@ -24,15 +24,13 @@ namespace DeepL.Utilities.Ipc
         {
             // leaveOpen keeps the pipe alive after the reader is disposed, letting the server
             // disconnect and reuse it.
-            var reader = new IpcReader(new StreamReader(stream, encoding, false, bufferSize, leaveOpen: true));
-            return reader;
+            return new IpcReader(new StreamReader(stream, encoding, false, bufferSize, leaveOpen: true));
         }
 
         public IIpcWriter CreateWriter(Stream stream)
         {
             // AutoFlush pushes each line out immediately, before the client stream closes.
-            var writer = new IpcWriter(new StreamWriter(stream, encoding, bufferSize, leaveOpen: true) {NewLine = newLine, AutoFlush = true});
-            return writer;
+            return new IpcWriter(new StreamWriter(stream, encoding, bufferSize, leaveOpen: true) {NewLine = newLine, AutoFlush = true});
         }
 
         private abstract class IpcBase
