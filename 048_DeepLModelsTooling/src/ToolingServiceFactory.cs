@@ -33,20 +33,20 @@ internal sealed class ToolingServiceFactory : IToolingServiceFactory, IContainer
     {
         // Only ItaOneShot selects the interactive client; ToolingApi and any other enum value fall
         // back to the tooling API client.
-        ITextLanguageDetector source = languageDetectionServiceType switch
+        ITextLanguageDetector languageDetector = languageDetectionServiceType switch
         {
             ToolingServiceType.ItaOneShot => InteractiveTextClient.Value,
             _ => ToolingApiClient.Value
         };
         // The same mapping as above, applied separately, so detection and rewriting can use
         // different backends.
-        IWriteRequester target = writeServiceType switch
+        IWriteRequester writeRequester = writeServiceType switch
         {
             ToolingServiceType.ItaOneShot => InteractiveTextClient.Value,
             _ => ToolingApiClient.Value
         };
 
         // Translation only exists on the tooling API.
-        return new ToolingService(source, target, ToolingApiClient.Value);
+        return new ToolingService(languageDetector, writeRequester, ToolingApiClient.Value);
     }
 }
