@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using System.Globalization;
 using DeepL.Models.Localization;
 using DeepL.Utilities.Logging;
@@ -38,7 +37,7 @@ public class LocalizationTests
     {
         var currentTextsViewModel = new CurrentTextsViewModel();
         var changed = new List<string?>();
-        ((INotifyPropertyChanged)currentTextsViewModel).PropertyChanged += (_, e) => changed.Add(e.PropertyName);
+        currentTextsViewModel.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
         var englishTexts = currentTextsViewModel.CurrentTexts;
 
         currentTextsViewModel.CurrentOption = new TextsOption(CultureInfo.GetCultureInfo("de"));

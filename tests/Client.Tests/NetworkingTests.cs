@@ -162,7 +162,7 @@ public sealed class NetworkingTests : IDisposable
     {
         using IContainer container = Container();
         var logger = new DeepL.Utilities.Logging.Logger(new LogFolder(root));
-        var grpcLogger = (Grpc.Core.Logging.ILogger) new GrpcToSerilogLogger(logger, new EnvironmentVariableManager(),
+        var grpcLogger = new GrpcToSerilogLogger(logger, new EnvironmentVariableManager(),
             container.Resolve<IReadDeveloperOptions>());
 
         grpcLogger.Warning(new InvalidOperationException("channel broke"), "Channel state changed");
