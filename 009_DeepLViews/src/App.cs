@@ -458,7 +458,7 @@ public partial class App : Application, IApp, IShutdown, IRestart, IAppResources
             // Unlike the other guarded steps, this one passes its own repairable predicate, built
             // from the directory of the WPF assembly. Creating the main window runs synchronously
             // on the dispatcher thread.
-            var wpfAssemblyFolder   = Path.GetDirectoryName(typeof(Window).Assembly.Location);
+            var wpfAssemblyFolder = Path.GetDirectoryName(typeof(Window).Assembly.Location);
             if (this.RunStartupStepOrOfferRepair(() => this.Dispatcher.Invoke(this.OnMainWindowStarting),
                                                  DamagedInstallationGuard.ExceptUnrootedBadImageFormatOutsideStore(
                                                      wpfAssemblyFolder))) return;
