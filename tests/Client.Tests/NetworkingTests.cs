@@ -183,10 +183,10 @@ public sealed class NetworkingTests : IDisposable
         using IContainer unreachable = Container(stopped, b => b.RegisterInstance(performance).As<IPerformanceTransactionManager>());
         stopped.Dispose();
 
-        await container.Resolve<IAccountInformationProvider>().GetAccountInformationAsync();
-        await Assert.ThrowsAsync<Grpc.Core.RpcException>(() => unreachable.Resolve<IAccountInformationProvider>().GetAccountInformationAsync());
-
         // The interceptor finishes a transaction in a continuation of the call, which may run after the caller's.
+        await container.Resolve<IAccountInformationProvider>().GetAccountInformationAsync();
+        SpinWait.SpinUntil(() => { lock (performance.Finished) return performance.Finished.Count == 1; }, TimeSpan.FromSeconds(5));
+        await Assert.ThrowsAsync<Grpc.Core.RpcException>(() => unreachable.Resolve<IAccountInformationProvider>().GetAccountInformationAsync());
         SpinWait.SpinUntil(() => { lock (performance.Finished) return performance.Finished.Count == 2; }, TimeSpan.FromSeconds(5));
         Assert.Equal(
             [("/deepl.pb.account.AccountService/GetAccountInformation", PerformanceTransactionStatusCode.Ok),
