@@ -88,18 +88,7 @@ namespace DeepL.Rpc
                     response.ResponseHeadersAsync,
                     () => response.GetStatus(),
                     () => response.GetTrailers(),
-                    () =>
-                    {
-                        response.Dispose();
-                        try
-                        {
-                            transaction.Finish(Map(response.GetStatus().StatusCode));
-                        }
-                        catch (InvalidOperationException)
-                        {
-                            transaction.Finish(PerformanceTransactionStatusCode.Cancelled);
-                        }
-                    });
+                    () => DisposeAndFinish(response, response.GetStatus, transaction));
             }
             catch (Exception e)
             {
@@ -126,23 +115,29 @@ namespace DeepL.Rpc
                     response.ResponseHeadersAsync,
                     () => response.GetStatus(),
                     () => response.GetTrailers(),
-                    () =>
-                    {
-                        response.Dispose();
-                        try
-                        {
-                            transaction.Finish(Map(response.GetStatus().StatusCode));
-                        }
-                        catch (InvalidOperationException)
-                        {
-                            transaction.Finish(PerformanceTransactionStatusCode.Cancelled);
-                        }
-                    });
+                    () => DisposeAndFinish(response, response.GetStatus, transaction));
             }
             catch (Exception e)
             {
                 transaction.Finish(e);
                 throw;
+            }
+        }
+
+        /// <summary>
+        /// Disposes the original call, then ends the transaction with its status, or as cancelled
+        /// when the call was disposed before it finished and so has no status.
+        /// </summary>
+        private static void DisposeAndFinish(IDisposable call, Func<Status> getStatus, IPerformanceTransaction transaction)
+        {
+            call.Dispose();
+            try
+            {
+                transaction.Finish(Map(getStatus().StatusCode));
+            }
+            catch (InvalidOperationException)
+            {
+                transaction.Finish(PerformanceTransactionStatusCode.Cancelled);
             }
         }
 
