@@ -111,8 +111,8 @@ internal sealed class SelectedTargetLanguageViewModel : ViewModelBase, ISelected
             // DeepL API currently picks PT-BR, as PT is ambiguous (see comment in CultureInfos.Portuguese)
             if (Equals(cultureInfo, CultureInfos.Portuguese))
             {
-                // The plain Portuguese code is mapped to the Brazilian variant before the lookup.
-                cultureInfo = CultureInfo.GetCultureInfo("pt-BR");
+                // The plain Portuguese code is mapped to the Portugal variant before the lookup.
+                cultureInfo = CultureInfos.PortuguesePt;
             }
 
             var found = culturesViewModel.Find(cultureInfo);
