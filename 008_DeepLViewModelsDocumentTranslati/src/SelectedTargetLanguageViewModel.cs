@@ -64,10 +64,10 @@ namespace DeepL.ViewModels.DocumentTranslation
                     lastPopupCloseTimestamp = DateTimeOffset.Now;
                 }
 
-                // An open request more than the grace time after the last close is dropped and the
-                // popup stays closed; within 150 ms it is honoured. Before any close the timestamp
+                // An open request within the grace time after the last close is dropped and the
+                // popup stays closed; after the grace time it is honoured. Before any close the timestamp
                 // is null, so opening always goes through.
-                if (value && lastPopupCloseTimestamp != null && DateTimeOffset.Now - lastPopupCloseTimestamp > Constants.PopupCloseGraceTime)
+                if (value && lastPopupCloseTimestamp != null && DateTimeOffset.Now - lastPopupCloseTimestamp < Constants.PopupCloseGraceTime)
                 {
                     return;
                 }
