@@ -29,13 +29,11 @@ namespace DeepL.Utilities
 
             suppressNotification = true;
 
-            System.Collections.Generic.List<T> added = new();
             foreach (T item in list)
             {
                 // Goes through InsertItem, whose own notice the override drops while suppression
                 // is set.
                 base.Add(item);
-                added.Add(item);
             }
 
             // If enumerating the input throws, this reset is skipped and all later change notices
