@@ -25,7 +25,6 @@ internal class SavedDocumentTranslationDatabaseRepository : DatabaseRepository<S
     }
 
     /// <summary>
-    /// SourceLanguage is not written to the DTO, so it comes back empty after a round trip.
     /// RemainingSeconds truncates toward zero, so 90.7 seconds is stored as 90.
     /// </summary>
     protected override SavedDocumentTranslationDto ToDto(SavedDocumentTranslation model)
@@ -35,6 +34,7 @@ internal class SavedDocumentTranslationDatabaseRepository : DatabaseRepository<S
                    Id = model.Id,
                    FileName = model.FileName,
                    DetectedSourceLanguage = model.DetectedSourceLanguage,
+                   SourceLanguage = model.SourceLanguage,
                    TargetLanguage = model.TargetLanguage,
                    Timestamp = model.Timestamp,
                    TargetFilename = model.TargetFilename,
@@ -61,6 +61,7 @@ internal class SavedDocumentTranslationDatabaseRepository : DatabaseRepository<S
                    Id = dto.Id,
                    FileName = dto.FileName,
                    DetectedSourceLanguage = dto.DetectedSourceLanguage,
+                   SourceLanguage = dto.SourceLanguage,
                    TargetLanguage = dto.TargetLanguage,
                    Timestamp = dto.Timestamp,
                    TargetFilename = dto.TargetFilename,

@@ -20,6 +20,8 @@ internal record SavedDocumentTranslationDto
 
     public string DetectedSourceLanguage { get; init; } = string.Empty;
 
+    public string SourceLanguage { get; init; } = string.Empty;
+
     public string TargetLanguage { get; init; } = string.Empty;
 
     public DateTimeOffset Timestamp { get; init; } = DateTimeOffset.MinValue;

@@ -205,6 +205,7 @@ public sealed class DocumentTranslationTests : IDisposable
         Assert.Equal(done.Id, document.Id);
         Assert.Equal(done.FileName, document.FileName);
         Assert.Equal(done.TargetFileName, document.TargetFileName);
+        Assert.Equal("en", document.SourceLanguage?.Name);
         Assert.Equal("de", document.TargetLanguage.Name);
         Assert.Equal(done.TermbaseId, document.TermbaseId);
         Assert.Equal(Status.Done, document.Status.Status);
