@@ -460,13 +460,14 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
                 return;
             }
 
+            CancellationTokenSource? cancellationTokenSource = null;
             try
             {
                 // Any earlier run is cancelled before a new token source replaces the field.
                 // Otherwise the older run could overwrite the result.
                 this.CancelTranslation();
-                this.runningCancellationTokenSource = new CancellationTokenSource();
-                CancellationToken cancellationToken = this.runningCancellationTokenSource.Token;
+                this.runningCancellationTokenSource = cancellationTokenSource = new CancellationTokenSource();
+                CancellationToken cancellationToken = cancellationTokenSource.Token;
                 var firstTargetLanguage = await this.DetermineFirstTargetLanguageAsync(cancellationToken);
                 cancellationToken.ThrowIfCancellationRequested();
 
@@ -488,10 +489,12 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
             }
             finally
             {
-                // The source is disposed but the field is not cleared. A later CancelTranslation
-                // may then call Cancel on a disposed source, which is why that call catches
-                // ObjectDisposedException.
-                this.runningCancellationTokenSource?.Dispose();
+                // A newer run may have replaced the source already; only this run's own is cleared.
+                if (this.runningCancellationTokenSource == cancellationTokenSource)
+                {
+                    this.runningCancellationTokenSource = null;
+                }
+                cancellationTokenSource?.Dispose();
             }
         });
     }
@@ -588,10 +591,11 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
             // Cancelling happens outside the try block. Each retry or language change supersedes
             // any translation still in flight.
             this.CancelTranslation();
+            var cancellationTokenSource = new CancellationTokenSource();
             try
             {
-                this.runningCancellationTokenSource = new CancellationTokenSource();
-                await this.TranslateAsync(this.runningCancellationTokenSource.Token);
+                this.runningCancellationTokenSource = cancellationTokenSource;
+                await this.TranslateAsync(cancellationTokenSource.Token);
             }
             catch (Exception ex)
             {
@@ -599,8 +603,12 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
             }
             finally
             {
-                this.runningCancellationTokenSource?.Dispose();
-                this.runningCancellationTokenSource = null;
+                // A newer run may have replaced the source already; only this run's own is cleared.
+                if (this.runningCancellationTokenSource == cancellationTokenSource)
+                {
+                    this.runningCancellationTokenSource = null;
+                }
+                cancellationTokenSource.Dispose();
             }
         });
     }
@@ -661,6 +669,7 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
 
     private async Task TranslateAsync( CancellationToken cancellationToken)
     {
+        IDisposable? loadingIndicatorTimer = null;
         try
         {
             // The previous result is cleared first, so SendToWebViewAsync never applies a result
@@ -672,16 +681,19 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
 
             cancellationToken.ThrowIfCancellationRequested();
 
-            // This subscription is not tied to the token. If the timer fires after the finally
-            // block below, the indicator can turn on again.
-            Observable
+            // The finally block below disposes this subscription, so a timer that has not fired
+            // by then never turns the indicator on.
+            loadingIndicatorTimer = Observable
                 .Timer(loadingIndicatorDelay)
                 .ObserveOn(haveMainScheduler.MainScheduler)
                 .Subscribe( _ => ShowTranslatingIndicator = true );
 
             cancellationToken.ThrowIfCancellationRequested();
 
-            if (!this.cachedTranslations.TryGetValue(TargetLanguage.CultureInfo, out var result))
+            // The target is taken once: a language chosen while the call below is awaited must
+            // not become the key of this result.
+            var targetLanguage = TargetLanguage.CultureInfo;
+            if (!this.cachedTranslations.TryGetValue(targetLanguage, out var result))
             {
                 // The hard-block check only runs for uncached targets. A blocked text opens the
                 // main translator and closes the popup without translating.
@@ -695,10 +707,10 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
 
                 // ConfigureAwait(false) means the code after this await may run off the main
                 // scheduler, including the property setters below.
-                result = await this.toolingService.TranslateAsync(new TextTranslationRequest(this.request.SourceText, TargetLanguage.CultureInfo), cancellationToken).ConfigureAwait(false);
+                result = await this.toolingService.TranslateAsync(new TextTranslationRequest(this.request.SourceText, targetLanguage), cancellationToken).ConfigureAwait(false);
                 // Only successful results are stored. A failed or cancelled call leaves no entry,
                 // so a retry calls the service again.
-                this.cachedTranslations[TargetLanguage.CultureInfo] = result;
+                this.cachedTranslations[targetLanguage] = result;
             }
 
             // A result that arrives after cancellation is still cached, but it is not shown.
@@ -715,6 +727,7 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
         }
         finally
         {
+            loadingIndicatorTimer?.Dispose();
             ShowTranslatingIndicator = false;
         }
     }
@@ -771,7 +784,6 @@ internal sealed class QuickTranslateViewModel : ViewModelBase, IQuickTranslateVi
     {
         try
         {
-            // The source may already have been disposed by StartFirstTranslation's finally block.
             this.runningCancellationTokenSource?.Cancel();
         }
         catch (ObjectDisposedException)

@@ -120,6 +120,20 @@ public sealed class QuickTranslateTests : IDisposable
         await Until(() => popup.Translation == "[FR] Der Hund ist hier.");
         Assert.Equal(french.CultureInfo.Name, container.Resolve<IInstancePreferencesHandling>().QuickTranslateLastTargetLanguage);
         Assert.Equal(french, popup.RecentlyUsedLanguages[0]);
+        // The spinner shows only for a translation that takes longer than its delay.
+        await Task.Delay(700);
+        Assert.False(popup.ShowTranslatingIndicator);
+
+        // A target chosen while the translation into another is still awaited keeps its own text.
+        popup.SelectTargetLanguageCommand.Execute(popup.PossibleLanguages.First(language => language.CultureInfo.TwoLetterISOLanguageName == "es"));
+        using var held = new ManualResetEventSlim();
+        var holding = new TaskCompletionSource();
+        System.Reactive.Concurrency.Scheduler.Schedule(container.Resolve<DeepL.Utilities.Scheduling.IHaveMainScheduler>().MainScheduler, () => { holding.SetResult(); held.Wait(); });
+        await holding.Task;
+        popup.SelectTargetLanguageCommand.Execute(popup.PossibleLanguages.First(language => language.CultureInfo.Equals(CultureInfos.EnglishGb)));
+        await Until(() => popup.Translation == "[ES] Der Hund ist hier.");
+        held.Set();
+        await Until(() => popup.Translation == "[en-GB] Der Hund ist hier.");
     }
 
     [Fact]
